@@ -1,0 +1,2044 @@
+namespace TeldeVo.IO
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Drawing;
+    using System.IO;
+    using TeldeVo.Entities;
+    using TeldeVo.Geometry;
+
+    public class DXFImporter
+    {
+        private static string layer = "0";
+        private static Color[] standardColors = new Color[256];
+        private static bool standardColorsLoaded = false;
+
+        // Methods
+        public static List<Entity> Read(string filename)
+        {
+            ViewerControl.EnsureInitialized();
+            List<Entity> entityList = new List<Entity>();
+            TextReader textReader = new StreamReader(filename);
+            string str;
+            bool imageFlag = false;
+            do
+            {
+                if (textReader.Peek() == -1)
+                {
+                    break;
+                }
+                str = textReader.ReadLine();
+                if (str.Trim() == "SECTION")
+                {
+                    str = textReader.ReadLine();
+                    do
+                    {
+                        if (textReader.Peek() == -1)
+                        {
+                            break;
+                        }
+                        if (str.Trim() == "0")
+                        {
+                            str = textReader.ReadLine();
+                            string key;
+                            if ((key = str.Trim()) == null)
+                            {
+                                continue;
+                            }
+                            Dictionary<string, int> dictionary = new Dictionary<string, int>(10);
+                            dictionary.Add("POINT", 0);
+                            dictionary.Add("LINE", 1);
+                            dictionary.Add("ARC", 2);
+                            dictionary.Add("CIRCLE", 3);
+                            dictionary.Add("LWPOLYLINE", 4);
+                            dictionary.Add("3DFACE", 5);
+                            dictionary.Add("POLYLINE", 6);
+                            dictionary.Add("INSERT", 7);
+                            dictionary.Add("TEXT", 8);
+                            dictionary.Add("VIEWPORT", 9);
+                            var dictionaryOfStringAndInt = dictionary;
+                            int num;
+                            if (!dictionaryOfStringAndInt.TryGetValue(key, out num))
+                            {
+                                continue;
+                            }
+                            switch (num)
+                            {
+                                case 0:
+                                    str = ReadPOINT(textReader, entityList);
+                                    continue;
+
+                                case 1:
+                                    str = ReadLINE(textReader, entityList);
+                                    continue;
+
+                                case 2:
+                                    str = ReadARC(textReader, entityList);
+                                    continue;
+
+                                case 3:
+                                    str = ReadCIRCLE(textReader, entityList);
+                                    continue;
+
+                                case 4:
+                                    str = ReadLWPOLYLINE(textReader, entityList);
+                                    continue;
+
+                                case 5:
+                                    str = Read3DFACE(textReader, entityList);
+                                    continue;
+
+                                case 6:
+                                    str = ReadPOLYLINE(textReader, entityList);
+                                    continue;
+
+                                case 9:
+                                    imageFlag = true;
+                                    continue;
+                            }
+                            continue;
+                        }
+                        str = textReader.ReadLine();
+                    }
+                    while (!imageFlag);
+                }
+            }
+            while (!imageFlag);
+
+            textReader.Close();
+            return entityList;
+        }
+
+        protected static Color GetStandardColor(int id)
+        {
+            LoadStandardColors();
+            if (id > 0xff)
+            {
+                id = 0xff;
+            }
+            if (id < 0)
+            {
+                id = 0;
+            }
+            return standardColors[id];
+        }
+
+        private static void LoadStandardColors()
+        {
+            if (!standardColorsLoaded)
+            {
+                standardColors[1] = Color.FromArgb(0xff, 0, 0);
+                standardColors[2] = Color.FromArgb(0xff, 0xff, 0);
+                standardColors[3] = Color.FromArgb(0, 0xff, 0);
+                standardColors[4] = Color.FromArgb(0, 0xff, 0xff);
+                standardColors[5] = Color.FromArgb(0, 0, 0xff);
+                standardColors[6] = Color.FromArgb(0xff, 0, 0xff);
+                standardColors[7] = Color.FromArgb(0xff, 0xff, 0xff);
+                standardColors[8] = Color.FromArgb(0x80, 0x80, 0x80);
+                standardColors[9] = Color.FromArgb(0xc0, 0xc0, 0xc0);
+                standardColors[10] = Color.FromArgb(0xff, 0, 0);
+                standardColors[20] = Color.FromArgb(0xff, 0x3f, 0);
+                standardColors[30] = Color.FromArgb(0xff, 0x7f, 0);
+                standardColors[40] = Color.FromArgb(0xff, 0xbf, 0);
+                standardColors[50] = Color.FromArgb(0xff, 0xff, 0);
+                standardColors[60] = Color.FromArgb(0xbf, 0xff, 0);
+                standardColors[70] = Color.FromArgb(0x7f, 0xff, 0);
+                standardColors[80] = Color.FromArgb(0x3f, 0xff, 0);
+                standardColors[90] = Color.FromArgb(0, 0xff, 0);
+                standardColors[100] = Color.FromArgb(0, 0xff, 0x3f);
+                standardColors[110] = Color.FromArgb(0, 0xff, 0x7f);
+                standardColors[120] = Color.FromArgb(0, 0xff, 0xbf);
+                standardColors[130] = Color.FromArgb(0, 0xff, 0xff);
+                standardColors[140] = Color.FromArgb(0, 0xbf, 0xff);
+                standardColors[150] = Color.FromArgb(0, 0x7f, 0xff);
+                standardColors[160] = Color.FromArgb(0, 0x3f, 0xff);
+                standardColors[170] = Color.FromArgb(0, 0, 0xff);
+                standardColors[180] = Color.FromArgb(0x3f, 0, 0xff);
+                standardColors[190] = Color.FromArgb(0x7f, 0, 0xff);
+                standardColors[200] = Color.FromArgb(0xbf, 0, 0xff);
+                standardColors[210] = Color.FromArgb(0xff, 0, 0xff);
+                standardColors[220] = Color.FromArgb(0xff, 0, 0xbf);
+                standardColors[230] = Color.FromArgb(0xff, 0, 0x7f);
+                standardColors[240] = Color.FromArgb(0xff, 0, 0x3f);
+                for (int i = 1; i < 0x19; i++)
+                {
+                    standardColors[(i * 10) + 2] = Color.FromArgb((int) (standardColors[i * 10].R * 0.8), (int) (standardColors[i * 10].G * 0.8), (int) (standardColors[i * 10].B * 0.8));
+                    standardColors[(i * 10) + 4] = Color.FromArgb((int) (standardColors[i * 10].R * 0.6), (int) (standardColors[i * 10].G * 0.6), (int) (standardColors[i * 10].B * 0.6));
+                    standardColors[(i * 10) + 6] = Color.FromArgb((int) (standardColors[i * 10].R * 0.5), (int) (standardColors[i * 10].G * 0.5), (int) (standardColors[i * 10].B * 0.5));
+                    standardColors[(i * 10) + 8] = Color.FromArgb((int) (standardColors[i * 10].R * 0.3), (int) (standardColors[i * 10].G * 0.3), (int) (standardColors[i * 10].B * 0.3));
+                }
+                standardColors[11] = Color.FromArgb(0xff, 0x7f, 0x7f);
+                standardColors[21] = Color.FromArgb(0xff, 0x9f, 0x7f);
+                standardColors[0x1f] = Color.FromArgb(0xff, 0xbf, 0x7f);
+                standardColors[0x29] = Color.FromArgb(0xff, 0xdf, 0x7f);
+                standardColors[0x33] = Color.FromArgb(0xff, 0xff, 0x7f);
+                standardColors[61] = Color.FromArgb(0xdf, 0xff, 0x7f);
+                standardColors[71] = Color.FromArgb(0xbf, 0xff, 0x7f);
+                standardColors[81] = Color.FromArgb(0x9f, 0xff, 0x7f);
+                standardColors[91] = Color.FromArgb(0x7f, 0xff, 0x7f);
+                standardColors[101] = Color.FromArgb(0x7f, 0xff, 0x9f);
+                standardColors[111] = Color.FromArgb(0x7f, 0xff, 0xbf);
+                standardColors[0x79] = Color.FromArgb(0x7f, 0xff, 0xdf);
+                standardColors[131] = Color.FromArgb(0x7f, 0xff, 0xff);
+                standardColors[141] = Color.FromArgb(0x7f, 0xdf, 0xff);
+                standardColors[151] = Color.FromArgb(0x7f, 0xbf, 0xff);
+                standardColors[161] = Color.FromArgb(0x7f, 0x9f, 0xff);
+                standardColors[171] = Color.FromArgb(0x7f, 0x7f, 0xff);
+                standardColors[181] = Color.FromArgb(0x9f, 0x7f, 0xff);
+                standardColors[191] = Color.FromArgb(0xbf, 0x7f, 0xff);
+                standardColors[201] = Color.FromArgb(0xdf, 0x7f, 0xff);
+                standardColors[211] = Color.FromArgb(0xff, 0x7f, 0xff);
+                standardColors[221] = Color.FromArgb(0xff, 0x7f, 0xdf);
+                standardColors[231] = Color.FromArgb(0xff, 0x7f, 0xbf);
+                standardColors[241] = Color.FromArgb(0xff, 0x7f, 0x9f);
+                for (int j = 1; j < 0x19; j++)
+                {
+                    standardColors[(j * 10) + 3] = Color.FromArgb((int) (standardColors[(j * 10) + 1].R * 0.8), (int) (standardColors[(j * 10) + 1].G * 0.8), (int) (standardColors[(j * 10) + 1].B * 0.8));
+                    standardColors[(j * 10) + 5] = Color.FromArgb((int) (standardColors[(j * 10) + 1].R * 0.6), (int) (standardColors[(j * 10) + 1].G * 0.6), (int) (standardColors[(j * 10) + 1].B * 0.6));
+                    standardColors[(j * 10) + 7] = Color.FromArgb((int) (standardColors[(j * 10) + 1].R * 0.5), (int) (standardColors[(j * 10) + 1].G * 0.5), (int) (standardColors[(j * 10) + 1].B * 0.5));
+                    standardColors[(j * 10) + 9] = Color.FromArgb((int) (standardColors[(j * 10) + 1].R * 0.3), (int) (standardColors[(j * 10) + 1].G * 0.3), (int) (standardColors[(j * 10) + 1].B * 0.3));
+                }
+                standardColors[250] = Color.FromArgb(0x33, 0x33, 0x33);
+                standardColors[0xfb] = Color.FromArgb(0x5b, 0x5b, 0x5b);
+                standardColors[0xfc] = Color.FromArgb(0x84, 0x84, 0x84);
+                standardColors[0xfd] = Color.FromArgb(0xad, 0xad, 0xad);
+                standardColors[0xfe] = Color.FromArgb(0xd6, 0xd6, 0xd6);
+                standardColors[0xff] = Color.FromArgb(0xff, 0xff, 0xff);
+                standardColorsLoaded = true;
+            }
+        }
+
+        protected static int BestMatch(Color originalColor)
+        {
+            int num = 0;
+            int num2 = 0;
+            double num3 = double.MaxValue;
+            LoadStandardColors();
+            foreach (Color color in standardColors)
+            {
+                int num4 = originalColor.R - color.R;
+                int num5 = originalColor.G - color.G;
+                int num6 = originalColor.B - color.B;
+                double num7 = Math.Sqrt((double) (((num4 * num4) + (num5 * num5)) + (num6 * num6)));
+                if (num7 < num3)
+                {
+                    num3 = num7;
+                    num = num2;
+                }
+                num2++;
+            }
+            return num;
+        }
+
+        protected static Entity ReadPOINT(TextReader tr)
+        {
+            int num = 7;
+            float x = 0f;
+            float y = 0f;
+            float z = 0f;
+            string str;
+            do
+            {
+                str = tr.ReadLine().Trim();
+                if (str != null)
+                {
+                    if (!(str == "8"))
+                    {
+                        if (str == "10")
+                        {
+                            x = (float) Convert.ToDouble(tr.ReadLine().Trim());
+                            continue;
+                        }
+                        if (str == "20")
+                        {
+                            y = (float) Convert.ToDouble(tr.ReadLine().Trim());
+                            continue;
+                        }
+                        if (str == "30")
+                        {
+                            z = (float) Convert.ToDouble(tr.ReadLine().Trim());
+                        }
+                        continue;
+                    }
+                    num = Convert.ToInt32(tr.ReadLine().Trim());
+                }
+            }
+            while (str != "0");
+
+            return new TeldeVo.Entities.PointEntity(x, y, z, GetStandardColor(num));
+        }
+
+        protected static Line ReadLINE(TextReader tr)
+        {
+            int num = 7;
+            Vector vector = new Vector();
+            Vector vector2 = new Vector();
+            string str;
+            do
+            {
+                str = tr.ReadLine();
+                string key;
+                if ((key = str) == null)
+                {
+                    continue;
+                }
+                Dictionary<string, int> dictionary = new Dictionary<string, int>(7);
+                dictionary.Add("8", 0);
+                dictionary.Add("10", 1);
+                dictionary.Add("20", 2);
+                dictionary.Add("30", 3);
+                dictionary.Add("11", 4);
+                dictionary.Add("21", 5);
+                dictionary.Add("31", 6);
+                var dictionaryOfStringAndInt = dictionary;
+                int num2;
+                if (!dictionaryOfStringAndInt.TryGetValue(key, out num2))
+                {
+                    continue;
+                }
+                switch (num2)
+                {
+                    case 0:
+                        num = Convert.ToInt32(tr.ReadLine());
+                        break;
+
+                    case 1:
+                        vector.X = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 2:
+                        vector.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 3:
+                        vector.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 4:
+                        vector2.X = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 5:
+                        vector2.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 6:
+                        vector2.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+                }
+            }
+            while (str != "EOF");
+
+            return new TeldeVo.Entities.Line(vector, vector2) { Color = GetStandardColor(num) };
+        }
+
+        protected static void ReadLINE(TextReader tr, TeldeVo.Entities.Lines lines)
+        {
+            Vector vector = new Vector();
+            Vector vector2 = new Vector();
+            int color = 7;
+            string str;
+            do
+            {
+                str = tr.ReadLine();
+                string key;
+                if ((key = str) == null)
+                {
+                    continue;
+                }
+                Dictionary<string, int> dictionary = new Dictionary<string, int>(7);
+                dictionary.Add("8", 0);
+                dictionary.Add("10", 1);
+                dictionary.Add("20", 2);
+                dictionary.Add("30", 3);
+                dictionary.Add("11", 4);
+                dictionary.Add("21", 5);
+                dictionary.Add("31", 6);
+                var dictionaryOfStringAndInt = dictionary;
+                int num2;
+                if (!dictionaryOfStringAndInt.TryGetValue(key, out num2))
+                {
+                    continue;
+                }
+                switch (num2)
+                {
+                    case 0:
+                        color = Convert.ToInt32(tr.ReadLine());
+                        break;
+
+                    case 1:
+                        vector.X = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 2:
+                        vector.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 3:
+                        vector.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 4:
+                        vector2.X = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 5:
+                        vector2.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 6:
+                        vector2.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+                }
+            }
+            while (str != "EOF");
+
+            lines.AddVertex(vector);
+            lines.AddVertex(vector2);
+            lines.MarkLine(GetStandardColor(color));
+        }
+
+        protected static Polyline ReadLWPolyline(TextReader tr)
+        {
+            int num = 7;
+            int num2 = 0;
+            int num3 = 0;
+            float y = 0f;
+            float x = 0f;
+            float z = 0f;
+            List<Vector> list = new List<Vector>();
+            Polyline polyline = new Polyline();
+
+            string str;
+            do
+            {
+                str = tr.ReadLine().Trim();
+                string key;
+                if ((key = str) == null)
+                {
+                    continue;
+                }
+                Dictionary<string, int> dictionary = new Dictionary<string, int>(6);
+                dictionary.Add("8", 0);
+                dictionary.Add("90", 1);
+                dictionary.Add("70", 2);
+                dictionary.Add("43", 3);
+                dictionary.Add("10", 4);
+                dictionary.Add("20", 5);
+                var dictionaryOfStringAndInt = dictionary;
+                int num4;
+                if (!dictionaryOfStringAndInt.TryGetValue(key, out num4))
+                {
+                    continue;
+                }
+                switch (num4)
+                {
+                    case 0:
+                        num = Convert.ToInt32(tr.ReadLine());
+                        break;
+
+                    case 1:
+                        num2 = Convert.ToInt32(tr.ReadLine());
+                        break;
+
+                    case 2:
+                        num3 = Convert.ToInt32(tr.ReadLine());
+                        break;
+
+                    case 3:
+                        y = Convert.ToSingle(tr.ReadLine());
+                        break;
+
+                    case 4:
+                        x = Convert.ToSingle(tr.ReadLine());
+                        break;
+
+                    case 5:
+                        z = Convert.ToSingle(tr.ReadLine());
+                        list.Add(new Vector(x, z, y));
+                        break;
+                }
+            }
+            while (str != "0");
+
+            if (num2 > 0)
+            {
+                polyline.Vertices = new Vector[num2];
+                int index = 0;
+                foreach (Vector vector2 in list)
+                {
+                    polyline.Vertices[index] = vector2;
+                    index++;
+                }
+                if (num3 == 1)
+                {
+                    polyline.Closed = true;
+                }
+                return polyline;
+            }
+            return null;
+        }
+
+        protected static void ReadLWPolyline(TextReader tr, TeldeVo.Entities.Lines lines)
+        {
+            int color = 7;
+            int num2 = 0;
+            int num3 = 0;
+            float y = 0f;
+            float x = 0f;
+            float z = 0f;
+            int num5 = 0;
+            Vector vector = new Vector();
+            string str;
+            do
+            {
+                str = tr.ReadLine().Trim();
+                string key;
+                if ((key = str) == null)
+                {
+                    continue;
+                }
+                Dictionary<string, int> dictionary = new Dictionary<string, int>(6);
+                dictionary.Add("8", 0);
+                dictionary.Add("90", 1);
+                dictionary.Add("70", 2);
+                dictionary.Add("43", 3);
+                dictionary.Add("10", 4);
+                dictionary.Add("20", 5);
+                var dictionaryOfStringAndInt = dictionary;
+                int num6;
+                if (!dictionaryOfStringAndInt.TryGetValue(key, out num6))
+                {
+                    continue;
+                }
+                switch (num6)
+                {
+                    case 0:
+                        color = Convert.ToInt32(tr.ReadLine());
+                        break;
+
+                    case 1:
+                        num2 = Convert.ToInt32(tr.ReadLine());
+                        break;
+
+                    case 2:
+                        num3 = Convert.ToInt32(tr.ReadLine());
+                        break;
+
+                    case 3:
+                        y = Convert.ToSingle(tr.ReadLine());
+                        break;
+
+                    case 4:
+                        x = Convert.ToSingle(tr.ReadLine());
+                        break;
+
+                    case 5:
+                        z = Convert.ToSingle(tr.ReadLine());
+                        Vector vertex = new Vector(x, z, y);
+                        lines.AddVertex(vertex);
+                        if (num5 == 0)
+                        {
+                            vector = vertex;
+                        }
+                        num5++;
+                        break;
+                }
+            }
+            while (str != "0");
+
+            if (num2 > 0)
+            {
+                if (num3 == 1)
+                {
+                    lines.AddVertex(vector);
+                }
+                lines.MarkLine(GetStandardColor(color));
+            }
+        }
+
+        protected static Polyline ReadPolyline(TextReader tr, bool closed)
+        {
+            Polyline polyline = new Polyline();
+            polyline.Closed = closed;
+            int num = 7;
+            string str;
+            do
+            {
+                if (tr.Peek() == -1)
+                {
+                    return null;
+                }
+                str = tr.ReadLine();
+            }
+            while (str != "VERTEX");
+
+            List<Vector> list = new List<Vector>();
+            float y = 0f;
+            float x = 0f;
+            float z = 0f;
+            do
+            {
+                str = tr.ReadLine();
+                string str2;
+                if ((str2 = str.Trim()) == null)
+                {
+                    continue;
+                }
+                if (!(str2 == "8"))
+                {
+                    if (str2 == "10")
+                    {
+                        y = (float) Convert.ToDouble(tr.ReadLine());
+                        continue;
+                    }
+                    if (str2 == "20")
+                    {
+                        x = (float) Convert.ToDouble(tr.ReadLine());
+                        continue;
+                    }
+                    if (str2 == "30")
+                    {
+                        z = (float) Convert.ToDouble(tr.ReadLine());
+                        Vector item = new Vector(y, x, z);
+                        list.Add(item);
+                    }
+                    continue;
+                }
+                num = Convert.ToInt32(tr.ReadLine());
+            }
+            while (str != "SEQEND");
+
+            polyline.Color = GetStandardColor(num);
+            if (list.Count > 0)
+            {
+                polyline.Vertices = new Vector[list.Count];
+                int index = 0;
+                foreach (Vector vector2 in list)
+                {
+                    polyline.Vertices[index] = vector2;
+                    index++;
+                }
+                return polyline;
+            }
+            return null;
+        }
+
+        protected static Arc ReadArc(TextReader tr)
+        {
+            int num = 7;
+            Vector center = new Vector();
+            float radius = 0f;
+            float startAngle = 0f;
+            float endAngle = 0f;
+            Vector vector2 = new Vector();
+            string str;
+            do
+            {
+                str = tr.ReadLine();
+                string key;
+                if ((key = str) == null)
+                {
+                    continue;
+                }
+                Dictionary<string, int> dictionary = new Dictionary<string, int>(10);
+                dictionary.Add("8", 0);
+                dictionary.Add("10", 1);
+                dictionary.Add("20", 2);
+                dictionary.Add("30", 3);
+                dictionary.Add("40", 4);
+                dictionary.Add("50", 5);
+                dictionary.Add("51", 6);
+                dictionary.Add("210", 7);
+                dictionary.Add("220", 8);
+                dictionary.Add("230", 9);
+                var dictionaryOfStringAndInt = dictionary;
+                int num2;
+                if (!dictionaryOfStringAndInt.TryGetValue(key, out num2))
+                {
+                    continue;
+                }
+                switch (num2)
+                {
+                    case 0:
+                        num = Convert.ToInt32(tr.ReadLine());
+                        break;
+
+                    case 1:
+                        center.X = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 2:
+                        center.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 3:
+                        center.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 4:
+                        radius = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 5:
+                        startAngle = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 6:
+                        endAngle = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 7:
+                        vector2.X = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 8:
+                        vector2.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 9:
+                        vector2.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+                }
+            }
+            while (str != "EOF");
+
+            return new Arc(center, radius, startAngle, endAngle, vector2, GetStandardColor(num));
+        }
+
+        protected static Circle ReadCIRCLE(TextReader tr)
+        {
+            int num = 7;
+            Vector center = new Vector();
+            float radius = 0f;
+            Vector normal = new Vector();
+            string str;
+            do
+            {
+                str = tr.ReadLine();
+                string key;
+                if ((key = str) == null)
+                {
+                    continue;
+                }
+                Dictionary<string, int> dictionary = new Dictionary<string, int>(8);
+                dictionary.Add("8", 0);
+                dictionary.Add("10", 1);
+                dictionary.Add("20", 2);
+                dictionary.Add("30", 3);
+                dictionary.Add("40", 4);
+                dictionary.Add("210", 5);
+                dictionary.Add("220", 6);
+                dictionary.Add("230", 7);
+                var dictionaryOfStringAndInt = dictionary;
+                int num2;
+                if (!dictionaryOfStringAndInt.TryGetValue(key, out num2))
+                {
+                    continue;
+                }
+                switch (num2)
+                {
+                    case 0:
+                        num = Convert.ToInt32(tr.ReadLine());
+                        break;
+
+                    case 1:
+                        center.X = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 2:
+                        center.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 3:
+                        center.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 4:
+                        radius = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 5:
+                        normal.X = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 6:
+                        normal.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 7:
+                        normal.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+                }
+            }
+            while (str != "EOF");
+
+            return new Circle(center, radius, normal, GetStandardColor(num));
+        }
+
+        protected static Polygon Read3DFACE(TextReader tr)
+        {
+            int num = 7;
+            Vector vector = new Vector();
+            Vector vector2 = new Vector();
+            Vector vector3 = new Vector();
+            Vector vector4 = new Vector();
+            string str;
+            do
+            {
+                if (tr.Peek() == -1)
+                {
+                    break;
+                }
+                str = tr.ReadLine().Trim();
+                string key;
+                if ((key = str) == null)
+                {
+                    continue;
+                }
+                Dictionary<string, int> dictionary = new Dictionary<string, int>(13);
+                dictionary.Add("8", 0);
+                dictionary.Add("10", 1);
+                dictionary.Add("20", 2);
+                dictionary.Add("30", 3);
+                dictionary.Add("11", 4);
+                dictionary.Add("21", 5);
+                dictionary.Add("31", 6);
+                dictionary.Add("12", 7);
+                dictionary.Add("22", 8);
+                dictionary.Add("32", 9);
+                dictionary.Add("13", 10);
+                dictionary.Add("23", 11);
+                dictionary.Add("33", 12);
+                var dictionaryOfStringAndInt = dictionary;
+                int num2;
+                if (!dictionaryOfStringAndInt.TryGetValue(key, out num2))
+                {
+                    continue;
+                }
+                switch (num2)
+                {
+                    case 0:
+                        num = Convert.ToInt32(tr.ReadLine());
+                        break;
+
+                    case 1:
+                        vector.X = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 2:
+                        vector.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 3:
+                        vector.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 4:
+                        vector2.X = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 5:
+                        vector2.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 6:
+                        vector2.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 7:
+                        vector3.X = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 8:
+                        vector3.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 9:
+                        vector3.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 10:
+                        vector4.X = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 11:
+                        vector4.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+
+                    case 12:
+                        vector4.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        break;
+                }
+            }
+            while (str != "0");
+
+            if ((vector == vector2) && (vector == vector3))
+            {
+                return null;
+            }
+            if (vector3 == vector4)
+            {
+                TeldeVo.Entities.Triangle triangle = new TeldeVo.Entities.Triangle();
+                triangle.Vertex1 = vector;
+                triangle.Vertex2 = vector2;
+                triangle.Vertex3 = vector3;
+                triangle.Color = GetStandardColor(num);
+                triangle.Update(null);
+                return triangle;
+            }
+            Quad quad = new Quad(vector, vector2, vector3, vector4, GetStandardColor(num));
+            quad.Update(null);
+            return quad;
+        }
+
+        protected static string ReadLINE(TextReader tr, List<Entity> entityList)
+        {
+            Vector vector = new Vector();
+            Vector vector2 = new Vector();
+            int color = 7;
+            string str = "0";
+            string str2;
+            while (true)
+            {
+                str2 = tr.ReadLine();
+                if (str2.Trim() == "0")
+                {
+                    entityList.Add(new TeldeVo.Entities.Line(vector, vector2, GetStandardColor(color)));
+                    entityList[entityList.Count - 1].Name = str;
+                    return str2;
+                }
+                string key;
+                if ((key = str2.Trim()) != null)
+                {
+                    Dictionary<string, int> dictionary = new Dictionary<string, int>(8);
+                    dictionary.Add("5", 0);
+                    dictionary.Add("8", 1);
+                    dictionary.Add("10", 2);
+                    dictionary.Add("20", 3);
+                    dictionary.Add("30", 4);
+                    dictionary.Add("11", 5);
+                    dictionary.Add("21", 6);
+                    dictionary.Add("31", 7);
+                    var dictionaryOfStringAndInt = dictionary;
+                    int num2;
+                    if (dictionaryOfStringAndInt.TryGetValue(key, out num2))
+                    {
+                        switch (num2)
+                        {
+                            case 0:
+                                str = tr.ReadLine().Trim();
+                                continue;
+
+                            case 1:
+                                color = Convert.ToInt32(tr.ReadLine());
+                                continue;
+
+                            case 2:
+                                vector.X = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 3:
+                                vector.Y = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 4:
+                                vector.Z = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 5:
+                                vector2.X = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 6:
+                                vector2.Y = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 7:
+                                vector2.Z = Convert.ToSingle(tr.ReadLine());
+                                continue;
+                        }
+                    }
+                }
+                str2 = tr.ReadLine();
+            }
+        }
+
+        protected static string ReadLWPOLYLINE(TextReader tr, List<Entity> entityList)
+        {
+            int color = 7;
+            int num2 = 0;
+            int num3 = 0;
+            float y = 0f;
+            float x = 0f;
+            float z = 0f;
+            List<Vector> list = new List<Vector>();
+            string str = "0";
+            string str2;
+            while (true)
+            {
+                str2 = tr.ReadLine().Trim();
+                TeldeVo.Entities.Polyline item;
+                if (str2.Trim() == "0")
+                {
+                    item = new TeldeVo.Entities.Polyline(list.ToArray(), GetStandardColor(color));
+                    if (num2 > 0)
+                    {
+                        if (num3 == 1)
+                        {
+                            item.Closed = true;
+                        }
+                        else
+                        {
+                            item.Closed = false;
+                        }
+                        entityList.Add(item);
+                        entityList[entityList.Count - 1].Name = str;
+                    }
+                    return str2;
+                }
+                string key;
+                if ((key = str2) != null)
+                {
+                    Dictionary<string, int> dictionary = new Dictionary<string, int>(7);
+                    dictionary.Add("5", 0);
+                    dictionary.Add("8", 1);
+                    dictionary.Add("90", 2);
+                    dictionary.Add("70", 3);
+                    dictionary.Add("43", 4);
+                    dictionary.Add("10", 5);
+                    dictionary.Add("20", 6);
+                    var dictionaryOfStringAndInt = dictionary;
+                    int num4;
+                    if (dictionaryOfStringAndInt.TryGetValue(key, out num4))
+                    {
+                        switch (num4)
+                        {
+                            case 0:
+                                str = tr.ReadLine().Trim();
+                                break;
+
+                            case 1:
+                                color = Convert.ToInt32(tr.ReadLine());
+                                break;
+
+                            case 2:
+                                num2 = Convert.ToInt32(tr.ReadLine());
+                                break;
+
+                            case 3:
+                                num3 = Convert.ToInt32(tr.ReadLine());
+                                break;
+
+                            case 4:
+                                y = Convert.ToSingle(tr.ReadLine());
+                                break;
+
+                            case 5:
+                                x = Convert.ToSingle(tr.ReadLine());
+                                break;
+
+                            case 6:
+                                z = Convert.ToSingle(tr.ReadLine());
+                                Vector vertex = new Vector(x, z, y);
+                                list.Add(vertex);
+                                break;
+                        }
+                    }
+                }
+            }
+        }
+
+        protected static string ReadARC(TextReader tr, List<Entity> entityList)
+        {
+            int color = 7;
+            Vector center = new Vector();
+            float radius = 0f;
+            float startAngle = 0f;
+            float endAngle = 0f;
+            Vector normal = new Vector(0f, 0f, 1f);
+            string str = "0";
+            string str2;
+            while (true)
+            {
+                str2 = tr.ReadLine();
+                if (str2.Trim() == "0")
+                {
+                    entityList.Add(new Arc(center, radius, startAngle, endAngle, normal, GetStandardColor(color)));
+                    entityList[entityList.Count - 1].Name = str;
+                    return str2;
+                }
+                string key;
+                if ((key = str2.Trim()) != null)
+                {
+                    Dictionary<string, int> dictionary = new Dictionary<string, int>(11);
+                    dictionary.Add("5", 0);
+                    dictionary.Add("8", 1);
+                    dictionary.Add("10", 2);
+                    dictionary.Add("20", 3);
+                    dictionary.Add("30", 4);
+                    dictionary.Add("40", 5);
+                    dictionary.Add("50", 6);
+                    dictionary.Add("51", 7);
+                    dictionary.Add("210", 8);
+                    dictionary.Add("220", 9);
+                    dictionary.Add("230", 10);
+                    var dictionaryOfStringAndInt = dictionary;
+                    int num2;
+                    if (dictionaryOfStringAndInt.TryGetValue(key, out num2))
+                    {
+                        switch (num2)
+                        {
+                            case 0:
+                                str = tr.ReadLine().Trim();
+                                continue;
+
+                            case 1:
+                                color = Convert.ToInt32(tr.ReadLine());
+                                continue;
+
+                            case 2:
+                                center.X = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 3:
+                                center.Y = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 4:
+                                center.Z = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 5:
+                                radius = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 6:
+                                startAngle = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 7:
+                                endAngle = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 8:
+                                normal.X = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 9:
+                                normal.Y = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 10:
+                                normal.Z = Convert.ToSingle(tr.ReadLine());
+                                continue;
+                        }
+                    }
+                }
+                str2 = tr.ReadLine();
+            }
+        }
+
+        protected static string ReadCIRCLE(TextReader tr, List<Entity> entityList)
+        {
+            int color = 7;
+            Vector center = new Vector();
+            float radius = 0f;
+            Vector normal = new Vector(0f, 0f, 1f);
+            string str = "0";
+            string str2;
+            while (true)
+            {
+                str2 = tr.ReadLine();
+                if (str2.Trim() == "0")
+                {
+                    entityList.Add(new Circle(center, radius, normal, GetStandardColor(color)));
+                    entityList[entityList.Count - 1].Name = str;
+                    return str2;
+                }
+                string key;
+                if ((key = str2.Trim()) != null)
+                {
+                    Dictionary<string, int> dictionary = new Dictionary<string, int>(8);
+                    dictionary.Add("8", 0);
+                    dictionary.Add("10", 1);
+                    dictionary.Add("20", 2);
+                    dictionary.Add("30", 3);
+                    dictionary.Add("40", 4);
+                    dictionary.Add("210", 5);
+                    dictionary.Add("220", 6);
+                    dictionary.Add("230", 7);
+                    var dictionaryOfStringAndInt = dictionary;
+                    int num2;
+                    if (dictionaryOfStringAndInt.TryGetValue(key, out num2))
+                    {
+                        switch (num2)
+                        {
+                            case 0:
+                                color = Convert.ToInt32(tr.ReadLine());
+                                continue;
+
+                            case 1:
+                                center.X = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 2:
+                                center.Y = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 3:
+                                center.Z = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 4:
+                                radius = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 5:
+                                normal.X = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 6:
+                                normal.Y = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 7:
+                                normal.Z = Convert.ToSingle(tr.ReadLine());
+                                continue;
+                        }
+                    }
+                }
+                str2 = tr.ReadLine();
+            }
+        }
+
+        protected static string Read3DFACE(TextReader tr, List<Entity> entityList)
+        {
+            int color = 7;
+            Vector vector = new Vector();
+            Vector vector2 = new Vector();
+            Vector vector3 = new Vector();
+            Vector vector4 = new Vector();
+            string str = "0";
+            string str2;
+            while (true)
+            {
+                str2 = tr.ReadLine();
+                if (str2.Trim() == "0")
+                {
+                    if ((vector == vector2) && (vector2 == vector3))
+                    {
+                        return str2;
+                    }
+                    if (vector3 == vector4)
+                    {
+                        entityList.Add(new TeldeVo.Entities.Triangle(vector, vector2, vector3, GetStandardColor(color)));
+                        entityList[entityList.Count - 1].Name = str;
+                    }
+                    else
+                    {
+                        entityList.Add(new Quad(vector, vector2, vector3, vector4, GetStandardColor(color)));
+                        entityList[entityList.Count - 1].Name = str;
+                    }
+                    return str2;
+                }
+                string key;
+                if ((key = str2.Trim()) != null)
+                {
+                    Dictionary<string, int> dictionary = new Dictionary<string, int>(14);
+                    dictionary.Add("5", 0);
+                    dictionary.Add("8", 1);
+                    dictionary.Add("10", 2);
+                    dictionary.Add("20", 3);
+                    dictionary.Add("30", 4);
+                    dictionary.Add("11", 5);
+                    dictionary.Add("21", 6);
+                    dictionary.Add("31", 7);
+                    dictionary.Add("12", 8);
+                    dictionary.Add("22", 9);
+                    dictionary.Add("32", 10);
+                    dictionary.Add("13", 11);
+                    dictionary.Add("23", 12);
+                    dictionary.Add("33", 13);
+                    var dictionaryOfStringAndInt = dictionary;
+                    int num2;
+                    if (dictionaryOfStringAndInt.TryGetValue(key, out num2))
+                    {
+                        switch (num2)
+                        {
+                            case 0:
+                                str = tr.ReadLine().Trim();
+                                continue;
+
+                            case 1:
+                                color = Convert.ToInt32(tr.ReadLine());
+                                continue;
+
+                            case 2:
+                                vector.X = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 3:
+                                vector.Y = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 4:
+                                vector.Z = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 5:
+                                vector2.X = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 6:
+                                vector2.Y = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 7:
+                                vector2.Z = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 8:
+                                vector3.X = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 9:
+                                vector3.Y = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 10:
+                                vector3.Z = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 11:
+                                vector4.X = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 12:
+                                vector4.Y = Convert.ToSingle(tr.ReadLine());
+                                continue;
+
+                            case 13:
+                                vector4.Z = Convert.ToSingle(tr.ReadLine());
+                                continue;
+                        }
+                    }
+                }
+                str2 = tr.ReadLine();
+            }
+        }
+
+        protected static string ReadPOLYLINE(TextReader tr, List<Entity> entityList)
+        {
+            int color = 7;
+            string str = "0";
+            int num2 = 0;
+            bool closed = false;
+            bool imageFlag = true;
+            int num4 = 0;
+            int num5 = 0;
+            string str3;
+            int num6;
+            string key;
+
+            while (true)
+            {
+                str3 = tr.ReadLine();
+                if (str3.Trim() == "0")
+                {
+                    break;
+                }
+                if ((key = str3.Trim()) != null)
+                {
+                    switch (key)
+                    {
+                        case "5":
+                            str = tr.ReadLine().Trim();
+                            continue;
+
+                        case "70":
+                            num6 = Convert.ToInt32(tr.ReadLine());
+                            switch (num6)
+                            {
+                                case 8:
+                                    num2 = 2;
+                                    closed = false;
+                                    break;
+
+                                case 9:
+                                    num2 = 2;
+                                    closed = true;
+                                    break;
+
+                                case 0x10:
+                                    num2 = 1;
+                                    imageFlag = false;
+                                    break;
+
+                                case 0x30:
+                                    num2 = 1;
+                                    imageFlag = true;
+                                    break;
+
+                                case 0x40:
+                                    num2 = 3;
+                                    break;
+
+                                case 0x80:
+                                    num2 = 4;
+                                    break;
+                            }
+                            continue;
+
+                        case "8":
+                            color = Convert.ToInt32(tr.ReadLine());
+                            continue;
+
+                        case "71":
+                            num4 = Convert.ToInt32(tr.ReadLine());
+                            continue;
+
+                        case "72":
+                            num5 = Convert.ToInt32(tr.ReadLine());
+                            continue;
+                    }
+                }
+                string str4 = tr.ReadLine();
+            }
+
+            Color color2 = GetStandardColor(color);
+            int num7 = num2;
+            switch (num7)
+            {
+                case 0:
+                case 4:
+                    return Read3DPOLYLINE(tr, false, color2, str, entityList);
+
+                case 1:
+                    return ReadPolyMesh(tr, num4, closed, num5, imageFlag, color2, str, entityList);
+
+                case 2:
+                    return Read3DPOLYLINE(tr, closed, color2, str, entityList);
+
+                case 3:
+                    return ReadPolyfaceMesh(tr, color2, str, entityList);
+            }
+            return tr.ReadLine();
+        }
+
+        protected static List<Polygon> ReadPolyMesh(TextReader tr, int m, bool mClosed, int n, bool nClosed)
+        {
+            List<Polygon> list = new List<Polygon>();
+            List<float[]> points = new List<float[]>();
+            int num = 7;
+            for (int i = 0; (i < m) && (tr.Peek() != -1); i++)
+            {
+                for (int j = 0; (j < n) && (tr.Peek() != -1); j++)
+                {
+                    float[] point = new float[3];
+                    int num4 = 0;
+                    do
+                    {
+                        string str;
+                        if (tr.Peek() == -1)
+                        {
+                            break;
+                        }
+                        str = tr.ReadLine();
+                        string key;
+                        if ((key = str) == null)
+                        {
+                            continue;
+                        }
+                        if (key == "8")
+                        {
+                            num = Convert.ToInt32(tr.ReadLine());
+                        }
+                        else if (key == "10")
+                        {
+                            point[0] = (float) Convert.ToDouble(tr.ReadLine());
+                        }
+                        else if (key == "20")
+                        {
+                            point[1] = (float) Convert.ToDouble(tr.ReadLine());
+                        }
+                        else if (key == "30")
+                        {
+                            point[2] = (float) Convert.ToDouble(tr.ReadLine());
+                            num4 = 1;
+                        }
+                    }
+                    while (num4 == 0);
+                    points.Add(point);
+                }
+            }
+            int rows = ((n > 0) && (points.Count > 0)) ? Math.Min(m, ((points.Count - 1) / n) + 1) : 0;
+            for (int k = 0; k < (rows - 1); k++)
+            {
+                for (int n2 = 0; n2 < (n - 1); n2++)
+                {
+                    TeldeVo.Entities.Triangle triangle = new TeldeVo.Entities.Triangle();
+                    triangle.Vertex1 = MeshVertex(points, n, k, n2);
+                    triangle.Vertex2 = MeshVertex(points, n, k, n2 + 1);
+                    triangle.Vertex3 = MeshVertex(points, n, k + 1, n2);
+                    triangle.Color = GetStandardColor(num);
+                    TeldeVo.Entities.Triangle item = new TeldeVo.Entities.Triangle();
+                    item.Vertex1 = MeshVertex(points, n, k + 1, n2);
+                    item.Vertex2 = MeshVertex(points, n, k, n2 + 1);
+                    item.Vertex3 = MeshVertex(points, n, k + 1, n2 + 1);
+                    item.Color = GetStandardColor(num);
+                    list.Add(triangle);
+                    list.Add(item);
+                }
+                if (nClosed)
+                {
+                    TeldeVo.Entities.Triangle triangle3 = new TeldeVo.Entities.Triangle();
+                    triangle3.Vertex1 = MeshVertex(points, n, k, n - 1);
+                    triangle3.Vertex2 = MeshVertex(points, n, k, 0);
+                    triangle3.Vertex3 = MeshVertex(points, n, k + 1, n - 1);
+                    triangle3.Color = GetStandardColor(num);
+                    TeldeVo.Entities.Triangle triangle4 = new TeldeVo.Entities.Triangle();
+                    triangle4.Vertex1 = MeshVertex(points, n, k + 1, n - 1);
+                    triangle4.Vertex2 = MeshVertex(points, n, k, 0);
+                    triangle4.Vertex3 = MeshVertex(points, n, k + 1, 0);
+                    triangle4.Color = GetStandardColor(num);
+                    list.Add(triangle3);
+                    list.Add(triangle4);
+                }
+            }
+            return list;
+        }
+
+        private static Vector MeshVertex(List<float[]> points, int n, int i, int j)
+        {
+            long index = ((long) i * n) + j;
+            if ((index < 0) || (index >= points.Count))
+            {
+                return new Vector(0f, 0f, 0f);
+            }
+            float[] point = points[(int) index];
+            return new Vector(point[0], point[1], point[2]);
+        }
+
+        protected static string ReadPolyMesh(TextReader tr, int m, bool mClosed, int n, bool nClosed, Color color, string layer, List<Entity> entityList)
+        {
+            List<float[]> points = new List<float[]>();
+            for (int i = 0; (i < m) && (tr.Peek() != -1); i++)
+            {
+                for (int j = 0; (j < n) && (tr.Peek() != -1); j++)
+                {
+                    float[] point = new float[3];
+                    int num3 = 0;
+                    do
+                    {
+                        string str;
+                        if (tr.Peek() == -1)
+                        {
+                            break;
+                        }
+                        str = tr.ReadLine();
+                        string key;
+                        if ((key = str.Trim()) == null)
+                        {
+                            continue;
+                        }
+                        if (key == "8")
+                        {
+                            int num4 = Convert.ToInt32(tr.ReadLine());
+                        }
+                        else if (key == "10")
+                        {
+                            point[0] = (float) Convert.ToDouble(tr.ReadLine());
+                        }
+                        else if (key == "20")
+                        {
+                            point[1] = (float) Convert.ToDouble(tr.ReadLine());
+                        }
+                        else if (key == "30")
+                        {
+                            point[2] = (float) Convert.ToDouble(tr.ReadLine());
+                            num3 = 1;
+                        }
+                    }
+                    while (num3 == 0);
+                    points.Add(point);
+                }
+            }
+            int rows = ((n > 0) && (points.Count > 0)) ? Math.Min(m, ((points.Count - 1) / n) + 1) : 0;
+            for (int k = 0; k < (rows - 1); k++)
+            {
+                for (int n2 = 0; n2 < (n - 1); n2++)
+                {
+                    TeldeVo.Entities.Triangle triangle = new TeldeVo.Entities.Triangle();
+                    triangle.Vertex1 = MeshVertex(points, n, k, n2);
+                    triangle.Vertex2 = MeshVertex(points, n, k, n2 + 1);
+                    triangle.Vertex3 = MeshVertex(points, n, k + 1, n2);
+                    triangle.Color = color;
+                    TeldeVo.Entities.Triangle item = new TeldeVo.Entities.Triangle();
+                    item.Vertex1 = MeshVertex(points, n, k + 1, n2);
+                    item.Vertex2 = MeshVertex(points, n, k, n2 + 1);
+                    item.Vertex3 = MeshVertex(points, n, k + 1, n2 + 1);
+                    item.Color = color;
+                    entityList.Add(triangle);
+                    entityList[entityList.Count - 1].Name = layer;
+                    entityList.Add(item);
+                    entityList[entityList.Count - 1].Name = layer;
+                }
+                if (nClosed)
+                {
+                    TeldeVo.Entities.Triangle triangle3 = new TeldeVo.Entities.Triangle();
+                    triangle3.Vertex1 = MeshVertex(points, n, k, n - 1);
+                    triangle3.Vertex2 = MeshVertex(points, n, k, 0);
+                    triangle3.Vertex3 = MeshVertex(points, n, k + 1, n - 1);
+                    triangle3.Color = color;
+                    TeldeVo.Entities.Triangle triangle4 = new TeldeVo.Entities.Triangle();
+                    triangle4.Vertex1 = MeshVertex(points, n, k + 1, n - 1);
+                    triangle4.Vertex2 = MeshVertex(points, n, k, 0);
+                    triangle4.Vertex3 = MeshVertex(points, n, k + 1, 0);
+                    triangle4.Color = color;
+                    entityList.Add(triangle3);
+                    entityList[entityList.Count - 1].Name = layer;
+                    entityList.Add(triangle4);
+                    entityList[entityList.Count - 1].Name = layer;
+                }
+            }
+            return tr.ReadLine();
+        }
+
+        protected static List<Polygon> ReadPolyfaceMesh(TextReader tr)
+        {
+            List<Polygon> polys = new List<Polygon>();
+            List<Vector> axisVectors = new List<Vector>();
+            List<int[]> list3 = new List<int[]>();
+            int color = 7;
+            float x = 0f;
+            float y = 0f;
+            float z = 0f;
+            int index = 0;
+            int m = 0;
+            int n = 0;
+            int o = 0;
+            int flags = 0;
+            string str;
+            do
+            {
+                int num3;
+                int[] item;
+                if (tr.Peek() == -1)
+                {
+                    break;
+                }
+                str = tr.ReadLine();
+                if (str == "VERTEX")
+                {
+                    num3 = 0;
+                    index = 0;
+                    m = 0;
+                    n = 0;
+                    o = 0;
+                    flags = 0;
+                    do
+                    {
+                        str = tr.ReadLine();
+                        string key;
+                        if ((key = str) == null)
+                        {
+                            continue;
+                        }
+                        Dictionary<string, int> dictionary = new Dictionary<string, int>(9);
+                        dictionary.Add("8", 0);
+                        dictionary.Add("10", 1);
+                        dictionary.Add("20", 2);
+                        dictionary.Add("30", 3);
+                        dictionary.Add("70", 4);
+                        dictionary.Add("71", 5);
+                        dictionary.Add("72", 6);
+                        dictionary.Add("73", 7);
+                        dictionary.Add("74", 8);
+                        var dictionaryOfStringAndInt = dictionary;
+                        int num4;
+                        if (dictionaryOfStringAndInt.TryGetValue(key, out num4))
+                        {
+                            switch (num4)
+                            {
+                                case 0:
+                                    color = Convert.ToInt32(tr.ReadLine());
+                                    break;
+
+                                case 1:
+                                    x = Convert.ToSingle(tr.ReadLine());
+                                    num3 |= 1;
+                                    break;
+
+                                case 2:
+                                    y = Convert.ToSingle(tr.ReadLine());
+                                    num3 |= 2;
+                                    break;
+
+                                case 3:
+                                    z = Convert.ToSingle(tr.ReadLine());
+                                    num3 |= 4;
+                                    break;
+
+                                case 4:
+                                    flags = Convert.ToInt32(tr.ReadLine());
+                                    break;
+
+                                case 5:
+                                    index = Convert.ToInt32(tr.ReadLine());
+                                    break;
+
+                                case 6:
+                                    m = Convert.ToInt32(tr.ReadLine());
+                                    break;
+
+                                case 7:
+                                    n = Convert.ToInt32(tr.ReadLine());
+                                    break;
+
+                                case 8:
+                                    o = Convert.ToInt32(tr.ReadLine());
+                                    break;
+                            }
+                        }
+                        if (str == "EOF")
+                        {
+                            break;
+                        }
+                    }
+                    while (str != "SEQEND");
+
+                    if ((flags & 0xc0) == 0xc0)
+                    {
+                        axisVectors.Add(new Vector(x, y, z));
+                    }
+                    else
+                    {
+                        if ((index == 0) || (m == 0) || (n == 0))
+                        {
+                            return null;
+                        }
+                        if (o <= 0)
+                        {
+                            List<int[]> list2 = list3;
+                            item = new int[3] { index, m, n };
+                            list2.Add(item);
+                        }
+                        else
+                        {
+                            List<int[]> list5 = list3;
+                            item = new int[] { index, m, n, o };
+                            list5.Add(item);
+                        }
+                    }
+                }
+            }
+            while (str != "SEQEND");
+
+            foreach (int[] numArray2 in list3)
+            {
+                if (numArray2.Length == 3)
+                {
+                    TeldeVo.Entities.Triangle triangle = new TeldeVo.Entities.Triangle();
+                    triangle.Vertex1 = axisVectors[numArray2[0] - 1];
+                    triangle.Vertex2 = axisVectors[numArray2[1] - 1];
+                    triangle.Vertex3 = axisVectors[numArray2[2] - 1];
+                    triangle.Color = GetStandardColor(color);
+                    polys.Add(triangle);
+                }
+                else
+                {
+                    Quad quad = new Quad();
+                    quad.Vertex1 = axisVectors[numArray2[0] - 1];
+                    quad.Vertex2 = axisVectors[numArray2[1] - 1];
+                    quad.Vertex3 = axisVectors[numArray2[2] - 1];
+                    quad.Vertex4 = axisVectors[numArray2[3] - 1];
+                    quad.Color = GetStandardColor(color);
+                    polys.Add(quad);
+                }
+            }
+            return polys;
+        }
+
+        protected static string ReadPolyfaceMesh(TextReader tr, Color color, string layer, List<Entity> entityList)
+        {
+            List<Vector> axisVectors = new List<Vector>();
+            List<int[]> list2 = new List<int[]>();
+            float x = 0f;
+            float y = 0f;
+            float z = 0f;
+            int index = 0;
+            int m = 0;
+            int n = 0;
+            int o = 0;
+            int flags = 0;
+            string str;
+            do
+            {
+                int num2;
+                int[] item;
+                if (tr.Peek() == -1)
+                {
+                    break;
+                }
+                str = tr.ReadLine();
+                if (str.Trim() == "VERTEX")
+                {
+                    num2 = 0;
+                    index = 0;
+                    m = 0;
+                    n = 0;
+                    o = 0;
+                    flags = 0;
+                    do
+                    {
+                        str = tr.ReadLine();
+                        string key;
+                        if ((key = str.Trim()) == null)
+                        {
+                            continue;
+                        }
+                        Dictionary<string, int> dictionary = new Dictionary<string, int>(9);
+                        dictionary.Add("8", 0);
+                        dictionary.Add("10", 1);
+                        dictionary.Add("20", 2);
+                        dictionary.Add("30", 3);
+                        dictionary.Add("70", 4);
+                        dictionary.Add("71", 5);
+                        dictionary.Add("72", 6);
+                        dictionary.Add("73", 7);
+                        dictionary.Add("74", 8);
+                        var dictionaryOfStringAndInt = dictionary;
+                        int num3;
+                        if (!dictionaryOfStringAndInt.TryGetValue(key, out num3))
+                        {
+                            continue;
+                        }
+                        switch (num3)
+                        {
+                            case 0:
+                            {
+                                int num4 = Convert.ToInt32(tr.ReadLine());
+                                break;
+                            }
+                            case 1:
+                                x = Convert.ToSingle(tr.ReadLine());
+                                num2 |= 1;
+                                break;
+
+                            case 2:
+                                y = Convert.ToSingle(tr.ReadLine());
+                                num2 |= 2;
+                                break;
+
+                            case 3:
+                                z = Convert.ToSingle(tr.ReadLine());
+                                num2 |= 4;
+                                break;
+
+                            case 4:
+                                flags = Convert.ToInt32(tr.ReadLine());
+                                break;
+
+                            case 5:
+                                index = Convert.ToInt32(tr.ReadLine());
+                                break;
+
+                            case 6:
+                                m = Convert.ToInt32(tr.ReadLine());
+                                break;
+
+                            case 7:
+                                n = Convert.ToInt32(tr.ReadLine());
+                                break;
+
+                            case 8:
+                                o = Convert.ToInt32(tr.ReadLine());
+                                break;
+                        }
+                    }
+                    while (str.Trim() != "0");
+
+                    if ((flags & 0xc0) == 0xc0)
+                    {
+                        axisVectors.Add(new Vector(x, y, z));
+                    }
+                    else
+                    {
+                        if ((index == 0) || (m == 0) || (n == 0))
+                        {
+                            return tr.ReadLine();
+                        }
+                        if (o <= 0)
+                        {
+                            List<int[]> list = list2;
+                            item = new int[] { index, m, n };
+                            list.Add(item);
+                        }
+                        else
+                        {
+                            List<int[]> list4 = list2;
+                            item = new int[] { index, m, n, o };
+                            list4.Add(item);
+                        }
+                    }
+                }
+            }
+            while (str.Trim() != "SEQEND");
+
+            foreach (int[] numArray2 in list2)
+            {
+                if (numArray2[0] < 0)
+                {
+                    numArray2[0] = -numArray2[0];
+                }
+                if (numArray2[1] < 0)
+                {
+                    numArray2[1] = -numArray2[1];
+                }
+                if (numArray2[2] < 0)
+                {
+                    numArray2[2] = -numArray2[2];
+                }
+                if (numArray2.Length == 3)
+                {
+                    TeldeVo.Entities.Triangle triangle = new TeldeVo.Entities.Triangle();
+                    triangle.Vertex1 = axisVectors[numArray2[0] - 1];
+                    triangle.Vertex2 = axisVectors[numArray2[1] - 1];
+                    triangle.Vertex3 = axisVectors[numArray2[2] - 1];
+                    triangle.Color = color;
+                    entityList.Add(triangle);
+                    entityList[entityList.Count - 1].Name = layer;
+                }
+                else
+                {
+                    Quad quad = new Quad();
+                    quad.Vertex1 = axisVectors[numArray2[0] - 1];
+                    quad.Vertex2 = axisVectors[numArray2[1] - 1];
+                    quad.Vertex3 = axisVectors[numArray2[2] - 1];
+                    quad.Vertex4 = axisVectors[numArray2[3] - 1];
+                    quad.Color = color;
+                    entityList.Add(quad);
+                    entityList[entityList.Count - 1].Name = layer;
+                }
+            }
+            return tr.ReadLine();
+        }
+
+        protected static string Read3DPOLYLINE(TextReader tr, bool closed, Color color, string layer, List<Entity> entityList)
+        {
+            List<Vector> vertices = new List<Vector>();
+            string str;
+            while (true)
+            {
+                str = tr.ReadLine();
+                string key;
+                if ((key = str.Trim()) != null)
+                {
+                    if (!(key == "VERTEX"))
+                    {
+                        if (key == "SEQEND")
+                        {
+                            break;
+                        }
+                    }
+                    else
+                    {
+                        vertices.Add(ReadVERTEX(tr));
+                    }
+                }
+            }
+            TeldeVo.Entities.Polyline item = new TeldeVo.Entities.Polyline(vertices.ToArray(), color);
+            item.Closed = closed;
+            entityList.Add(item);
+            entityList[entityList.Count - 1].Name = layer;
+            return tr.ReadLine();
+        }
+
+        protected static Vector ReadVERTEX(TextReader tr)
+        {
+            Vector vector = new Vector();
+            do
+            {
+                string str = tr.ReadLine();
+                string str2;
+                if ((str2 = str.Trim()) != null)
+                {
+                    if (!(str2 == "10"))
+                    {
+                        if (str2 == "20")
+                        {
+                            vector.Y = Convert.ToSingle(tr.ReadLine().Trim());
+                            continue;
+                        }
+                        if (str2 == "30")
+                        {
+                            break;
+                        }
+                        continue;
+                    }
+                    vector.X = Convert.ToSingle(tr.ReadLine().Trim());
+                }
+            }
+            while (true);
+            vector.Z = Convert.ToSingle(tr.ReadLine().Trim());
+            return vector;
+        }
+
+        protected static string ReadPOINT(TextReader tr, List<Entity> entityList)
+        {
+            int num = 7;
+            float x = 0f;
+            float y = 0f;
+            float z = 0f;
+            string str = "0";
+            string str2;
+            while (true)
+            {
+                str2 = tr.ReadLine();
+                if (str2.Trim() == "0")
+                {
+                    entityList.Add(new TeldeVo.Entities.PointEntity(new Vector(x, y, z), GetStandardColor(num)));
+                    entityList[entityList.Count - 1].Name = str;
+                    return str2;
+                }
+                string key;
+                if ((key = str2.Trim()) != null)
+                {
+                    if (key == "5")
+                    {
+                        str = tr.ReadLine().Trim();
+                    }
+                    else if (key == "8")
+                    {
+                        num = Convert.ToInt32(tr.ReadLine().Trim());
+                    }
+                    else if (key == "10")
+                    {
+                        x = (float) Convert.ToDouble(tr.ReadLine().Trim());
+                    }
+                    else if (key == "20")
+                    {
+                        y = (float) Convert.ToDouble(tr.ReadLine().Trim());
+                    }
+                    else if (key == "30")
+                    {
+                        z = (float) Convert.ToDouble(tr.ReadLine().Trim());
+                    }
+                }
+            }
+        }
+
+        public static string Layer
+        {
+            get
+            {
+                return layer;
+            }
+            set
+            {
+                layer = value;
+            }
+        }
+    }
+}
