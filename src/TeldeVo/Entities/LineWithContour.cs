@@ -151,7 +151,7 @@ namespace TeldeVo.Entities
             return _texCoords;
         }
 
-        #region internal override Vector PickPosition(ViewerControl viewer, Point p, int vertexIndex, Widget3D imageWidget, List<string> info)
+        #region internal override Vector GetPickInfo(ViewerControl viewer, Point p, int vertexIndex, Widget3D imageWidget, List<string> info)
         /// <summary>
         /// Snap a mouse position to this component
         /// </summary>
@@ -161,9 +161,9 @@ namespace TeldeVo.Entities
         /// <param name="imageWidget"></param>
         /// <param name="info"></param>
         /// <returns></returns>
-        internal override Vector PickPosition(ViewerControl viewer, Point p, int vertexIndex, Widget3D imageWidget, List<string> info)
+        internal override Vector GetPickInfo(ViewerControl viewer, Point p, int vertexIndex, Widget3D imageWidget, List<string> info)
         {
-            Vector position = base.PickPosition(viewer, p, vertexIndex, imageWidget, info);
+            Vector position = base.GetPickInfo(viewer, p, vertexIndex, imageWidget, info);
             // A NaN value is left out of the pick info.
             float value = GetContourValueAt(position);
             if (!float.IsNaN(value))

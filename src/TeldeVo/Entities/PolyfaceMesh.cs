@@ -99,10 +99,10 @@ namespace TeldeVo.Entities
         /// <returns>Vertex index</returns>
         public int AddVertex(Vector v) 
         {
-            // This stores v at slot _nVertex and grows the array when needed. The returned index
-            // is the value before the increment, which makes the first vertex index 0.
-            ArrayHelper<Vector>.Grow(v, ref _vertices, _nVertex);
-            return this._nVertex++;            
+            // This stores v at slot _nVertex, grows the array when needed and counts it. The
+            // returned index is the value before the increment, which makes the first vertex index 0.
+            ArrayHelper<Vector>.Push(v, ref _vertices, ref _nVertex);
+            return this._nVertex - 1;
         }
 
 
@@ -141,7 +141,7 @@ namespace TeldeVo.Entities
             
             // Allocation is lazy, so a mesh without faces keeps _vIndices null until the first
             // face is added.
-            ArrayHelper<int>.Grow(size, ref _vIndices);            
+            ArrayHelper<int>.EnsureArrayCapacity(size, ref _vIndices);            
         }
 
         /// <summary>
@@ -281,10 +281,10 @@ namespace TeldeVo.Entities
         protected virtual void ClipArray()
         {
             // Resize the vertex array to the actual size
-            ArrayHelper<Vector>.Trim(ref _vertices, _nVertex);
+            ArrayHelper<Vector>.ClipArray(ref _vertices, _nVertex);
 
             // Resize the _vIndices array to the actual size
-            ArrayHelper<int>.Trim(ref _vIndices, _faceCount);
+            ArrayHelper<int>.ClipArray(ref _vIndices, _faceCount);
 
         }
 
@@ -364,7 +364,7 @@ namespace TeldeVo.Entities
                     // list, not with its neighbours. The result therefore depends on which face
                     // heads the list.
                     Vector v1 = _faceNormals[ppVertLink[nJ].index];
-                    float dotProduct = Vector.Dot(v0, v1);
+                    float dotProduct = v0 | v1;
 
                     // The test compares a cosine, so a face is smoothed when the angle between its
                     // normal and the head normal is less than the smoothing angle. At the default

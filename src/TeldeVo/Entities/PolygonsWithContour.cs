@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing; using System.Windows.Forms;
 using TeldeVo.Geometry;
 using TeldeVo.Utilities;
-using TeldeVo.Maths;
 using TeldeVo.Widgets;
 using TeldeVo.IO;
 using Core;
@@ -186,7 +185,7 @@ namespace TeldeVo.Entities
             for (int i = 0; i < _texCoord1.Length; i++)
                 _texCoord1[i] = colorRamp.GenerateTexture(_values[i]);
 
-            if (ViewerControl.IsSupportVBO())
+            if (ViewerControl.UsingVBO())
             {
                 OpenGlNativeMethods.glBindBuffer(GL_ARRAY_BUFFER, _vboTexture1);
                 // The array copy above is still kept, because the non-VBO path in RenderContour
@@ -226,7 +225,7 @@ namespace TeldeVo.Entities
 
             // With VBOs the pointer calls take null as an offset into the bound buffer; without
             // them they take the managed arrays.
-            if (ViewerControl.IsSupportVBO())
+            if (ViewerControl.UsingVBO())
             {
                 OpenGlNativeMethods.glBindBuffer(GL_ARRAY_BUFFER, _vboNormal);
                 OpenGlNativeMethods.glNormalPointer(GL_FLOAT, 0, null);
@@ -259,7 +258,7 @@ namespace TeldeVo.Entities
             OpenGlNativeMethods.glDisableClientState(GL_COLOR_ARRAY);
             OpenGlNativeMethods.glDisableClientState(GL_NORMAL_ARRAY);
 
-            if (ViewerControl.IsSupportVBO())
+            if (ViewerControl.UsingVBO())
                 OpenGlNativeMethods.glBindBuffer(GL_ARRAY_BUFFER, 0);
 
             _att.EndRendering(viewer);
@@ -388,9 +387,9 @@ namespace TeldeVo.Entities
             return float.NaN; //Return unknown value
         }
 
-        internal override Vector AppendPickInfo(ViewerControl viewer, Point location, int localPick, Widget3D widget, List<string> info)
+        internal override Vector GetPickInfo(ViewerControl viewer, Point location, int localPick, Widget3D widget, List<string> info)
         {
-            Vector pos = base.AppendPickInfo (viewer, location, localPick, widget, info);
+            Vector pos = base.GetPickInfo (viewer, location, localPick, widget, info);
             float val = this.GetContourValueAt(pos, localPick);
             if (!float.IsNaN(val))
                 info.Add(ResourceHolder.jp(1514) + val.ToString());
@@ -472,7 +471,7 @@ namespace TeldeVo.Entities
 
         public override void SaveDXF(TextWriter tw)
         {
-            ViewerControl.rk ();
+            ViewerControl.EnsureInitialized();
             Color color = Color.Black;
             int i, j;
             for (i = 0; i < _nObject; i++)
@@ -698,7 +697,7 @@ namespace TeldeVo.Entities
 			for(int i=index+1; i<_endPolygon.Length; i++)
 				_endPolygon[i]-= size;
 
-			ArrayHelper<int>.RemoveAt(index, ref _endPolygon, ref _nSolid);
+			ArrayHelper<int>.DeleteElement(index, ref _endPolygon, ref _nSolid);
 		}
 		public override void RemoveObjectRange(int start, int count){
 			int iStart = GetSolidStart(start);
@@ -712,7 +711,7 @@ namespace TeldeVo.Entities
 			for(int i=start+count; i<_endPolygon.Length; i++)
 				_endPolygon[i]-=size;
 
-			ArrayHelper<int>.RemoveRange(start,count, ref _endPolygon, _nSolid);
+			ArrayHelper<int>.DeleteElement(start,count, ref _endPolygon, _nSolid);
 			_nSolid-=count;
 		}
 		protected override void ClipArray() {
@@ -721,9 +720,9 @@ namespace TeldeVo.Entities
         }
 
         #region Interaction with other objects!
-        internal override Vector AppendPickInfo(ViewerControl viewer, Point location, int localPick, Widget3D widget, List<string> info)
+        internal override Vector GetPickInfo(ViewerControl viewer, Point location, int localPick, Widget3D widget, List<string> info)
         {
-            Vector pos = base.AppendPickInfo (viewer, location, localPick, widget, info);
+            Vector pos = base.GetPickInfo (viewer, location, localPick, widget, info);
 
             int solid = -1;
             // Finds the solid whose polygon range contains the picked polygon; if none does, no

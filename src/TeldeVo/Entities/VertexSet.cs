@@ -881,11 +881,11 @@ namespace TeldeVo.Entities
 
         internal override Vector PickVertex(ViewerControl vc, Point location, Widget3D widget)
 		{
-            vc._resize(vc.Width, vc.Height);
-            vc.Need_Picking_mode(true);
-            vc.Hide_for_Picking_mode(true);
-            vc.DrawForSelection_mode1(true);
-            vc.Set_ModelView_Matrix();
+            vc.ChangeViewport(vc.Width, vc.Height);
+            vc.EnableSuppressedRenderer(true);
+            vc.EnableSuppressedSelectShown(true);
+            vc.BuffersSuppressedSelectShown(true);
+            vc.SetupModelView();
 
             if (widget != null)
                 widget.ApplyTransform();

@@ -436,7 +436,7 @@ namespace TeldeVo.Widgets
 				Vector origPoint = GetCenter();
 
 				// Get viewpoint of _center
-				Vector vp = a_vpc.ToViewportLoc(origPoint);
+				Vector vp = a_vpc.WorldToScreenCoord(origPoint);
 
 				Point startPoint = new Point();
 				Point endPoint = new Point();
@@ -446,8 +446,8 @@ namespace TeldeVo.Widgets
 				endPoint.X = (int)_endPoint[0];
 				endPoint.Y = (int)_endPoint[1];
 
-				Vector lastV = a_vpc.ScreenToViewLoc(startPoint, vp.Z);
-				Vector currV = a_vpc.ScreenToViewLoc(endPoint, vp.Z);
+				Vector lastV = a_vpc.ScreenToWorldCoord(startPoint, vp.Z);
+				Vector currV = a_vpc.ScreenToWorldCoord(endPoint, vp.Z);
 				Vector diff = currV - lastV;
 
 				// Get move distance along this axis (say x)
@@ -611,7 +611,7 @@ namespace TeldeVo.Widgets
 				Vector origPoint = GetCenter();
 
 				// Get viewpoint of _center
-				Vector vp = a_vpc.ToViewportLoc(origPoint);
+				Vector vp = a_vpc.WorldToScreenCoord(origPoint);
 
 				Point startPoint = new Point();
 				Point endPoint = new Point();
@@ -621,8 +621,8 @@ namespace TeldeVo.Widgets
 				endPoint.X = (int)_endPoint[0];
 				endPoint.Y = (int)_endPoint[1];
 
-				Vector lastV = a_vpc.ScreenToViewLoc(startPoint, vp.Z);
-				Vector currV = a_vpc.ScreenToViewLoc(endPoint, vp.Z);
+				Vector lastV = a_vpc.ScreenToWorldCoord(startPoint, vp.Z);
+				Vector currV = a_vpc.ScreenToWorldCoord(endPoint, vp.Z);
 				Vector diff = currV - lastV;
 
 				// Get move distance along this axis (say x)
@@ -754,7 +754,7 @@ namespace TeldeVo.Widgets
 				// cross product.
 				double angle = Vector.AngleBetweenTwoVectors( moveVector2, moveVector1 )*180.0/Math.PI ;
 				
-				_pRotate.SetRotation( (float)angle, cross );	
+				_pRotate.Rotate( (float)angle, cross );	
 				
 				// Advance the start point so the next mouse up rotates only by the new increment.
 				Array.Copy( _endPoint, _startPoint, 2 );
@@ -767,7 +767,7 @@ namespace TeldeVo.Widgets
                 _endPoint[1] = a_evt.Y;
 
                 Vector v = GetSurfaceIntersection(a_vpc, new Point(a_evt.X, a_evt.Y), _pickedID);
-                Vector vp = a_vpc.ToViewportLoc(v);
+                Vector vp = a_vpc.WorldToScreenCoord(v);
 
                 Point startPoint = new Point();
                 Point endPoint = new Point();
@@ -777,8 +777,8 @@ namespace TeldeVo.Widgets
                 endPoint.X = (int)_endPoint[0];
                 endPoint.Y = (int)_endPoint[1];
 
-                Vector lastV = a_vpc.ScreenToViewLoc(startPoint, vp.Z);
-                Vector currV = a_vpc.ScreenToViewLoc(endPoint, vp.Z);
+                Vector lastV = a_vpc.ScreenToWorldCoord(startPoint, vp.Z);
+                Vector currV = a_vpc.ScreenToWorldCoord(endPoint, vp.Z);
 
                 Vector diff = currV - lastV;
 
@@ -800,7 +800,7 @@ namespace TeldeVo.Widgets
                 // Intersection must be on this face
                 Plane p = new Plane( normal, intersection ) ;
 				
-                Vector currCoord = p.GetScreenIntersection( a_vpc, new Point( (int)_endPoint[0], (int)_endPoint[1] ), this );
+                Vector currCoord = p.IntersectWith( a_vpc, new Point( (int)_endPoint[0], (int)_endPoint[1] ), this );
 
 				if( !currCoord.IsValid() ) return;
 
@@ -832,7 +832,7 @@ namespace TeldeVo.Widgets
 					angle = -Math.Abs(angle);
 				}
 
-                _pRotate.SetRotation((float)angle, normal);
+                _pRotate.Rotate((float)angle, normal);
 
 				Array.Copy( _endPoint, _startPoint, 2 );
             }
@@ -848,7 +848,7 @@ namespace TeldeVo.Widgets
                 // Intersection must be on this face
                 Plane p = new Plane(normal, intersection);
 
-                Vector currCoord = p.GetScreenIntersection(a_vpc, new Point((int)_endPoint[0], (int)_endPoint[1]), this);
+                Vector currCoord = p.IntersectWith(a_vpc, new Point((int)_endPoint[0], (int)_endPoint[1]), this);
 
 				if( !currCoord.IsValid() ) return;
 
@@ -877,7 +877,7 @@ namespace TeldeVo.Widgets
 					angle1 = -Math.Abs(angle1);
 				}
 
-				_pRotate.SetRotation( (float)angle1, (_entities[2] as Polygon).Normal );	
+				_pRotate.Rotate( (float)angle1, (_entities[2] as Polygon).Normal );	
 				
 				Array.Copy( _endPoint, _startPoint, 2 );
 			}
@@ -915,7 +915,7 @@ namespace TeldeVo.Widgets
 					angle = -Math.Abs(angle);
 				}
 
-				_pRotate.SetRotation( (float)angle, (_entities[4] as Polygon).Normal );	
+				_pRotate.Rotate( (float)angle, (_entities[4] as Polygon).Normal );	
 
 				Array.Copy( _endPoint, _startPoint, 2 );
 			}
@@ -1044,7 +1044,7 @@ namespace TeldeVo.Widgets
 
 			_startPoint = new float[2];
 			_endPoint = new float[2];
-			_pRotate.SetIdentity();
+			_pRotate.Reset();
 			_lastMoveVectorOfCenter.Zero();
 			_thisMoveVectorOfCenter.Zero();
             _action = actionType.None;
@@ -1056,7 +1056,7 @@ namespace TeldeVo.Widgets
 
         internal override void OnDragged(float a_gx, float a_gy)
         {
-            _pRotate.Initialize((int)a_gx, (int)a_gy);
+            _pRotate.MouseRotationAlone((int)a_gx, (int)a_gy);
             base.OnDragged(a_gx, a_gy);
         }
 
@@ -1428,19 +1428,19 @@ namespace TeldeVo.Widgets
             // Subtracting the image of the origin removes the translation, leaving a direction,
             // which is then normalised.
             float[] mm = base.GetLocalTransFormation();
-            float[] mat = MatrixMath.InvXForm(mm);
+            float[] mat = MatrixMath.Invert(mm);
 
-            Vector newV = MatrixMath.TransformByXForm(mat, axis);
-            Vector zeroV = MatrixMath.TransformByXForm(mat, new Vector(0, 0, 0));
+            Vector newV = MatrixMath.Multiply(mat, axis);
+            Vector zeroV = MatrixMath.Multiply(mat, new Vector(0, 0, 0));
 
             newV -= zeroV;
             newV.Unit();
-            base._pRotate.SetRotation(angle, newV);
+            base._pRotate.Rotate(angle, newV);
         }
 
         public void RotateLocal(float angle, Vector axis)
         {
-            _pRotate.SetRotation( angle, axis );
+            _pRotate.Rotate( angle, axis );
         }
 
         /// <summary>
@@ -1699,7 +1699,7 @@ namespace TeldeVo.Widgets
             {
                 // Vertices are stored in board-local coordinates. The result is in global
                 // coordinates after the board's transform.
-                p.AddVertex(MatrixMath.TransformByXForm(trans, v));
+                p.AddVertex(MatrixMath.Multiply(trans, v));
             }
             p.Closed = PolylineClosed;
 

@@ -1440,9 +1440,9 @@ namespace TeldeVo.Widgets
             //Get inversed transformation matrix
             float[] invertedTransformation = MatrixMath.Invert(transformation);
             //Inverse transform passed axis vector to local coordiante
-            TeldeVo.Geometry.Vector invertedAxis = MatrixMath.Apply(invertedTransformation, axis);
+            TeldeVo.Geometry.Vector invertedAxis = MatrixMath.Multiply(invertedTransformation, axis);
             //Get fixed origin
-            TeldeVo.Geometry.Vector originAtLocal = MatrixMath.Apply(invertedTransformation, new TeldeVo.Geometry.Vector(0, 0, 0));
+            TeldeVo.Geometry.Vector originAtLocal = MatrixMath.Multiply(invertedTransformation, new TeldeVo.Geometry.Vector(0, 0, 0));
             //Find appropriate axis to rotate around the center of volume
             invertedAxis = invertedAxis - originAtLocal;
             // The axis is transformed as a point, so the transformed origin is subtracted to get a

@@ -229,7 +229,7 @@ namespace TeldeVo.Widgets
 			OpenGlNativeMethods.glColor3ub(color.R, textEntity.Color.G, textEntity.Color.B);
 			if (flag)
 			{
-				viewer.Render(new Vector((float)num, (float)this.GetMark(), (float)this.Layer), text, font, true);
+				viewer.DrawText(new Vector((float)num, (float)this.GetMark(), (float)this.Layer), text, font, true);
 			}
 			this.IncreaseMark(fontMetrics.Descent);
             return fontMetrics;

@@ -118,10 +118,10 @@ namespace TeldeVo.Widgets
                     // the handles use Layer, which is the negated form.
                     float zNearOrtho = viewer.ZNearOrtho + xo;
                     OpenGlNativeMethods.glMatrixMode(GL_PROJECTION);
-                    OpenGlNativeMethods.buk();
-                    OpenGlNativeMethods.bun(0.0, (double) viewer.Width, 0.0, (double) viewer.Height, (double) viewer.ZNearOrtho, (double) viewer.ZFarOrtho);
+                    OpenGlNativeMethods.glLoadIdentity();
+                    OpenGlNativeMethods.glOrtho(0.0, (double) viewer.Width, 0.0, (double) viewer.Height, (double) viewer.ZNearOrtho, (double) viewer.ZFarOrtho);
                     OpenGlNativeMethods.glMatrixMode(GL_MODELVIEW);
-                    OpenGlNativeMethods.buk();
+                    OpenGlNativeMethods.glLoadIdentity();
                     lastWidth = this._outline.LastWidth;
                     halfWidth = lastWidth * 0.5f;
                     left = this._extent.X;
@@ -129,12 +129,12 @@ namespace TeldeVo.Widgets
                     right = this._extent.Width + left;
                     top = this._extent.Height + bottom;
                     Color silver = Color.Silver;
-                    OpenGlNativeMethods.bte(silver.R, Color.Silver.G, Color.Silver.B);
+                    OpenGlNativeMethods.glColor3ub(silver.R, Color.Silver.G, Color.Silver.B);
                     OpenGlNativeMethods.glBegin(GL_QUADS);
-                    OpenGlNativeMethods.btw(left, bottom, zNearOrtho);
-                    OpenGlNativeMethods.btw(right, bottom, zNearOrtho);
-                    OpenGlNativeMethods.btw(right, top, zNearOrtho);
-                    OpenGlNativeMethods.btw(left, top, zNearOrtho);
+                    OpenGlNativeMethods.glVertex3f(left, bottom, zNearOrtho);
+                    OpenGlNativeMethods.glVertex3f(right, bottom, zNearOrtho);
+                    OpenGlNativeMethods.glVertex3f(right, top, zNearOrtho);
+                    OpenGlNativeMethods.glVertex3f(left, top, zNearOrtho);
                     OpenGlNativeMethods.glEnd();
                     // Each handle is a square box drawn as four separate GL_LINES segments, eight
                     // vertices in all, centred on the mark point. Its side is twice _marksize, so
@@ -145,58 +145,58 @@ namespace TeldeVo.Widgets
                     float markRight = markX + this._marksize;
                     float markBottom = markY - this._marksize;
                     float markTop = markY + this._marksize;
-                    OpenGlNativeMethods.bte(viewer.PickedColor.R, viewer.PickedColor.G, viewer.PickedColor.B);
+                    OpenGlNativeMethods.glColor3ub(viewer.PickedColor.R, viewer.PickedColor.G, viewer.PickedColor.B);
                     OpenGlNativeMethods.glBegin(GL_LINES);
-                    OpenGlNativeMethods.btw(markLeft, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markBottom, (float) this.Layer);
                     markX = right;
                     markY = bottom + halfWidth;
                     markLeft = markX - this._marksize;
                     markRight = markX + this._marksize;
                     markBottom = markY - this._marksize;
                     markTop = markY + this._marksize;
-                    OpenGlNativeMethods.btw(markLeft, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markBottom, (float) this.Layer);
                     markX = left;
                     markY = top - halfWidth;
                     markLeft = markX - this._marksize;
                     markRight = markX + this._marksize;
                     markBottom = markY - this._marksize;
                     markTop = markY + this._marksize;
-                    OpenGlNativeMethods.btw(markLeft, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markBottom, (float) this.Layer);
                     markX = right;
                     markY = top - halfWidth;
                     markLeft = markX - this._marksize;
                     markRight = markX + this._marksize;
                     markBottom = markY - this._marksize;
                     markTop = markY + this._marksize;
-                    OpenGlNativeMethods.btw(markLeft, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markBottom, (float) this.Layer);
                     // The side handles are inset by half the line width so they centre on the
                     // drawn outline stroke rather than on the geometric edge.
                     markX = left + halfWidth;
@@ -205,56 +205,56 @@ namespace TeldeVo.Widgets
                     markRight = markX + this._marksize;
                     markBottom = markY - this._marksize;
                     markTop = markY + this._marksize;
-                    OpenGlNativeMethods.btw(markLeft, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markBottom, (float) this.Layer);
                     markX = left + (this._extent.Width / 2f);
                     markY = top;
                     markLeft = markX - this._marksize;
                     markRight = markX + this._marksize;
                     markBottom = markY - this._marksize;
                     markTop = markY + this._marksize;
-                    OpenGlNativeMethods.btw(markLeft, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markBottom, (float) this.Layer);
                     markX = right - halfWidth;
                     markY = bottom + (this._extent.Height / 2f);
                     markLeft = markX - this._marksize;
                     markRight = markX + this._marksize;
                     markBottom = markY - this._marksize;
                     markTop = markY + this._marksize;
-                    OpenGlNativeMethods.btw(markLeft, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markBottom, (float) this.Layer);
                     markX = left + (this._extent.Width / 2f);
                     markY = bottom + halfWidth;
                     markLeft = markX - this._marksize;
                     markRight = markX + this._marksize;
                     markBottom = markY - this._marksize;
                     markTop = markY + this._marksize;
-                    OpenGlNativeMethods.btw(markLeft, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markTop, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markLeft, markBottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(markRight, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markTop, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markLeft, markBottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(markRight, markBottom, (float) this.Layer);
                     OpenGlNativeMethods.glEnd();
                 }
                 this.SetupViewport(viewer);
@@ -282,14 +282,14 @@ namespace TeldeVo.Widgets
                     // Each outline segment is inset by half the line width, so a thick line stays
                     // inside the narrowed viewport instead of being clipped in half. With a 4 px
                     // line, the bottom edge sits at y = 2.
-                    OpenGlNativeMethods.btw(left, bottom + halfWidth, (float) this.Layer);
-                    OpenGlNativeMethods.btw(right, bottom + halfWidth, (float) this.Layer);
-                    OpenGlNativeMethods.btw(left, top - halfWidth, (float) this.Layer);
-                    OpenGlNativeMethods.btw(right, top - halfWidth, (float) this.Layer);
-                    OpenGlNativeMethods.btw(left + halfWidth, bottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(left + halfWidth, top, (float) this.Layer);
-                    OpenGlNativeMethods.btw(right - halfWidth, bottom, (float) this.Layer);
-                    OpenGlNativeMethods.btw(right - halfWidth, top, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(left, bottom + halfWidth, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(right, bottom + halfWidth, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(left, top - halfWidth, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(right, top - halfWidth, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(left + halfWidth, bottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(left + halfWidth, top, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(right - halfWidth, bottom, (float) this.Layer);
+                    OpenGlNativeMethods.glVertex3f(right - halfWidth, top, (float) this.Layer);
                     OpenGlNativeMethods.glEnd();
                     this._outline.EndRendering(viewer);
                 }
@@ -320,10 +320,10 @@ namespace TeldeVo.Widgets
             // lets Draw use local coordinates from 0,0.
             OpenGlNativeMethods.glGetIntegerv(GL_VIEWPORT, viewport);
             OpenGlNativeMethods.glMatrixMode(GL_PROJECTION);
-            OpenGlNativeMethods.buk();
-            OpenGlNativeMethods.bun(0.0, (double) viewport[2], 0.0, (double) viewport[3], (double) viewer.ZNearOrtho, (double) viewer.ZFarOrtho);
+            OpenGlNativeMethods.glLoadIdentity();
+            OpenGlNativeMethods.glOrtho(0.0, (double) viewport[2], 0.0, (double) viewport[3], (double) viewer.ZNearOrtho, (double) viewer.ZFarOrtho);
             OpenGlNativeMethods.glMatrixMode(GL_MODELVIEW);
-            OpenGlNativeMethods.buk();
+            OpenGlNativeMethods.glLoadIdentity();
         }
 
         public virtual void RenderForPicking(ViewerControl viewer, int x, int y, int xSize, int ySize, MouseEventArgs e)
@@ -362,11 +362,11 @@ namespace TeldeVo.Widgets
             {
                 if (this._action == actionType.None)
                 {
-                    viewer.iq();
+                    viewer.unselectAll();
                 }
                 else
                 {
-                    viewer.je(ViewerControl.actionType.None);
+                    viewer.Manipulate(ViewerControl.actionType.None);
                 }
                 // These begin as the current extent, so any branch that rejects a change simply
                 // falls back to the old value.
