@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace Core
 {
@@ -1214,6 +1215,148 @@ namespace Core
         internal static ExtensionDelegate126 Extension126;
         internal static ExtensionDelegate127 Extension127;
         /// <summary>
+        /// Handle of OpenGL32.dll as LoadLibrary returned it; 0 while the library is not loaded.
+        /// The first RenderContext loads it and then calls InitializeExtensions.
+        /// </summary>
+        internal static int LibraryHandle;
+
+        /// <summary>
+        /// The client arrays given last to glColorPointer, glVertexPointer, glNormalPointer and
+        /// glTexCoordPointer. The driver reads an array when drawing, after the pointer call has
+        /// returned, so each stays pinned until the next call of the same pointer function.
+        /// </summary>
+        private static GCHandle _colorArray;
+        private static GCHandle _vertexArray;
+        private static GCHandle _normalArray;
+        private static GCHandle _texCoordArray;
+
+        /// <summary>
+        /// Fills the extension slots that the wrappers below call: Extension1 glGenBuffers,
+        /// Extension2 glBindBuffer, Extension3 glBufferData (OpenGL 1.5 buffer objects, reached
+        /// only through wglGetProcAddress). A rendering context must be current. ExtensionState
+        /// becomes 1 when all three were found, else 0.
+        /// </summary>
+        internal static void InitializeExtensions()
+        {
+            Extension1 = GetExtension<ExtensionDelegate1>("glGenBuffers");
+            Extension2 = GetExtension<ExtensionDelegate2>("glBindBuffer");
+            Extension3 = GetExtension<ExtensionDelegate3>("glBufferData");
+            ExtensionState = (Extension1 != null && Extension2 != null && Extension3 != null) ? 1 : 0;
+        }
+
+        /// <summary>
+        /// Returns a delegate for the named entry point of the current context, null when the
+        /// driver does not have it.
+        /// </summary>
+        private static T GetExtension<T>(string name) where T : class
+        {
+            int address = WglNative.WglGetProcAddress(name);
+            if (address == 0)
+            {
+                return null;
+            }
+            return (T)(object)Marshal.GetDelegateForFunctionPointer(new IntPtr(address), typeof(T));
+        }
+
+        /// <summary>
+        /// Generates n buffer object names into names (slot Extension1).
+        /// </summary>
+        internal static void glGenBuffers(int n, int[] names)
+        {
+            Extension1(n, names);
+        }
+
+        /// <summary>
+        /// Binds a buffer object to target, e.g. GL_ARRAY_BUFFER; 0 unbinds (slot Extension2).
+        /// </summary>
+        internal static void glBindBuffer(int target, int buffer)
+        {
+            Extension2(target, buffer);
+        }
+
+        /// <summary>
+        /// Copies the first bytes bytes of data into the buffer object bound to target (slot
+        /// Extension3). The array is pinned only for the call: the driver has copied it when it
+        /// returns. A null array only allocates the store.
+        /// </summary>
+        internal static void glBufferData(int target, int bytes, Array data, int usage)
+        {
+            GCHandle pinned = new GCHandle();
+            if (data != null)
+            {
+                pinned = GCHandle.Alloc(data, GCHandleType.Pinned);
+            }
+            try
+            {
+                Extension3(target, new IntPtr(bytes), data != null ? pinned.AddrOfPinnedObject() : IntPtr.Zero, usage);
+            }
+            finally
+            {
+                if (pinned.IsAllocated)
+                {
+                    pinned.Free();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Colour array from a managed array of blittable elements (e.g. RGBA[]). The array stays
+        /// pinned until the next glColorPointer call with an array or null. Null means offset 0 into
+        /// the buffer object bound to GL_ARRAY_BUFFER.
+        /// </summary>
+        internal static void glColorPointer(int size, int type, int stride, Array pointer)
+        {
+            glColorPointer(size, type, stride, PinClientArray(ref _colorArray, pointer));
+        }
+
+        /// <summary>
+        /// Vertex array from a managed array (e.g. Vector[] or float[]). The array stays pinned
+        /// until the next glVertexPointer call with an array or null. Null means offset 0 into the
+        /// buffer object bound to GL_ARRAY_BUFFER.
+        /// </summary>
+        internal static void glVertexPointer(int size, int type, int stride, Array pointer)
+        {
+            glVertexPointer(size, type, stride, PinClientArray(ref _vertexArray, pointer));
+        }
+
+        /// <summary>
+        /// Normal array from a managed array (e.g. Vector[]). The array stays pinned until the next
+        /// glNormalPointer call with an array or null. Null means offset 0 into the buffer object
+        /// bound to GL_ARRAY_BUFFER.
+        /// </summary>
+        internal static void glNormalPointer(int type, int stride, Array pointer)
+        {
+            glNormalPointer(type, stride, PinClientArray(ref _normalArray, pointer));
+        }
+
+        /// <summary>
+        /// Texture coordinate array from a managed array (e.g. float[] or Vector2F[]). The array
+        /// stays pinned until the next glTexCoordPointer call with an array or null. Null means
+        /// offset 0 into the buffer object bound to GL_ARRAY_BUFFER.
+        /// </summary>
+        internal static void glTexCoordPointer(int size, int type, int stride, Array pointer)
+        {
+            glTexCoordPointer(size, type, stride, PinClientArray(ref _texCoordArray, pointer));
+        }
+
+        /// <summary>
+        /// Unpins the array held in handle and pins data in its place; returns its address, or
+        /// IntPtr.Zero for null.
+        /// </summary>
+        private static IntPtr PinClientArray(ref GCHandle handle, Array data)
+        {
+            if (handle.IsAllocated)
+            {
+                handle.Free();
+            }
+            if (data == null)
+            {
+                return IntPtr.Zero;
+            }
+            handle = GCHandle.Alloc(data, GCHandleType.Pinned);
+            return handle.AddrOfPinnedObject();
+        }
+        /// <summary>
         /// DllImport keeps its defaults here: the Winapi calling convention, which is stdcall on
         /// 32-bit Windows and is how the library exports these calls. Each entry point is bound on
         /// first call, so a missing export throws EntryPointNotFoundException at that first use,
@@ -2408,13 +2551,6 @@ namespace Core
         [System.Runtime.InteropServices.DllImport("OPENGL32.DLL", EntryPoint = "glTexCoordPointer")]
         internal static extern void glTexCoordPointer(int size, int type, int stride, int offset);
         /// <summary>
-        /// The array is pinned only while this call runs, but the driver stores the address and
-        /// reads it at draw time. Keep the array pinned by the caller for as long as the texture
-        /// coordinate array stays enabled and in use.
-        /// </summary>
-        [System.Runtime.InteropServices.DllImport("OPENGL32.DLL", EntryPoint = "glTexCoordPointer")]
-        internal static extern void glTexCoordPointer(int size, int type, int stride, float[] pointer);
-        /// <summary>
         /// GL_TEXTURE_ENV_MODE takes GL_MODULATE, GL_DECAL, GL_REPLACE, GL_BLEND or GL_COMBINE. It
         /// applies to the active texture unit.
         /// </summary>
@@ -2568,14 +2704,6 @@ namespace Core
         [System.Runtime.InteropServices.DllImport("OPENGL32.DLL", EntryPoint = "glVertexPointer")]
         internal static extern void glVertexPointer(int size, int type, int stride, IntPtr pointer);
         /// <summary>
-        /// The driver keeps this address after the call returns and reads it again when drawing.
-        /// The float[] is pinned only for the length of this call, so the caller must keep it
-        /// pinned (for example with a GCHandle) until every draw that uses it is done. Otherwise
-        /// the collector may move it and the driver reads stale memory.
-        /// </summary>
-        [System.Runtime.InteropServices.DllImport("OPENGL32.DLL", EntryPoint = "glVertexPointer")]
-        internal static extern void glVertexPointer(int size, int type, int stride, float[] pointer);
-        /// <summary>
         /// These offset overloads are for the case where a buffer object is bound to
         /// GL_ARRAY_BUFFER; the last argument is then a byte offset into that buffer. An int is 32
         /// bits while the native argument is pointer-sized, so they line up only in a 32-bit
@@ -2591,4 +2719,138 @@ namespace Core
         [System.Runtime.InteropServices.DllImport("OPENGL32.DLL", EntryPoint = "glViewport")]
         internal static extern void glViewport(int x, int y, int width, int height);
     }
+
+    /// <summary>
+    /// Types of the extension slots OpenGlNativeMethods.Extension1..127, filled by
+    /// OpenGlNativeMethods.InitializeExtensions from wglGetProcAddress. Slots 1 to 3 are the
+    /// buffer-object calls glGenBuffers, glBindBuffer and glBufferData; the others are not used
+    /// and stay empty.
+    /// </summary>
+    internal delegate void ExtensionDelegate1(int n, [Out] int[] buffers);
+    internal delegate void ExtensionDelegate2(int target, int buffer);
+    internal delegate void ExtensionDelegate3(int target, IntPtr size, IntPtr data, int usage);
+    internal delegate void ExtensionDelegate4();
+    internal delegate void ExtensionDelegate5();
+    internal delegate void ExtensionDelegate6();
+    internal delegate void ExtensionDelegate7();
+    internal delegate void ExtensionDelegate8();
+    internal delegate void ExtensionDelegate9();
+    internal delegate void ExtensionDelegate10();
+    internal delegate void ExtensionDelegate11();
+    internal delegate void ExtensionDelegate12();
+    internal delegate void ExtensionDelegate13();
+    internal delegate void ExtensionDelegate14();
+    internal delegate void ExtensionDelegate15();
+    internal delegate void ExtensionDelegate16();
+    internal delegate void ExtensionDelegate17();
+    internal delegate void ExtensionDelegate18();
+    internal delegate void ExtensionDelegate19();
+    internal delegate void ExtensionDelegate20();
+    internal delegate void ExtensionDelegate21();
+    internal delegate void ExtensionDelegate22();
+    internal delegate void ExtensionDelegate23();
+    internal delegate void ExtensionDelegate24();
+    internal delegate void ExtensionDelegate25();
+    internal delegate void ExtensionDelegate26();
+    internal delegate void ExtensionDelegate27();
+    internal delegate void ExtensionDelegate28();
+    internal delegate void ExtensionDelegate29();
+    internal delegate void ExtensionDelegate30();
+    internal delegate void ExtensionDelegate31();
+    internal delegate void ExtensionDelegate32();
+    internal delegate void ExtensionDelegate33();
+    internal delegate void ExtensionDelegate34();
+    internal delegate void ExtensionDelegate35();
+    internal delegate void ExtensionDelegate36();
+    internal delegate void ExtensionDelegate37();
+    internal delegate void ExtensionDelegate38();
+    internal delegate void ExtensionDelegate39();
+    internal delegate void ExtensionDelegate40();
+    internal delegate void ExtensionDelegate41();
+    internal delegate void ExtensionDelegate42();
+    internal delegate void ExtensionDelegate43();
+    internal delegate void ExtensionDelegate44();
+    internal delegate void ExtensionDelegate45();
+    internal delegate void ExtensionDelegate46();
+    internal delegate void ExtensionDelegate47();
+    internal delegate void ExtensionDelegate48();
+    internal delegate void ExtensionDelegate49();
+    internal delegate void ExtensionDelegate50();
+    internal delegate void ExtensionDelegate51();
+    internal delegate void ExtensionDelegate52();
+    internal delegate void ExtensionDelegate53();
+    internal delegate void ExtensionDelegate54();
+    internal delegate void ExtensionDelegate55();
+    internal delegate void ExtensionDelegate56();
+    internal delegate void ExtensionDelegate57();
+    internal delegate void ExtensionDelegate58();
+    internal delegate void ExtensionDelegate59();
+    internal delegate void ExtensionDelegate60();
+    internal delegate void ExtensionDelegate61();
+    internal delegate void ExtensionDelegate62();
+    internal delegate void ExtensionDelegate63();
+    internal delegate void ExtensionDelegate64();
+    internal delegate void ExtensionDelegate65();
+    internal delegate void ExtensionDelegate66();
+    internal delegate void ExtensionDelegate67();
+    internal delegate void ExtensionDelegate68();
+    internal delegate void ExtensionDelegate69();
+    internal delegate void ExtensionDelegate70();
+    internal delegate void ExtensionDelegate71();
+    internal delegate void ExtensionDelegate72();
+    internal delegate void ExtensionDelegate73();
+    internal delegate void ExtensionDelegate74();
+    internal delegate void ExtensionDelegate75();
+    internal delegate void ExtensionDelegate76();
+    internal delegate void ExtensionDelegate77();
+    internal delegate void ExtensionDelegate78();
+    internal delegate void ExtensionDelegate79();
+    internal delegate void ExtensionDelegate80();
+    internal delegate void ExtensionDelegate81();
+    internal delegate void ExtensionDelegate82();
+    internal delegate void ExtensionDelegate83();
+    internal delegate void ExtensionDelegate84();
+    internal delegate void ExtensionDelegate85();
+    internal delegate void ExtensionDelegate86();
+    internal delegate void ExtensionDelegate87();
+    internal delegate void ExtensionDelegate88();
+    internal delegate void ExtensionDelegate89();
+    internal delegate void ExtensionDelegate90();
+    internal delegate void ExtensionDelegate91();
+    internal delegate void ExtensionDelegate92();
+    internal delegate void ExtensionDelegate93();
+    internal delegate void ExtensionDelegate94();
+    internal delegate void ExtensionDelegate95();
+    internal delegate void ExtensionDelegate96();
+    internal delegate void ExtensionDelegate97();
+    internal delegate void ExtensionDelegate98();
+    internal delegate void ExtensionDelegate99();
+    internal delegate void ExtensionDelegate100();
+    internal delegate void ExtensionDelegate101();
+    internal delegate void ExtensionDelegate102();
+    internal delegate void ExtensionDelegate103();
+    internal delegate void ExtensionDelegate104();
+    internal delegate void ExtensionDelegate105();
+    internal delegate void ExtensionDelegate106();
+    internal delegate void ExtensionDelegate107();
+    internal delegate void ExtensionDelegate108();
+    internal delegate void ExtensionDelegate109();
+    internal delegate void ExtensionDelegate110();
+    internal delegate void ExtensionDelegate111();
+    internal delegate void ExtensionDelegate112();
+    internal delegate void ExtensionDelegate113();
+    internal delegate void ExtensionDelegate114();
+    internal delegate void ExtensionDelegate115();
+    internal delegate void ExtensionDelegate116();
+    internal delegate void ExtensionDelegate117();
+    internal delegate void ExtensionDelegate118();
+    internal delegate void ExtensionDelegate119();
+    internal delegate void ExtensionDelegate120();
+    internal delegate void ExtensionDelegate121();
+    internal delegate void ExtensionDelegate122();
+    internal delegate void ExtensionDelegate123();
+    internal delegate void ExtensionDelegate124();
+    internal delegate void ExtensionDelegate125();
+    internal delegate void ExtensionDelegate126();
+    internal delegate void ExtensionDelegate127();
 }

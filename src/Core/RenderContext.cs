@@ -103,6 +103,25 @@ namespace Core
             }
         }
 
+        /// <summary>
+        /// Makes this OpenGL context current on its own device context. Every GL call that draws
+        /// into the window must follow it on the same thread.
+        /// </summary>
+        internal void Activate()
+        {
+            Activate(DeviceContextId);
+        }
+
+        /// <summary>
+        /// Makes this OpenGL context current on the given device context. While no OpenGL context
+        /// has been created yet this releases the thread's current context.
+        /// </summary>
+        /// <param name="deviceContext"></param>
+        internal void Activate(int deviceContext)
+        {
+            WglNative.WglMakeCurrent(deviceContext, RenderContextHandle);
+        }
+
         #endregion
 
         #region "Accessor Functions"

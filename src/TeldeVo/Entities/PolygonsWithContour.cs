@@ -621,6 +621,21 @@ namespace TeldeVo.Entities
         }
 
         /// <summary>
+        /// Close the polygons added since the last mark into one solid.
+        /// </summary>
+        /// <returns>The number of polygons in the new solid, 0 if none was added since the last mark</returns>
+        public int MarkSolid()
+        {
+            int size = PolygonCount - GetSolidStart(_nSolid);
+            if (size <= 0)
+                return 0;
+
+            // Push stores the end (one past the last polygon) at _nSolid and counts the solid.
+            ArrayHelper<int>.Push(PolygonCount, ref _endPolygon, ref _nSolid);
+            return size;
+        }
+
+        /// <summary>
         /// Return the color of the given solid
         /// </summary>
         /// <param name="localSolid"></param>

@@ -373,7 +373,7 @@ namespace TeldeVo.Entities
                 this._vertices = value;
                 // _nVertex follows the new array length, so a null value throws
                 // NullReferenceException here.
-                this._nVertex = this.Vertices.Length;
+                this._nVertex = value.Length;
             }
         }
 

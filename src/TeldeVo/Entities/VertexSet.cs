@@ -207,6 +207,19 @@ namespace TeldeVo.Entities
 			int x = this.MarkObject();
 		}
 
+		/// <summary>Close the vertices added since the last mark into one object (appended to _endVertex).</summary>
+		/// <returns>The count of vertices in the new object; 0 when no vertex was added since the last mark, and no object is made.</returns>
+		protected int MarkObject()
+		{
+			int start = (_nObject > 0) ? _endVertex[_nObject - 1] : 0;
+			int size = _nVertex - start;
+			if (size <= 0)
+				return 0;
+			ArrayHelper<int>.Push(_nVertex, ref _endVertex, ref _nObject);
+			_updateRequired = true;
+			return size;
+		}
+
 		/// <summary>Return an RGBA value of the vertex within the current object.</summary>
 		/// <param name="localObj">The vertex index with current object.</param>
 		protected RGBA GetObjectColor(int localObj)

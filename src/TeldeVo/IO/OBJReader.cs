@@ -318,7 +318,8 @@ namespace TeldeVo.IO
             // OBJ indices start at 1. For example, global index 12 with 10 earlier vertices
             // becomes local index 1.
             n1 = va - 1 - numVertex;
-            if (vb != 0)
+            bool hasTexCoord = vb != 0;
+            if (hasTexCoord)
             {
                 r1 = vb - 1 - numTexCoord;
             }
@@ -331,8 +332,8 @@ namespace TeldeVo.IO
             GetIndex(words[2], ref va, ref vb, ref ta);
             n2 = va - 1 - numVertex;
             // Texture coordinates are taken for the remaining corners only when the first corner
-            // had one. r1 stands in for the whole face.
-            if (r1 != 0)
+            // had one; that first corner stands in for the whole face.
+            if (hasTexCoord)
             {
                 r2 = vb - 1 - numTexCoord;
             }
@@ -342,7 +343,7 @@ namespace TeldeVo.IO
             {
                 GetIndex(words[3], ref va, ref vb, ref ta);
                 n3 = va - 1 - numVertex;
-                if (r1 != 0)
+                if (hasTexCoord)
                 {
                     r3 = vb - 1 - numTexCoord;
                 }
@@ -353,7 +354,7 @@ namespace TeldeVo.IO
             {
                 GetIndex(words[4], ref va, ref vb, ref ta);
                 n4 = va - 1 - numVertex;
-                if (r1 != 0)
+                if (hasTexCoord)
                 {
                     r4 = vb - 1 - numTexCoord;
                 }
@@ -361,8 +362,7 @@ namespace TeldeVo.IO
 
             // A relative index turns into a local one. For example, with 8 vertices, -1 becomes -2
             // after the shift above, and 8 + (-2) + 1 gives 7, the last vertex. n4 == 0 marks a
-            // triangle, so a quad whose fourth corner resolves to local 0 is treated as a
-            // triangle.
+            // triangle here.
             if (n1 < 0)
             {
                 n1 = poly.VertexCount + n1 + 1;
@@ -387,11 +387,11 @@ namespace TeldeVo.IO
             }
 
             // quadrilateral face
-            if (n4 != 0)
+            if (words.Length > 4)
             {
                 nVert = poly.AddPolyFace(n1, n2, n3, n4);
 
-                if (r1 != 0)
+                if (hasTexCoord)
                 {
                     poly.SetVertexTexCoord(nVert, r1, r2, r3, r4);
                 }
@@ -400,7 +400,7 @@ namespace TeldeVo.IO
             else
             {
                 nVert = poly.AddPolyFace(n1, n2, n3);
-                if (r1 != 0)
+                if (hasTexCoord)
                 {
                     poly.SetVertexTexCoord(nVert, r1, r2, r3);
                 }

@@ -1351,7 +1351,7 @@ namespace TeldeVo.Widgets
         /// <returns></returns>
         private TeldeVo.Geometry.Vector getNormOfPicked()
         {
-            return VectorHelper.ToLocal(GetLocalNormalOf((TeldeVo.Entities.Polygon)_entities[5]));
+            return VectorHelper.LocalToGlobal(GetLocalNormalOf((TeldeVo.Entities.Polygon)_entities[5]));
         }
 
         /// <summary>
