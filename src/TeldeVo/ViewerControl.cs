@@ -227,7 +227,8 @@ namespace TeldeVo
 			foreach ( Entity entity in _entities )
 			{
 				PrepareEntity( entity );
-				entity.Draw( this );
+				// Draw sends bare geometry in the caller's colour; RenderPoints draws with the entity's attribute.
+				entity.RenderPoints( this );
 			}
 
 			foreach ( Widget3D widget in _widgets3D )
@@ -627,7 +628,7 @@ namespace TeldeVo
 			OpenGlNativeMethods.glDisable( OpenGlNativeMethods.GL_LIGHTING );
 			OpenGlNativeMethods.glDisable( OpenGlNativeMethods.GL_DEPTH_TEST );
 
-			line.Draw( this );
+			line.RenderPoints( this );
 
 			OpenGlNativeMethods.glPopAttrib();
 			OpenGlNativeMethods.glPopMatrix();
