@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using TeldeVo.Entities;
+using TeldeVo.Geometry;
+using TeldeVo.IO;
+using Xunit;
+
+namespace TeldeVo.Tests
+{
+	/// <summary>
+	/// DXFImporter.Read on small files. This product's readers take group code 8 as the ACI colour number
+	/// and group code 5 as the entity's Name; the files here are written that way.
+	/// </summary>
+	public class DxfImportTests
+	{
+		/// <summary>Writes the ENTITIES section of a DXF file, one group code or value a line, reads it and deletes it.</summary>
+		private static List<Entity> Read(params string[] lines)
+		{
+			string path = Path.Combine(Path.GetTempPath(), "teldevo-dxf-" + Guid.NewGuid().ToString("N") + ".dxf");
+			List<string> all = new List<string> { "0", "SECTION", "2", "ENTITIES" };
+			all.AddRange(lines);
+			all.AddRange(new[] { "0", "ENDSEC", "0", "EOF" });
+			File.WriteAllLines(path, all);
+			try
+			{
+				return DXFImporter.Read(path);
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
+		private static void AssertEntity<T>(Entity entity, string name, Color color, params Vector[] vertices)
+		{
+			Assert.IsType<T>(entity);
+			Assert.Equal(name, entity.Name);
+			Assert.Equal(color.ToArgb(), entity.Color.ToArgb());
+			Assert.Equal(vertices, entity.Vertices);
+		}
+
+		private static void AssertNear(Vector expected, Vector actual)
+		{
+			Assert.True((expected - actual).Mag() < 1e-4f, "expected " + expected.X + "," + expected.Y + "," + expected.Z
+				+ " got " + actual.X + "," + actual.Y + "," + actual.Z);
+		}
+
+		[Fact]
+		public void ReadGivesEveryEntityKindWithItsVerticesColourAndName()
+		{
+			List<Entity> entities = Read(
+				"0", "LINE", "5", "A1", "8", "1", "10", "0", "20", "10", "30", "1", "11", "10", "21", "14", "31", "2",
+				// LWPOLYLINE: 90 count, 70 = 1 closed; the constant width (43) becomes Z.
+				"0", "LWPOLYLINE", "5", "A2", "8", "2", "90", "3", "70", "1", "43", "2.5",
+				"10", "12", "20", "10", "10", "18", "20", "10", "10", "18", "20", "14",
+				"0", "POLYLINE", "5", "A3", "8", "3", "66", "1", "70", "8",
+				"0", "VERTEX", "8", "3", "10", "0", "20", "0", "30", "1", "70", "32",
+				"0", "VERTEX", "8", "3", "10", "3", "20", "5", "30", "2", "70", "32",
+				"0", "SEQEND",
+				// Polyface mesh: vertices (flags 192), then faces (flags 128) by 1-based index; a negative index hides an edge.
+				"0", "POLYLINE", "5", "A4", "8", "4", "66", "1", "70", "64", "71", "4", "72", "2",
+				"0", "VERTEX", "8", "4", "10", "0", "20", "0", "30", "0", "70", "192",
+				"0", "VERTEX", "8", "4", "10", "1", "20", "0", "30", "0", "70", "192",
+				"0", "VERTEX", "8", "4", "10", "1", "20", "1", "30", "0", "70", "192",
+				"0", "VERTEX", "8", "4", "10", "0", "20", "1", "30", "0", "70", "192",
+				"0", "VERTEX", "8", "4", "10", "0", "20", "0", "30", "0", "70", "128", "71", "1", "72", "2", "73", "-3",
+				"0", "VERTEX", "8", "4", "10", "0", "20", "0", "30", "0", "70", "128", "71", "1", "72", "2", "73", "3", "74", "4",
+				"0", "SEQEND",
+				"0", "ARC", "5", "A5", "8", "5", "10", "25", "20", "12", "30", "0", "40", "3", "50", "0", "51", "90",
+				"0", "CIRCLE", "5", "A6", "8", "6", "10", "25", "20", "3", "30", "0", "40", "2",
+				"0", "3DFACE", "5", "A7", "8", "30", "10", "30", "20", "0", "30", "0", "11", "36", "21", "0", "31", "0",
+				"12", "36", "22", "5", "32", "0", "13", "30", "23", "5", "33", "0",
+				"0", "POINT", "5", "A8", "8", "250", "10", "33", "20", "12", "30", "4");
+
+			Assert.Equal(9, entities.Count);
+			AssertEntity<Line>(entities[0], "A1", Color.FromArgb(255, 0, 0), new Vector(0, 10, 1), new Vector(10, 14, 2));
+			AssertEntity<Polyline>(entities[1], "A2", Color.FromArgb(255, 255, 0),
+				new Vector(12, 10, 2.5f), new Vector(18, 10, 2.5f), new Vector(18, 14, 2.5f));
+			Assert.True(((Polyline)entities[1]).Closed);
+			AssertEntity<Polyline>(entities[2], "A3", Color.FromArgb(0, 255, 0), new Vector(0, 0, 1), new Vector(3, 5, 2));
+			Assert.False(((Polyline)entities[2]).Closed);
+			AssertEntity<Triangle>(entities[3], "A4", Color.FromArgb(0, 255, 255),
+				new Vector(0, 0, 0), new Vector(1, 0, 0), new Vector(1, 1, 0));
+			AssertEntity<Quad>(entities[4], "A4", Color.FromArgb(0, 255, 255),
+				new Vector(0, 0, 0), new Vector(1, 0, 0), new Vector(1, 1, 0), new Vector(0, 1, 0));
+
+			// Arcs are kept as the points of their drawn strip: from the start angle to the end angle.
+			Assert.IsType<Arc>(entities[5]);
+			Assert.Equal("A5", entities[5].Name);
+			Assert.Equal(Color.FromArgb(0, 0, 255).ToArgb(), entities[5].Color.ToArgb());
+			AssertNear(new Vector(28, 12, 0), entities[5].Vertices[0]);
+			AssertNear(new Vector(25, 15, 0), entities[5].Vertices[entities[5].Vertices.Length - 1]);
+
+			// The CIRCLE reader has no case for group code 5: its Name stays "0".
+			Assert.IsType<Circle>(entities[6]);
+			Assert.Equal("0", entities[6].Name);
+			Assert.Equal(Color.FromArgb(255, 0, 255).ToArgb(), entities[6].Color.ToArgb());
+			AssertNear(new Vector(27, 3, 0), entities[6].Vertices[0]);
+			AssertNear(new Vector(23, 3, 0), entities[6].Vertices[entities[6].Vertices.Length / 2]);
+
+			AssertEntity<Quad>(entities[7], "A7", Color.FromArgb(255, 127, 0),
+				new Vector(30, 0, 0), new Vector(36, 0, 0), new Vector(36, 5, 0), new Vector(30, 5, 0));
+			AssertEntity<PointEntity>(entities[8], "A8", Color.FromArgb(0x33, 0x33, 0x33), new Vector(33, 12, 4));
+		}
+
+		[Fact]
+		public void TextAndInsertArePassedOverAndViewportEndsTheReading()
+		{
+			List<Entity> entities = Read(
+				"0", "LINE", "5", "B1", "8", "1", "10", "0", "20", "0", "30", "0", "11", "1", "21", "0", "31", "0",
+				"0", "TEXT", "5", "B2", "8", "0", "10", "0", "20", "0", "30", "0", "40", "2.5", "1", "LINE",
+				"0", "INSERT", "5", "B3", "8", "2", "2", "BLOCK1", "10", "5", "20", "5", "30", "0", "41", "1",
+				"0", "POINT", "5", "B4", "8", "3", "10", "1", "20", "2", "30", "3",
+				"0", "VIEWPORT", "5", "B5", "8", "0",
+				"0", "POINT", "5", "B6", "8", "3", "10", "4", "20", "5", "30", "6");
+
+			Assert.Equal(2, entities.Count);
+			Assert.Equal("B1", entities[0].Name);
+			AssertEntity<PointEntity>(entities[1], "B4", Color.FromArgb(0, 255, 0), new Vector(1, 2, 3));
+		}
+
+		[Fact]
+		public void PolylineFlagsAndFaceCornersChooseTheEntities()
+		{
+			List<Entity> entities = Read(
+				// 70 = 9: a closed 3D polyline.
+				"0", "POLYLINE", "5", "C1", "8", "1", "66", "1", "70", "9",
+				"0", "VERTEX", "10", "0", "20", "0", "30", "0",
+				"0", "VERTEX", "10", "1", "20", "0", "30", "0",
+				"0", "SEQEND",
+				// 70 = 16: a 2 x 2 polygon mesh, row by row, becomes two triangles.
+				"0", "POLYLINE", "5", "C2", "8", "2", "66", "1", "70", "16", "71", "2", "72", "2",
+				"0", "VERTEX", "10", "0", "20", "0", "30", "0", "70", "64",
+				"0", "VERTEX", "10", "0", "20", "1", "30", "0", "70", "64",
+				"0", "VERTEX", "10", "1", "20", "0", "30", "0", "70", "64",
+				"0", "VERTEX", "10", "1", "20", "1", "30", "1", "70", "64",
+				"0", "SEQEND",
+				// A 3DFACE whose third and fourth corners agree is a triangle; one with three equal corners is dropped.
+				"0", "3DFACE", "5", "C3", "8", "3", "10", "0", "20", "0", "30", "0", "11", "1", "21", "0", "31", "0",
+				"12", "0", "22", "1", "32", "0", "13", "0", "23", "1", "33", "0",
+				"0", "3DFACE", "5", "C4", "8", "3", "10", "1", "20", "1", "30", "1", "11", "1", "21", "1", "31", "1",
+				"12", "1", "22", "1", "32", "1", "13", "2", "23", "2", "33", "2",
+				"0", "POINT", "5", "C5", "8", "4", "10", "0", "20", "0", "30", "0");
+
+			Assert.Equal(5, entities.Count);
+			AssertEntity<Polyline>(entities[0], "C1", Color.FromArgb(255, 0, 0), new Vector(0, 0, 0), new Vector(1, 0, 0));
+			Assert.True(((Polyline)entities[0]).Closed);
+			AssertEntity<Triangle>(entities[1], "C2", Color.FromArgb(255, 255, 0), new Vector(0, 0, 0), new Vector(0, 1, 0), new Vector(1, 0, 0));
+			AssertEntity<Triangle>(entities[2], "C2", Color.FromArgb(255, 255, 0), new Vector(1, 0, 0), new Vector(0, 1, 0), new Vector(1, 1, 1));
+			AssertEntity<Triangle>(entities[3], "C3", Color.FromArgb(0, 255, 0), new Vector(0, 0, 0), new Vector(1, 0, 0), new Vector(0, 1, 0));
+			Assert.Equal("C5", entities[4].Name);
+		}
+
+		[Fact]
+		public void ViewerDrawsAnImportedFaceInItsColour()
+		{
+			ViewerControl viewer = new ViewerControl();
+			viewer.Entities.AddRange(Read(
+				"0", "3DFACE", "5", "D1", "8", "1", "10", "-10", "20", "-10", "30", "0", "11", "10", "21", "-10", "31", "0",
+				"12", "10", "22", "10", "32", "0", "13", "-10", "23", "10", "33", "0"));
+			using (Form form = TestScreen.Show(viewer))
+			{
+				Assert.Equal(Color.FromArgb(255, 0, 0), TestScreen.Pixel(viewer, 100, 100));
+			}
+		}
+	}
+}
