@@ -573,7 +573,7 @@ namespace TeldeVo.IO
                                             if (found == false)
                                             {
                                                 String dir = Path.GetDirectoryName(fileName);
-                                                String texFile = dir + @"\" + texName;
+                                                String texFile = Path.Combine(dir, texName);
                                                 
                                                 if (File.Exists(texFile) == true)
                                                 {
