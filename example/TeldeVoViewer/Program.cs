@@ -23,6 +23,8 @@ namespace TeldeVoViewer
 			ViewerControl viewer = new ViewerControl();
 			viewer.Dock = DockStyle.Fill;
 			form.Controls.Add(viewer);
+			// Shown first, so that textures read with the files get their OpenGL names.
+			form.Show();
 
 			foreach (string file in args)
 			{
