@@ -198,7 +198,7 @@ namespace TeldeVo.Entities
             // Byte alignment lets the 3-byte RGB read fill the buffer with no padding. Y is
             // flipped because OpenGL rows count from the bottom.
             OpenGlNativeMethods.glPixelStorei(GL_PACK_ALIGNMENT, 1);
-            OpenGlNativeMethods.glReadPixels(ptCursor.X, viewer.Height - ptCursor.Y, 1, 1, GL_RGB, GL_UNSIGNED_BYTE, data);
+            OpenGlNativeMethods.glReadPixels(ptCursor.X, viewer.Height - 1 - ptCursor.Y, 1, 1, GL_RGB, GL_UNSIGNED_BYTE, data);
 
             System.Drawing.Color newClr = System.Drawing.Color.FromArgb(0, data[0], data[1], data[2]);
 

@@ -912,10 +912,10 @@ namespace TeldeVo.Entities
             // row alignment does not fit that size.
             OpenGlNativeMethods.glPixelStorei(GL_PACK_ALIGNMENT, 1); 
             // Window coordinates have their origin at the top left, but OpenGL's is at the bottom
-            // left, so Y is flipped. For example, with Height 600 and mouse Y 100, row 500 is
+            // left, so Y is flipped. For example, with Height 600 and mouse Y 100, row 499 is
             // read.
             OpenGlNativeMethods.glReadPixels(location.X, 
-                vc.Height - location.Y, 1, 1, 
+                vc.Height - 1 - location.Y, 1, 1, 
                 GL_RGB, GL_UNSIGNED_BYTE, dataPick);            
             // Only RGB is read back, so alpha is set to 0. The index is decoded from the three
             // colour channels alone.

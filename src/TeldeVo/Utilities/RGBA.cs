@@ -11,7 +11,7 @@ namespace TeldeVo.Utilities
 	///	</summary>
 	///	<remarks>
 	///	A pick index is encoded as index + 1 spread over R (low byte), G and B (high byte) with an opaque
-	///	alpha. Black, the clear colour of the pick pass, therefore decodes to -1, which is out of range.
+	///	alpha. Black, the clear colour of the pick pass, therefore decodes to 2^24 - 1, above every index.
 	///	</remarks>
 	[Serializable, StructLayout( LayoutKind.Sequential, Pack = 1 )]
 	public struct RGBA
@@ -92,10 +92,10 @@ namespace TeldeVo.Utilities
 		///	<summary>
 		///	Decode the pick index of a colour read back from the pick pass. Alpha is ignored.
 		///	</summary>
-		///	<returns>The index, or -1 for black (nothing drawn there)</returns>
+		///	<returns>The index, or 2^24 - 1 for black (nothing drawn there)</returns>
 		public int ToIndex()
 		{
-			return ( R | ( G << 8 ) | ( B << 16 ) ) - 1;
+			return ( ( R | ( G << 8 ) | ( B << 16 ) ) + 0xFFFFFF ) & 0xFFFFFF;
 		}
 
 		///	<summary>
