@@ -22,7 +22,7 @@ namespace TeldeVo.Tests
 				Assert.Equal(index, new RGBA(Color.FromArgb(0, c.R, c.G, c.B)).ToIndex());
 				Assert.Equal(c, new RGBA(index).Color);
 			}
-			Assert.True(new RGBA(Color.FromArgb(0, 0, 0, 0)).ToIndex() < 0);
+			Assert.True(new RGBA(Color.FromArgb(0, 0, 0, 0)).ToIndex() > 16777214);
 		}
 
 		[Fact]
