@@ -604,7 +604,21 @@ namespace TeldeVo
 			int[] alignment = new int[1];
 			OpenGlNativeMethods.glGetIntegerv( OpenGlNativeMethods.GL_UNPACK_ALIGNMENT, alignment );
 			OpenGlNativeMethods.glPixelStorei( OpenGlNativeMethods.GL_UNPACK_ALIGNMENT, 1 );
-			OpenGlNativeMethods.glRasterPos3f( position.X, position.Y, position.Z );
+			// A point outside the viewport (a legend line at a negative indent) is no valid raster
+			// position: the raster position is set at the viewport's centre at the point's depth and
+			// moved from there to the point's window position.
+			double[] modelView = new double[16];
+			double[] projection = new double[16];
+			int[] viewport = new int[4];
+			OpenGlNativeMethods.glGetDoublev( OpenGlNativeMethods.GL_MODELVIEW_MATRIX, modelView );
+			OpenGlNativeMethods.glGetDoublev( OpenGlNativeMethods.GL_PROJECTION_MATRIX, projection );
+			OpenGlNativeMethods.glGetIntegerv( OpenGlNativeMethods.GL_VIEWPORT, viewport );
+			double wx, wy, wz, cx, cy, cz;
+			GluNative.GluProject( position.X, position.Y, position.Z, modelView, projection, viewport, out wx, out wy, out wz );
+			double centreX = viewport[0] + viewport[2] / 2, centreY = viewport[1] + viewport[3] / 2;
+			GluNative.GluUnProject( centreX, centreY, wz, modelView, projection, viewport, out cx, out cy, out cz );
+			OpenGlNativeMethods.glRasterPos3d( cx, cy, cz );
+			OpenGlNativeMethods.glBitmap( 0, 0, 0.0f, 0.0f, (float)( wx - centreX ), (float)( wy - centreY ), null );
 			OpenGlNativeMethods.glBitmap( width, height, 0.0f, (float)( height - ascent ), 0.0f, 0.0f, bits );
 			OpenGlNativeMethods.glPixelStorei( OpenGlNativeMethods.GL_UNPACK_ALIGNMENT, alignment[0] );
 			OpenGlNativeMethods.glPopAttrib();

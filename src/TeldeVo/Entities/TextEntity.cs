@@ -14,12 +14,6 @@ namespace TeldeVo.Entities
 	[Serializable]
 	public class TextEntity : Entity, IRenderInWidget2D
 	{
-		/// <summary>
-		/// The side, in pixels, of the square on which the font has its own size; GetFont scales the
-		/// font by the shorter side of the reference over this.
-		/// </summary>
-		private const float ReferenceSide = 500;
-
 		private Font _font;
 		private string _text;
 
@@ -41,13 +35,11 @@ namespace TeldeVo.Entities
 			_att.Color = color;
 		}
 
-		/// <summary>The font scaled to a reference area, e.g. a widget or the viewport: the shorter side of reference over 500 pixels, at least one point.</summary>
+		/// <summary>The font for a reference area, e.g. a widget or the viewport. It keeps its own size: Legend shrinks text that does not fit its width.</summary>
 		/// <param name="reference">The size of the area the text is shown in</param>
 		public Font GetFont(SizeF reference)
 		{
-			float side = Math.Min(reference.Width, reference.Height);
-			float size = Math.Max(1f, _font.Size * side / ReferenceSide);
-			return new Font(_font.FontFamily, size, _font.Style);
+			return new Font(_font.FontFamily, _font.Size, _font.Style);
 		}
 
 		/// <summary>Draws the text at its vertex in the current colour.</summary>

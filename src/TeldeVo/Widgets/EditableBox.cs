@@ -322,6 +322,7 @@ namespace TeldeVo.Widgets
             _startPoint = new float[2];
             _endPoint = new float[2];
             _pRotate = new Arcball();
+            _pickedID = -1;
         }
 
         /// <summary>

@@ -876,7 +876,7 @@ namespace TeldeVo.Widgets
                 this._sizeRatio.Height = Math.Min((float) 1f, value.Height);
                 // After this setter the next Update rebuilds the pixels from the ratio.
                 this._calculateExtent = true;
-                this.UpdateRequired = false;
+                this.UpdateRequired = true;
             }
         }
 
