@@ -39,29 +39,5 @@ namespace TeldeVo.Entities
 			triangle.Copy(this);
 			return triangle;
 		}
-
-		/// <summary>The first vertex.</summary>
-		[Description("The first vertex")]
-		public Vector Vertex1
-		{
-			get { return _vertices[0]; }
-			set { _vertices[0] = value; _updateRequired = true; }
-		}
-
-		/// <summary>The second vertex.</summary>
-		[Description("The second vertex")]
-		public Vector Vertex2
-		{
-			get { return _vertices[1]; }
-			set { _vertices[1] = value; _updateRequired = true; }
-		}
-
-		/// <summary>The third vertex.</summary>
-		[Description("The third vertex")]
-		public Vector Vertex3
-		{
-			get { return _vertices[2]; }
-			set { _vertices[2] = value; _updateRequired = true; }
-		}
 	}
 }

@@ -9,7 +9,7 @@ using TeldeVo.Widgets;
 namespace TeldeVo.Utilities
 {
 	///	<summary>
-	///	A colour ramp for contours: its colours split the value range Minimum..Maximum into equal bands.
+	///	A colour ramp for contours: its colours split the value range minimum..maximum into equal bands.
 	///	The colours are held in a 1D texture whose OpenGL name is ID; contourable entities map their
 	///	values to coordinates in that texture through GenerateTexture. In a Legend the ramp draws
 	///	itself as a colour bar with its value range below.
@@ -72,7 +72,7 @@ namespace TeldeVo.Utilities
 		}
 
 		///	<summary>
-		///	Map a value to its coordinate in the ramp texture. Values outside Minimum..Maximum take the
+		///	Map a value to its coordinate in the ramp texture. Values outside minimum..maximum take the
 		///	colour of the nearest end.
 		///	</summary>
 		///	<param name="value">The value</param>
@@ -190,9 +190,9 @@ namespace TeldeVo.Utilities
 		{
 			base.Copy( source );
 			ColorRamp ramp = (ColorRamp)source;
-			_colors = ramp.Colors;
-			_minimum = ramp.Minimum;
-			_maximum = ramp.Maximum;
+			_colors = (Color[])ramp._colors.Clone();
+			_minimum = ramp._minimum;
+			_maximum = ramp._maximum;
 			_textureValid = false;
 		}
 
@@ -251,35 +251,6 @@ namespace TeldeVo.Utilities
 				EnsureTexture();
 				return _id;
 			}
-		}
-
-		///	<summary>
-		///	The colours, from the band of the minimum value to the band of the maximum
-		///	</summary>
-		[Description( "The colors of the ramp" )]
-		public Color[] Colors
-		{
-			get{ return (Color[])_colors.Clone(); }
-		}
-
-		///	<summary>
-		///	The value at the start of the ramp
-		///	</summary>
-		[Description( "The value at the start of the ramp" )]
-		public float Minimum
-		{
-			get{ return _minimum; }
-			set{ _minimum = value; }
-		}
-
-		///	<summary>
-		///	The value at the end of the ramp
-		///	</summary>
-		[Description( "The value at the end of the ramp" )]
-		public float Maximum
-		{
-			get{ return _maximum; }
-			set{ _maximum = value; }
 		}
 	}
 }

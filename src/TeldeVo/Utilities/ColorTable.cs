@@ -78,8 +78,8 @@ namespace TeldeVo.Utilities
 		{
 			base.Copy( source );
 			ColorTable table = (ColorTable)source;
-			_colors = table.Colors;
-			_labels = table.Labels;
+			_colors = (Color[])table._colors.Clone();
+			_labels = (string[])table._labels.Clone();
 		}
 
 		///	<summary>
@@ -122,24 +122,6 @@ namespace TeldeVo.Utilities
 				_colors[i] = Color.FromArgb( br.ReadInt32() );
 				_labels[i] = br.ReadString();
 			}
-		}
-
-		///	<summary>
-		///	The colours of the entries
-		///	</summary>
-		[Description( "The colors of the table" )]
-		public Color[] Colors
-		{
-			get{ return (Color[])_colors.Clone(); }
-		}
-
-		///	<summary>
-		///	The labels of the entries
-		///	</summary>
-		[Description( "The labels of the colors" )]
-		public string[] Labels
-		{
-			get{ return (string[])_labels.Clone(); }
 		}
 	}
 }
