@@ -798,7 +798,7 @@ namespace TeldeVo
 				return;
 			}
 
-			Widget3D picked = PickWidget3D( e.Location );
+			Widget3D picked = _widgets3D.Count > 0 ? PickWidget3D( e.Location ) : null;
 			if ( picked != null )
 			{
 				foreach ( Widget3D widget in _widgets3D )
