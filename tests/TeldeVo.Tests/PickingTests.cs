@@ -9,15 +9,6 @@ namespace TeldeVo.Tests
 {
 	public class PickingTests
 	{
-		/// <summary>Lets a test press, move and release the mouse through the viewer's own handlers.</summary>
-		private class MouseViewer : ViewerControl
-		{
-			public void Press(int x, int y) { OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0)); }
-			public void Drag(int x, int y) { OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, x, y, 0)); }
-			public void Release(int x, int y) { OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0)); }
-			public void ClickAt(Point p) { Press(p.X, p.Y); Release(p.X, p.Y); }
-		}
-
 		private static Point Under(ViewerControl viewer, Vector world)
 		{
 			Vector s = viewer.WorldToScreenCoord(world);
@@ -35,13 +26,14 @@ namespace TeldeVo.Tests
 			using (Form form = TestScreen.Show(viewer))
 			{
 				Point onRight = Under(viewer, new Vector(25, 5, 0));
-				viewer.ClickAt(onRight);
+				viewer.Click(onRight.X, onRight.Y);
 				Assert.True(right.Picked);
 				Assert.False(left.Picked);
 				TestScreen.Paint(viewer);
 				Assert.Equal(Color.FromArgb(255, 0, 0), TestScreen.Pixel(viewer, onRight.X, onRight.Y));
 
-				viewer.ClickAt(Under(viewer, new Vector(15, 5, 0)));
+				Point between = Under(viewer, new Vector(15, 5, 0));
+				viewer.Click(between.X, between.Y);
 				Assert.False(right.Picked);
 				Assert.False(left.Picked);
 			}
@@ -57,10 +49,10 @@ namespace TeldeVo.Tests
 			{
 				Vector front = new Vector(0, 0, 1);
 				Vector before = viewer.WorldToScreenCoord(front);
-				viewer.Press(100, 100);
-				viewer.Drag(130, 100);
-				viewer.Drag(150, 100);
-				viewer.Release(150, 100);
+				viewer.Down(100, 100);
+				viewer.Move(130, 100, MouseButtons.Left);
+				viewer.Move(150, 100, MouseButtons.Left);
+				viewer.Up(150, 100);
 				TestScreen.Paint(viewer);
 				Vector after = viewer.WorldToScreenCoord(front);
 				// A drag to the right turns the near end of the line to the right.

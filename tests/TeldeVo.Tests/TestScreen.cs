@@ -46,4 +46,25 @@ namespace TeldeVo.Tests
 			}
 		}
 	}
+
+	/// <summary>A viewer whose mouse handlers the tests call as Windows Forms would.</summary>
+	internal class MouseViewer : ViewerControl
+	{
+		public void Down(int x, int y) { OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0)); }
+		public void Move(int x, int y, MouseButtons button) { OnMouseMove(new MouseEventArgs(button, 0, x, y, 0)); }
+		public void Up(int x, int y) { OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0)); }
+		public void Click(int x, int y) { Down(x, y); Up(x, y); }
+
+		/// <summary>Hovers over the start (the widget chooses its action), then drags to the end.</summary>
+		public void Drag(int x0, int y0, int x1, int y1)
+		{
+			Move(x0, y0, MouseButtons.None);
+			Down(x0, y0);
+			for (int i = 1; i <= 4; i++)
+			{
+				Move(x0 + (x1 - x0) * i / 4, y0 + (y1 - y0) * i / 4, MouseButtons.Left);
+			}
+			Up(x1, y1);
+		}
+	}
 }
