@@ -100,14 +100,10 @@ namespace Core
         /// <summary>
         /// Set m to the rotation matrix of a unit quaternion
         /// </summary>
-        /// <param name="m">The matrix to fill (16 floats; made if null)</param>
+        /// <param name="m">The matrix to fill (16 floats)</param>
         /// <param name="q">The quaternion {x, y, z, w}</param>
         public static void SetQuaternion(ref float[] m, float[] q)
         {
-            if (m == null)
-            {
-                m = new float[16];
-            }
             float x = q[0], y = q[1], z = q[2], w = q[3];
 
             m[0] = 1.0f - 2.0f * (y * y + z * z);
@@ -135,7 +131,7 @@ namespace Core
         /// The inverse of a matrix
         /// </summary>
         /// <param name="m">The matrix</param>
-        /// <returns>the inverse; null if m is singular</returns>
+        /// <returns>the inverse</returns>
         public static float[] Invert(float[] m)
         {
             // Cofactor expansion in double precision; the layout does not matter, since the
@@ -176,10 +172,6 @@ namespace Core
                     + (double)m[4] * m[2] * m[9] + (double)m[8] * m[1] * m[6] - (double)m[8] * m[2] * m[5];
 
             double det = m[0] * inv[0] + m[1] * inv[4] + m[2] * inv[8] + m[3] * inv[12];
-            if (det == 0.0)
-            {
-                return null;
-            }
 
             float[] result = new float[16];
             for (int i = 0; i < 16; i++)

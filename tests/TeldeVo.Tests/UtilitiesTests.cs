@@ -90,9 +90,12 @@ namespace TeldeVo.Tests
 			Polygons polygons = new Polygons();
 			polygons.AddPolygon(new[] { new Vector(0, 0, 0), new Vector(1, 0, 0), new Vector(0, 1, 0) }, Color.Green);
 			polygons.AddPolygon(new[] { new Vector(0, 0, 1), new Vector(1, 0, 1), new Vector(1, 1, 1), new Vector(0, 1, 1) }, Color.Blue);
+			VertexSet points = new VertexSet();
+			points.AddVertex(new Vector(1, 2, 3), Color.Yellow);
+			points.AddVertex(new Vector(4, 5, 6), Color.Cyan);
 
 			MemoryStream stream = new MemoryStream();
-			VTPBinaryWriter.Write(new List<VTPObject> { polyline, polygons }, new BinaryWriter(stream));
+			VTPBinaryWriter.Write(new List<VTPObject> { polyline, polygons, points }, new BinaryWriter(stream));
 			stream.Position = 0;
 			List<VTPObject> read = VTPBinaryReader.ReadObjects(new BinaryReader(stream));
 
@@ -104,6 +107,9 @@ namespace TeldeVo.Tests
 			Assert.Equal(2, polygons2.PolygonCount);
 			Assert.Equal(7, polygons2.Vertices.Length);
 			Assert.Equal(Color.Blue.ToArgb(), polygons2.GetPolygonColor(1).Color.ToArgb());
+			VertexSet points2 = Assert.IsType<VertexSet>(read[2]);
+			Assert.Equal(new[] { new Vector(1, 2, 3), new Vector(4, 5, 6) }, points2.Vertices);
+			Assert.Equal(Color.Cyan.ToArgb(), points2.Colors[1].Color.ToArgb());
 		}
 
 		private static void AssertNear(Vector expected, Vector actual)

@@ -53,7 +53,7 @@ namespace TeldeVo.Entities
 		}
 
 		/// <summary>The swept angle in degrees, in (0, 360].</summary>
-		protected virtual float Sweep()
+		private float Sweep()
 		{
 			float sweep = (_endAngle - _startAngle) % 360;
 			if (sweep <= 0)

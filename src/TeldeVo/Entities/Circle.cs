@@ -28,12 +28,6 @@ namespace TeldeVo.Entities
 		{
 		}
 
-		/// <summary>Always the whole turn.</summary>
-		protected override float Sweep()
-		{
-			return 360;
-		}
-
 		/// <summary>Writes a DXF CIRCLE.</summary>
 		public override void SaveDXF(TextWriter tw)
 		{

@@ -585,9 +585,8 @@ namespace TeldeVo.Entities
 			get { return _att.Color.A; }
 			set
 			{
-				int alpha = Math.Max(0, Math.Min(255, value));
 				Color color = _att.Color;
-				_att.Color = Color.FromArgb(alpha, color.R, color.G, color.B);
+				_att.Color = Color.FromArgb(value, color.R, color.G, color.B);
 				_updateRequired = true;
 			}
 		}

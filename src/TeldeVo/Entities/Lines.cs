@@ -191,13 +191,6 @@ namespace TeldeVo.Entities
 			return lines;
 		}
 
-		/// <summary>See VertexSet.Save; the arrays are trimmed first, since the saved colours and ends are counted by the vertices and objects.</summary>
-		public override void Save(BinaryWriter bw)
-		{
-			ClipArray();
-			base.Save(bw);
-		}
-
 		/// <summary>The count of lines.</summary>
 		[System.ComponentModel.Description("The count of lines")]
 		public int LineCount

@@ -42,7 +42,7 @@ namespace TeldeVo.Entities
         /// <param name="position">Position of the point</param>
         /// <param name="value">Contour value at the point</param>
         public PointWithContour(Vector position, float value)
-            : base(position, Color.Black)
+            : base(position, Color.White)
         {
             _showContour = true;
             _value = value;

@@ -54,8 +54,6 @@ namespace TeldeVo.Entities
         /// </summary>
         public void SetVertexTexCoord(int localFace, int t1, int t2, int t3)
         {
-            if (localFace < 0 || localFace >= _faceCount)
-                return;
             _tIndices[localFace, 0] = t1;
             _tIndices[localFace, 1] = t2;
             _tIndices[localFace, 2] = t3;
@@ -67,8 +65,6 @@ namespace TeldeVo.Entities
         /// </summary>
         public void SetVertexTexCoord(int localFace, int t1, int t2, int t3, int t4)
         {
-            if (localFace < 0 || localFace >= _faceCount)
-                return;
             _tIndices[localFace, 0] = t1;
             _tIndices[localFace, 1] = t2;
             _tIndices[localFace, 2] = t3;

@@ -345,10 +345,9 @@ namespace TeldeVo.Entities
 			return polygons;
 		}
 
-		/// <summary>See VertexSet.Save; the arrays are trimmed first and the normals follow, one per vertex.</summary>
+		/// <summary>See VertexSet.Save; the normals follow, one per vertex.</summary>
 		public override void Save(BinaryWriter bw)
 		{
-			ClipArray();
 			base.Save(bw);
 			for (int i = 0; i < _nVertex; i++)
 				_normals[i].Save(bw);

@@ -75,12 +75,6 @@ namespace TeldeVo.Entities
 				_center.Z - _radius, _center.Z + _radius);
 		}
 
-		/// <summary>The centre of the sphere.</summary>
-		public override Vector GetCenter()
-		{
-			return _center;
-		}
-
 		/// <summary>Where the mouse ray first meets the sphere; NotValid on a miss.</summary>
 		internal override Vector GetSurfaceIntersection(ViewerControl viewer, Point location, int index, Widget3D widget)
 		{
@@ -117,8 +111,8 @@ namespace TeldeVo.Entities
 		{
 			base.Copy(source);
 			Sphere sphere = (Sphere)source;
-			_center = sphere.Center;
-			_radius = sphere.Radius;
+			_center = sphere._center;
+			_radius = sphere._radius;
 		}
 
 		/// <summary>See Entity.Clone</summary>
@@ -143,22 +137,6 @@ namespace TeldeVo.Entities
 			base.Restore(br);
 			_center.Restore(br);
 			_radius = br.ReadSingle();
-		}
-
-		/// <summary>The centre of the sphere.</summary>
-		[Description("The center of the sphere")]
-		public Vector Center
-		{
-			get { return _center; }
-			set { _center = value; _updateRequired = true; }
-		}
-
-		/// <summary>The radius of the sphere.</summary>
-		[Description("The radius of the sphere")]
-		public float Radius
-		{
-			get { return _radius; }
-			set { _radius = value; _updateRequired = true; }
 		}
 	}
 }

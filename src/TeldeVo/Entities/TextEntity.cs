@@ -39,7 +39,7 @@ namespace TeldeVo.Entities
 		/// <param name="reference">The size of the area the text is shown in</param>
 		public Font GetFont(SizeF reference)
 		{
-			return new Font(_font.FontFamily, _font.Size, _font.Style);
+			return _font;
 		}
 
 		/// <summary>Draws the text at its vertex in the current colour.</summary>

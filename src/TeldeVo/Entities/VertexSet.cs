@@ -985,9 +985,10 @@ namespace TeldeVo.Entities
 
 		public override void Save(BinaryWriter bw)
 		{
-			base.Save(bw);
 			// The colours are written without a length prefix. Restore takes their count from the
-			// vertex array, so the two arrays must be the same length when saved.
+			// vertex array, so the arrays are trimmed to the vertex and object counts first.
+			ClipArray();
+			base.Save(bw);
 			foreach (RGBA c in _colors)
 				c.Save(bw);
 			bw.Write(_nObject);

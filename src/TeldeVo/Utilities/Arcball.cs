@@ -13,8 +13,8 @@ namespace TeldeVo.Utilities
 	///	</summary>
 	///	<remarks>
 	///	The widgets work out the rotation of a mouse drag themselves (from where the mouse hits a sphere
-	///	round the widget) and hand it to Rotate. MouseRotationAlone only records the dragged mouse
-	///	position as the arcball's anchor: on its own it does not turn, so a drag is never applied twice.
+	///	round the widget) and hand it to Rotate. MouseRotationAlone therefore does not turn on its own,
+	///	so a drag is never applied twice.
 	///	</remarks>
 	[Serializable]
 	public class Arcball : Rotating
@@ -23,11 +23,6 @@ namespace TeldeVo.Utilities
 		///	The rotation as a unit quaternion x, y, z, w
 		///	</summary>
 		private float[] _quaternion;
-
-		///	<summary>
-		///	The last dragged mouse position
-		///	</summary>
-		private Point _anchor;
 
 		///	<summary>
 		///	Create the identity rotation
@@ -68,13 +63,12 @@ namespace TeldeVo.Utilities
 		}
 
 		///	<summary>
-		///	Record a dragged mouse position as the anchor of the arcball; the rotation is not changed
+		///	Take a dragged mouse position; the rotation is not changed, the widget hands it to Rotate
 		///	</summary>
 		///	<param name="x">Window x of the mouse</param>
 		///	<param name="y">Window y of the mouse</param>
 		public void MouseRotationAlone( int x, int y )
 		{
-			_anchor = new Point( x, y );
 		}
 
 		///	<summary>
