@@ -6,13 +6,14 @@ using System.Windows.Forms;
 using TeldeVo.Entities;
 using TeldeVo.Geometry;
 using TeldeVo.IO;
+using TeldeVo.Utilities;
 using Xunit;
 
 namespace TeldeVo.Tests
 {
 	/// <summary>
-	/// DXFImporter.Read on small files. This product's readers take group code 8 as the ACI colour number
-	/// and group code 5 as the entity's Name; the files here are written that way.
+	/// DXFImporter.Read on small files. The readers take the ACI colour number from group code 62 and the
+	/// entity's Name from its layer (group code 8); the handle (group code 5) is passed over.
 	/// </summary>
 	public class DxfImportTests
 	{
@@ -52,28 +53,28 @@ namespace TeldeVo.Tests
 		public void ReadGivesEveryEntityKindWithItsVerticesColourAndName()
 		{
 			List<Entity> entities = Read(
-				"0", "LINE", "5", "A1", "8", "1", "10", "0", "20", "10", "30", "1", "11", "10", "21", "14", "31", "2",
+				"0", "LINE", "5", "FF", "8", "A1", "62", "1", "10", "0", "20", "10", "30", "1", "11", "10", "21", "14", "31", "2",
 				// LWPOLYLINE: 90 count, 70 = 1 closed; the constant width (43) becomes Z.
-				"0", "LWPOLYLINE", "5", "A2", "8", "2", "90", "3", "70", "1", "43", "2.5",
+				"0", "LWPOLYLINE", "5", "FF", "8", "A2", "62", "2", "90", "3", "70", "1", "43", "2.5",
 				"10", "12", "20", "10", "10", "18", "20", "10", "10", "18", "20", "14",
-				"0", "POLYLINE", "5", "A3", "8", "3", "66", "1", "70", "8",
-				"0", "VERTEX", "8", "3", "10", "0", "20", "0", "30", "1", "70", "32",
-				"0", "VERTEX", "8", "3", "10", "3", "20", "5", "30", "2", "70", "32",
+				"0", "POLYLINE", "5", "FF", "8", "A3", "62", "3", "66", "1", "70", "8",
+				"0", "VERTEX", "8", "A3", "10", "0", "20", "0", "30", "1", "70", "32",
+				"0", "VERTEX", "8", "A3", "10", "3", "20", "5", "30", "2", "70", "32",
 				"0", "SEQEND",
 				// Polyface mesh: vertices (flags 192), then faces (flags 128) by 1-based index; a negative index hides an edge.
-				"0", "POLYLINE", "5", "A4", "8", "4", "66", "1", "70", "64", "71", "4", "72", "2",
-				"0", "VERTEX", "8", "4", "10", "0", "20", "0", "30", "0", "70", "192",
-				"0", "VERTEX", "8", "4", "10", "1", "20", "0", "30", "0", "70", "192",
-				"0", "VERTEX", "8", "4", "10", "1", "20", "1", "30", "0", "70", "192",
-				"0", "VERTEX", "8", "4", "10", "0", "20", "1", "30", "0", "70", "192",
-				"0", "VERTEX", "8", "4", "10", "0", "20", "0", "30", "0", "70", "128", "71", "1", "72", "2", "73", "-3",
-				"0", "VERTEX", "8", "4", "10", "0", "20", "0", "30", "0", "70", "128", "71", "1", "72", "2", "73", "3", "74", "4",
+				"0", "POLYLINE", "5", "FF", "8", "A4", "62", "4", "66", "1", "70", "64", "71", "4", "72", "2",
+				"0", "VERTEX", "8", "A4", "10", "0", "20", "0", "30", "0", "70", "192",
+				"0", "VERTEX", "8", "A4", "10", "1", "20", "0", "30", "0", "70", "192",
+				"0", "VERTEX", "8", "A4", "10", "1", "20", "1", "30", "0", "70", "192",
+				"0", "VERTEX", "8", "A4", "10", "0", "20", "1", "30", "0", "70", "192",
+				"0", "VERTEX", "8", "A4", "10", "0", "20", "0", "30", "0", "70", "128", "71", "1", "72", "2", "73", "-3",
+				"0", "VERTEX", "8", "A4", "10", "0", "20", "0", "30", "0", "70", "128", "71", "1", "72", "2", "73", "3", "74", "4",
 				"0", "SEQEND",
-				"0", "ARC", "5", "A5", "8", "5", "10", "25", "20", "12", "30", "0", "40", "3", "50", "0", "51", "90",
-				"0", "CIRCLE", "5", "A6", "8", "6", "10", "25", "20", "3", "30", "0", "40", "2",
-				"0", "3DFACE", "5", "A7", "8", "30", "10", "30", "20", "0", "30", "0", "11", "36", "21", "0", "31", "0",
+				"0", "ARC", "5", "FF", "8", "A5", "62", "5", "10", "25", "20", "12", "30", "0", "40", "3", "50", "0", "51", "90",
+				"0", "CIRCLE", "5", "FF", "8", "A6", "62", "6", "10", "25", "20", "3", "30", "0", "40", "2",
+				"0", "3DFACE", "5", "FF", "8", "A7", "62", "30", "10", "30", "20", "0", "30", "0", "11", "36", "21", "0", "31", "0",
 				"12", "36", "22", "5", "32", "0", "13", "30", "23", "5", "33", "0",
-				"0", "POINT", "5", "A8", "8", "250", "10", "33", "20", "12", "30", "4");
+				"0", "POINT", "5", "FF", "8", "A8", "62", "250", "10", "33", "20", "12", "30", "4");
 
 			Assert.Equal(9, entities.Count);
 			AssertEntity<Line>(entities[0], "A1", Color.FromArgb(255, 0, 0), new Vector(0, 10, 1), new Vector(10, 14, 2));
@@ -94,7 +95,7 @@ namespace TeldeVo.Tests
 			AssertNear(new Vector(28, 12, 0), entities[5].Vertices[0]);
 			AssertNear(new Vector(25, 15, 0), entities[5].Vertices[entities[5].Vertices.Length - 1]);
 
-			// The CIRCLE reader has no case for group code 5: its Name stays "0".
+			// The CIRCLE reader has no case for the layer: its Name stays "0".
 			Assert.IsType<Circle>(entities[6]);
 			Assert.Equal("0", entities[6].Name);
 			Assert.Equal(Color.FromArgb(255, 0, 255).ToArgb(), entities[6].Color.ToArgb());
@@ -110,12 +111,12 @@ namespace TeldeVo.Tests
 		public void TextAndInsertArePassedOverAndViewportEndsTheReading()
 		{
 			List<Entity> entities = Read(
-				"0", "LINE", "5", "B1", "8", "1", "10", "0", "20", "0", "30", "0", "11", "1", "21", "0", "31", "0",
-				"0", "TEXT", "5", "B2", "8", "0", "10", "0", "20", "0", "30", "0", "40", "2.5", "1", "LINE",
-				"0", "INSERT", "5", "B3", "8", "2", "2", "BLOCK1", "10", "5", "20", "5", "30", "0", "41", "1",
-				"0", "POINT", "5", "B4", "8", "3", "10", "1", "20", "2", "30", "3",
-				"0", "VIEWPORT", "5", "B5", "8", "0",
-				"0", "POINT", "5", "B6", "8", "3", "10", "4", "20", "5", "30", "6");
+				"0", "LINE", "5", "FF", "8", "B1", "62", "1", "10", "0", "20", "0", "30", "0", "11", "1", "21", "0", "31", "0",
+				"0", "TEXT", "5", "FF", "8", "B2", "62", "0", "10", "0", "20", "0", "30", "0", "40", "2.5", "1", "LINE",
+				"0", "INSERT", "5", "FF", "8", "B3", "62", "2", "2", "BLOCK1", "10", "5", "20", "5", "30", "0", "41", "1",
+				"0", "POINT", "5", "FF", "8", "B4", "62", "3", "10", "1", "20", "2", "30", "3",
+				"0", "VIEWPORT", "5", "FF", "8", "B5", "62", "0",
+				"0", "POINT", "5", "FF", "8", "B6", "62", "3", "10", "4", "20", "5", "30", "6");
 
 			Assert.Equal(2, entities.Count);
 			Assert.Equal("B1", entities[0].Name);
@@ -127,23 +128,23 @@ namespace TeldeVo.Tests
 		{
 			List<Entity> entities = Read(
 				// 70 = 9: a closed 3D polyline.
-				"0", "POLYLINE", "5", "C1", "8", "1", "66", "1", "70", "9",
+				"0", "POLYLINE", "5", "FF", "8", "C1", "62", "1", "66", "1", "70", "9",
 				"0", "VERTEX", "10", "0", "20", "0", "30", "0",
 				"0", "VERTEX", "10", "1", "20", "0", "30", "0",
 				"0", "SEQEND",
 				// 70 = 16: a 2 x 2 polygon mesh, row by row, becomes two triangles.
-				"0", "POLYLINE", "5", "C2", "8", "2", "66", "1", "70", "16", "71", "2", "72", "2",
+				"0", "POLYLINE", "5", "FF", "8", "C2", "62", "2", "66", "1", "70", "16", "71", "2", "72", "2",
 				"0", "VERTEX", "10", "0", "20", "0", "30", "0", "70", "64",
 				"0", "VERTEX", "10", "0", "20", "1", "30", "0", "70", "64",
 				"0", "VERTEX", "10", "1", "20", "0", "30", "0", "70", "64",
 				"0", "VERTEX", "10", "1", "20", "1", "30", "1", "70", "64",
 				"0", "SEQEND",
 				// A 3DFACE whose third and fourth corners agree is a triangle; one with three equal corners is dropped.
-				"0", "3DFACE", "5", "C3", "8", "3", "10", "0", "20", "0", "30", "0", "11", "1", "21", "0", "31", "0",
+				"0", "3DFACE", "5", "FF", "8", "C3", "62", "3", "10", "0", "20", "0", "30", "0", "11", "1", "21", "0", "31", "0",
 				"12", "0", "22", "1", "32", "0", "13", "0", "23", "1", "33", "0",
-				"0", "3DFACE", "5", "C4", "8", "3", "10", "1", "20", "1", "30", "1", "11", "1", "21", "1", "31", "1",
+				"0", "3DFACE", "5", "FF", "8", "C4", "62", "3", "10", "1", "20", "1", "30", "1", "11", "1", "21", "1", "31", "1",
 				"12", "1", "22", "1", "32", "1", "13", "2", "23", "2", "33", "2",
-				"0", "POINT", "5", "C5", "8", "4", "10", "0", "20", "0", "30", "0");
+				"0", "POINT", "5", "FF", "8", "C5", "62", "4", "10", "0", "20", "0", "30", "0");
 
 			Assert.Equal(5, entities.Count);
 			AssertEntity<Polyline>(entities[0], "C1", Color.FromArgb(255, 0, 0), new Vector(0, 0, 0), new Vector(1, 0, 0));
@@ -155,11 +156,91 @@ namespace TeldeVo.Tests
 		}
 
 		[Fact]
+		public void EveryEntityKindReadsBackFromItsExport()
+		{
+			Vector[] triangle = { new Vector(0, 0, 0), new Vector(1, 0, 0), new Vector(0, 1, 0) };
+			Vector[] square = { new Vector(0, 0, 1), new Vector(1, 0, 1), new Vector(1, 1, 1), new Vector(0, 1, 1) };
+			Vector[] pentagon = { new Vector(0, 0, 2), new Vector(2, 0, 2), new Vector(3, 1, 2), new Vector(1, 3, 2), new Vector(-1, 1, 2) };
+			Polyline polyline = new Polyline(triangle, Color.Yellow);
+			polyline.Closed = true;
+			polyline.Name = "walls";
+			Lines lines = new Lines();
+			lines.AddLine(square, Color.Blue);
+			VertexSet points = new VertexSet();
+			points.AddVertex(new Vector(1, 2, 3), Color.Red);
+			points.AddVertex(new Vector(4, 5, 6), Color.Blue);
+			Polygons polygons = new Polygons();
+			polygons.AddPolygon(triangle, Color.Lime);
+			polygons.AddPolygon(pentagon, Color.Blue);
+			PolyfaceMesh mesh = new PolyfaceMesh();
+			foreach (Vector v in square)
+				mesh.AddVertex(v);
+			mesh.AddPolyFace(0, 1, 2, 3);
+			mesh.AddPolyFace(0, 1, 2);
+			mesh.Color = Color.Cyan;
+			PolygonsWithContour contour = new PolygonsWithContour();
+			contour.AddPolygon(triangle, new[] { 1f, 2f, 3f });
+			((PolygonAttribute)contour.Attribute).EdgeAttribute.Color = Color.Magenta;
+			Arc arc = new Arc(new Vector(5, 5, 0), 2, 0, 90, new Vector(0, 0, 1), Color.Red);
+			Circle circle = new Circle(new Vector(5, 5, 1), 1, new Vector(0, 0, 1), Color.Lime);
+			Entity[] exported = { new Line(triangle[0], triangle[1], Color.Red), polyline, lines, new PointEntity(triangle[2], Color.Yellow),
+				points, new Triangle(triangle[0], triangle[1], triangle[2], Color.Magenta),
+				new Quad(square[0], square[1], square[2], square[3], Color.Cyan), polygons, mesh, contour, arc, circle };
+
+			string path = Path.Combine(Path.GetTempPath(), "teldevo-export-" + Guid.NewGuid().ToString("N") + ".dxf");
+			using (StreamWriter writer = new StreamWriter(path))
+			{
+				DXFExporter.WriteHeader(writer);
+				foreach (Entity entity in exported)
+					entity.SaveDXF(writer);
+				DXFExporter.WriteFooter(writer);
+			}
+			List<Entity> read = DXFImporter.Read(path);
+			File.Delete(path);
+
+			int next = 0;
+			Action<Type, string, Color, Vector[]> expect = (type, name, color, vertices) =>
+			{
+				Entity entity = read[next++];
+				Assert.IsType(type, entity);
+				Assert.Equal(name, entity.Name);
+				Assert.Equal(color.ToArgb(), entity.Color.ToArgb());
+				Assert.Equal(vertices.Length, entity.Vertices.Length);
+				for (int i = 0; i < vertices.Length; i++)
+					AssertNear(vertices[i], entity.Vertices[i]);
+			};
+			expect(typeof(Line), "", Color.Red, new[] { triangle[0], triangle[1] });
+			// A polyline and a Lines strip come back as one LINE a segment; the closed polyline's last one returns to its start.
+			expect(typeof(Line), "walls", Color.Yellow, new[] { triangle[0], triangle[1] });
+			expect(typeof(Line), "walls", Color.Yellow, new[] { triangle[1], triangle[2] });
+			expect(typeof(Line), "walls", Color.Yellow, new[] { triangle[2], triangle[0] });
+			for (int i = 0; i < 3; i++)
+				expect(typeof(Line), "", Color.Blue, new[] { square[i], square[i + 1] });
+			expect(typeof(PointEntity), "", Color.Yellow, new[] { triangle[2] });
+			expect(typeof(PointEntity), "", Color.Red, new[] { new Vector(1, 2, 3) });
+			expect(typeof(PointEntity), "", Color.Blue, new[] { new Vector(4, 5, 6) });
+			expect(typeof(Triangle), "", Color.Magenta, triangle);
+			expect(typeof(Quad), "", Color.Cyan, square);
+			// A polygon of more than four corners comes back as a fan of triangles.
+			expect(typeof(Triangle), "", Color.Lime, triangle);
+			for (int i = 1; i < 4; i++)
+				expect(typeof(Triangle), "", Color.Blue, new[] { pentagon[0], pentagon[i], pentagon[i + 1] });
+			expect(typeof(Quad), "", Color.Cyan, square);
+			expect(typeof(Triangle), "", Color.Cyan, new[] { square[0], square[1], square[2] });
+			// A contour polygon is written in its edge colour.
+			expect(typeof(Triangle), "", Color.Magenta, triangle);
+			// Arcs and circles are written without a layer, so their Name is the default layer "0".
+			expect(typeof(Arc), "0", Color.Red, arc.Vertices);
+			expect(typeof(Circle), "0", Color.Lime, circle.Vertices);
+			Assert.Equal(next, read.Count);
+		}
+
+		[Fact]
 		public void ViewerDrawsAnImportedFaceInItsColour()
 		{
 			ViewerControl viewer = new ViewerControl();
 			viewer.Entities.AddRange(Read(
-				"0", "3DFACE", "5", "D1", "8", "1", "10", "-10", "20", "-10", "30", "0", "11", "10", "21", "-10", "31", "0",
+				"0", "3DFACE", "5", "FF", "8", "D1", "62", "1", "10", "-10", "20", "-10", "30", "0", "11", "10", "21", "-10", "31", "0",
 				"12", "10", "22", "10", "32", "0", "13", "-10", "23", "10", "33", "0"));
 			using (Form form = TestScreen.Show(viewer))
 			{

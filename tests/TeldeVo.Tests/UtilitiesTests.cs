@@ -7,6 +7,7 @@ using TeldeVo.Entities;
 using TeldeVo.Geometry;
 using TeldeVo.IO;
 using TeldeVo.Utilities;
+using TeldeVo.Widgets;
 using Xunit;
 
 namespace TeldeVo.Tests
@@ -83,26 +84,36 @@ namespace TeldeVo.Tests
 		}
 
 		[Fact]
-		public void EntitiesComeBackFromTheirVtpForm()
+		public void ObjectsOfSeveralKindsComeBackFromTheirVtpForm()
 		{
 			Polyline polyline = new Polyline(new[] { new Vector(0, 0, 0), new Vector(1, 0, 0), new Vector(1, 2, 0) }, Color.Red);
 			polyline.Name = "route";
+			polyline.Closed = true;
 			Polygons polygons = new Polygons();
 			polygons.AddPolygon(new[] { new Vector(0, 0, 0), new Vector(1, 0, 0), new Vector(0, 1, 0) }, Color.Green);
 			polygons.AddPolygon(new[] { new Vector(0, 0, 1), new Vector(1, 0, 1), new Vector(1, 1, 1), new Vector(0, 1, 1) }, Color.Blue);
 			VertexSet points = new VertexSet();
 			points.AddVertex(new Vector(1, 2, 3), Color.Yellow);
 			points.AddVertex(new Vector(4, 5, 6), Color.Cyan);
+			Arc arc = new Arc(new Vector(5, 5, 0), 2, 0, 90, new Vector(0, 0, 1), Color.Magenta);
+			ColorRamp ramp = new ColorRamp(new[] { Color.Blue, Color.Red }, 10f, 40f);
+			EditableBox box = new EditableBox(0, 2, 0, 3, 0, 4);
+			box.ShowAxis = false;
+			Legend legend = new Legend();
+			legend.Add("depth");
+			legend.Add(ramp);
 
 			MemoryStream stream = new MemoryStream();
-			VTPBinaryWriter.Write(new List<VTPObject> { polyline, polygons, points }, new BinaryWriter(stream));
+			VTPBinaryWriter.Write(new List<VTPObject> { polyline, polygons, points, arc, ramp, box, legend }, new BinaryWriter(stream));
 			stream.Position = 0;
 			List<VTPObject> read = VTPBinaryReader.ReadObjects(new BinaryReader(stream));
 
+			Assert.Equal(7, read.Count);
 			Polyline polyline2 = Assert.IsType<Polyline>(read[0]);
 			Assert.Equal("route", polyline2.Name);
 			Assert.Equal(polyline.Vertices, polyline2.Vertices);
 			Assert.Equal(Color.Red.ToArgb(), polyline2.Color.ToArgb());
+			Assert.True(polyline2.Closed);
 			Polygons polygons2 = Assert.IsType<Polygons>(read[1]);
 			Assert.Equal(2, polygons2.PolygonCount);
 			Assert.Equal(7, polygons2.Vertices.Length);
@@ -110,6 +121,18 @@ namespace TeldeVo.Tests
 			VertexSet points2 = Assert.IsType<VertexSet>(read[2]);
 			Assert.Equal(new[] { new Vector(1, 2, 3), new Vector(4, 5, 6) }, points2.Vertices);
 			Assert.Equal(Color.Cyan.ToArgb(), points2.Colors[1].Color.ToArgb());
+			Arc arc2 = Assert.IsType<Arc>(read[3]);
+			Assert.Equal(arc.Vertices, arc2.Vertices);
+			Assert.Equal(Color.Magenta.ToArgb(), arc2.Color.ToArgb());
+			ColorRamp ramp2 = Assert.IsType<ColorRamp>(read[4]);
+			Assert.Equal(ramp.GenerateTexture(25f), ramp2.GenerateTexture(25f));
+			Assert.Equal(ramp.GenerateTexture(40f), ramp2.GenerateTexture(40f));
+			EditableBox box2 = Assert.IsType<EditableBox>(read[5]);
+			Assert.Equal(new[] { box.Width, box.Height, box.Depth }, new[] { box2.Width, box2.Height, box2.Depth });
+			Assert.False(box2.ShowAxis);
+			VTPObject[] items = Assert.IsType<Legend>(read[6]).Items;
+			Assert.Equal("depth", Assert.IsType<TextEntity>(items[0]).Text);
+			Assert.IsType<ColorRamp>(items[1]);
 		}
 
 		private static void AssertNear(Vector expected, Vector actual)

@@ -912,8 +912,8 @@ namespace TeldeVo.IO
                 if ((key = str2.Trim()) != null)
                 {
                     Dictionary<string, int> dictionary = new Dictionary<string, int>(8);
-                    dictionary.Add("5", 0);
-                    dictionary.Add("8", 1);
+                    dictionary.Add("8", 0);
+                    dictionary.Add("62", 1);
                     dictionary.Add("10", 2);
                     dictionary.Add("20", 3);
                     dictionary.Add("30", 4);
@@ -1001,8 +1001,8 @@ namespace TeldeVo.IO
                 if ((key = str2) != null)
                 {
                     Dictionary<string, int> dictionary = new Dictionary<string, int>(7);
-                    dictionary.Add("5", 0);
-                    dictionary.Add("8", 1);
+                    dictionary.Add("8", 0);
+                    dictionary.Add("62", 1);
                     dictionary.Add("90", 2);
                     dictionary.Add("70", 3);
                     dictionary.Add("43", 4);
@@ -1072,8 +1072,8 @@ namespace TeldeVo.IO
                 if ((key = str2.Trim()) != null)
                 {
                     Dictionary<string, int> dictionary = new Dictionary<string, int>(11);
-                    dictionary.Add("5", 0);
-                    dictionary.Add("8", 1);
+                    dictionary.Add("8", 0);
+                    dictionary.Add("62", 1);
                     dictionary.Add("10", 2);
                     dictionary.Add("20", 3);
                     dictionary.Add("30", 4);
@@ -1160,7 +1160,7 @@ namespace TeldeVo.IO
                 if ((key = str2.Trim()) != null)
                 {
                     Dictionary<string, int> dictionary = new Dictionary<string, int>(8);
-                    dictionary.Add("8", 0);
+                    dictionary.Add("62", 0);
                     dictionary.Add("10", 1);
                     dictionary.Add("20", 2);
                     dictionary.Add("30", 3);
@@ -1246,8 +1246,8 @@ namespace TeldeVo.IO
                 if ((key = str2.Trim()) != null)
                 {
                     Dictionary<string, int> dictionary = new Dictionary<string, int>(14);
-                    dictionary.Add("5", 0);
-                    dictionary.Add("8", 1);
+                    dictionary.Add("8", 0);
+                    dictionary.Add("62", 1);
                     dictionary.Add("10", 2);
                     dictionary.Add("20", 3);
                     dictionary.Add("30", 4);
@@ -1352,7 +1352,7 @@ namespace TeldeVo.IO
                 {
                     switch (key)
                     {
-                        case "5":
+                        case "8":
                             str = tr.ReadLine().Trim();
                             continue;
 
@@ -1390,7 +1390,7 @@ namespace TeldeVo.IO
                             }
                             continue;
 
-                        case "8":
+                        case "62":
                             color = Convert.ToInt32(tr.ReadLine());
                             continue;
 
@@ -1544,7 +1544,7 @@ namespace TeldeVo.IO
                         }
                         if (key == "8")
                         {
-                            int num4 = Convert.ToInt32(tr.ReadLine());
+                            tr.ReadLine();
                         }
                         else if (key == "10")
                         {
@@ -1818,7 +1818,7 @@ namespace TeldeVo.IO
                         {
                             case 0:
                             {
-                                int num4 = Convert.ToInt32(tr.ReadLine());
+                                tr.ReadLine();
                                 break;
                             }
                             case 1:
@@ -2005,11 +2005,11 @@ namespace TeldeVo.IO
                 string key;
                 if ((key = str2.Trim()) != null)
                 {
-                    if (key == "5")
+                    if (key == "8")
                     {
                         str = tr.ReadLine().Trim();
                     }
-                    else if (key == "8")
+                    else if (key == "62")
                     {
                         num = Convert.ToInt32(tr.ReadLine().Trim());
                     }
