@@ -199,39 +199,29 @@ namespace TeldeVo.Tests
 			File.Delete(path);
 
 			int next = 0;
-			Action<Type, string, Color, Vector[]> expect = (type, name, color, vertices) =>
-			{
-				Entity entity = read[next++];
-				Assert.IsType(type, entity);
-				Assert.Equal(name, entity.Name);
-				Assert.Equal(color.ToArgb(), entity.Color.ToArgb());
-				Assert.Equal(vertices.Length, entity.Vertices.Length);
-				for (int i = 0; i < vertices.Length; i++)
-					AssertNear(vertices[i], entity.Vertices[i]);
-			};
-			expect(typeof(Line), "", Color.Red, new[] { triangle[0], triangle[1] });
+			AssertEntity<Line>(read[next++], "", Color.Red, new[] { triangle[0], triangle[1] });
 			// A polyline and a Lines strip come back as one LINE a segment; the closed polyline's last one returns to its start.
-			expect(typeof(Line), "walls", Color.Yellow, new[] { triangle[0], triangle[1] });
-			expect(typeof(Line), "walls", Color.Yellow, new[] { triangle[1], triangle[2] });
-			expect(typeof(Line), "walls", Color.Yellow, new[] { triangle[2], triangle[0] });
+			AssertEntity<Line>(read[next++], "walls", Color.Yellow, new[] { triangle[0], triangle[1] });
+			AssertEntity<Line>(read[next++], "walls", Color.Yellow, new[] { triangle[1], triangle[2] });
+			AssertEntity<Line>(read[next++], "walls", Color.Yellow, new[] { triangle[2], triangle[0] });
 			for (int i = 0; i < 3; i++)
-				expect(typeof(Line), "", Color.Blue, new[] { square[i], square[i + 1] });
-			expect(typeof(PointEntity), "", Color.Yellow, new[] { triangle[2] });
-			expect(typeof(PointEntity), "", Color.Red, new[] { new Vector(1, 2, 3) });
-			expect(typeof(PointEntity), "", Color.Blue, new[] { new Vector(4, 5, 6) });
-			expect(typeof(Triangle), "", Color.Magenta, triangle);
-			expect(typeof(Quad), "", Color.Cyan, square);
+				AssertEntity<Line>(read[next++], "", Color.Blue, new[] { square[i], square[i + 1] });
+			AssertEntity<PointEntity>(read[next++], "", Color.Yellow, new[] { triangle[2] });
+			AssertEntity<PointEntity>(read[next++], "", Color.Red, new[] { new Vector(1, 2, 3) });
+			AssertEntity<PointEntity>(read[next++], "", Color.Blue, new[] { new Vector(4, 5, 6) });
+			AssertEntity<Triangle>(read[next++], "", Color.Magenta, triangle);
+			AssertEntity<Quad>(read[next++], "", Color.Cyan, square);
 			// A polygon of more than four corners comes back as a fan of triangles.
-			expect(typeof(Triangle), "", Color.Lime, triangle);
+			AssertEntity<Triangle>(read[next++], "", Color.Lime, triangle);
 			for (int i = 1; i < 4; i++)
-				expect(typeof(Triangle), "", Color.Blue, new[] { pentagon[0], pentagon[i], pentagon[i + 1] });
-			expect(typeof(Quad), "", Color.Cyan, square);
-			expect(typeof(Triangle), "", Color.Cyan, new[] { square[0], square[1], square[2] });
+				AssertEntity<Triangle>(read[next++], "", Color.Blue, new[] { pentagon[0], pentagon[i], pentagon[i + 1] });
+			AssertEntity<Quad>(read[next++], "", Color.Cyan, square);
+			AssertEntity<Triangle>(read[next++], "", Color.Cyan, new[] { square[0], square[1], square[2] });
 			// A contour polygon is written in its edge colour.
-			expect(typeof(Triangle), "", Color.Magenta, triangle);
+			AssertEntity<Triangle>(read[next++], "", Color.Magenta, triangle);
 			// Arcs and circles are written without a layer, so their Name is the default layer "0".
-			expect(typeof(Arc), "0", Color.Red, arc.Vertices);
-			expect(typeof(Circle), "0", Color.Lime, circle.Vertices);
+			AssertEntity<Arc>(read[next++], "0", Color.Red, arc.Vertices);
+			AssertEntity<Circle>(read[next++], "0", Color.Lime, circle.Vertices);
 			Assert.Equal(next, read.Count);
 		}
 
