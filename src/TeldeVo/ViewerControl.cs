@@ -722,6 +722,44 @@ namespace TeldeVo
 			return index >= 0 && index < pickables.Count ? pickables[index] : null;
 		}
 
+		///	<summary>
+		///	The vertex of the entity under a window point (pixels from the top left), as the entity picks it;
+		///	NotValid when no entity is under the point.
+		///	</summary>
+		public Vector PickVertex( Point location )
+		{
+			Entity entity = PickEntity( location );
+			return entity != null ? entity.PickVertex( this, location, null ) : Vector.NotValid;
+		}
+
+		///	<summary>
+		///	The point on an edge of the entity under a window point (pixels from the top left), within the
+		///	tolerance in pixels; NotValid when no entity is under the point or it has no edge there.
+		///	</summary>
+		public Vector SnapToEdge( Point location, int tolerance )
+		{
+			Entity entity = PickEntity( location );
+			return entity != null ? entity.SnapToEdge( this, location, tolerance, null ) : Vector.NotValid;
+		}
+
+		///	<summary>
+		///	The point of the entity under a window point (pixels from the top left); the lines that describe
+		///	the picked part are appended to info. NotValid, and no lines, when no entity is under the point.
+		///	</summary>
+		public Vector GetPickInfo( Point location, List<string> info )
+		{
+			Entity entity = PickEntity( location );
+			if ( entity == null )
+			{
+				return Vector.NotValid;
+			}
+			int part = PickIndex( location, delegate
+			{
+				entity.RenderObjectPickColors( this, 0 );
+			} );
+			return entity.GetPickInfo( this, location, part, null, info );
+		}
+
 		/// <summary>
 		/// The visible 3D widget under the cursor, or null.
 		/// </summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using TeldeVo.Entities;
@@ -95,9 +96,9 @@ namespace TeldeVo.Tests
 			viewer.Entities.Add(points);
 			using (Form form = TestScreen.Show(viewer))
 			{
-				Assert.Equal(new Vector(4, 0.3f, 0), points.PickVertex(viewer, Under(viewer, new Vector(4, 0.3f, 0)), null));
-				Assert.Equal(new Vector(0.7f, 3, 0), points.PickVertex(viewer, Under(viewer, new Vector(0.7f, 3, 0)), null));
-				Assert.False(points.PickVertex(viewer, Under(viewer, new Vector(2, 2, 0)), null).IsValid());
+				Assert.Equal(new Vector(4, 0.3f, 0), viewer.PickVertex(Under(viewer, new Vector(4, 0.3f, 0))));
+				Assert.Equal(new Vector(0.7f, 3, 0), viewer.PickVertex(Under(viewer, new Vector(0.7f, 3, 0))));
+				Assert.False(viewer.PickVertex(Under(viewer, new Vector(2, 2, 0))).IsValid());
 			}
 		}
 
@@ -109,16 +110,49 @@ namespace TeldeVo.Tests
 			viewer.Entities.Add(polyline);
 			using (Form form = TestScreen.Show(viewer))
 			{
-				Vector onFirst = polyline.SnapToEdge(viewer, Under(viewer, new Vector(3, 0.12f, 0)), 0, null);
+				Vector onFirst = viewer.SnapToEdge(Under(viewer, new Vector(3, 0.12f, 0)), 0);
 				Assert.InRange(onFirst.X, 2.7f, 3.3f);
 				Assert.InRange(onFirst.Y, onFirst.X * 0.04f - 0.001f, onFirst.X * 0.04f + 0.001f);
 				Assert.InRange(onFirst.Z, -0.001f, 0.001f);
 
-				Vector onSecond = polyline.SnapToEdge(viewer, Under(viewer, new Vector(10, 4, 0)), 0, null);
+				Vector onSecond = viewer.SnapToEdge(Under(viewer, new Vector(10, 4, 0)), 0);
 				Assert.InRange(onSecond.X, 9.999f, 10.001f);
 				Assert.InRange(onSecond.Y, 3.7f, 4.3f);
 
-				Assert.False(polyline.SnapToEdge(viewer, Under(viewer, new Vector(3, 4, 0)), 0, null).IsValid());
+				Assert.False(viewer.SnapToEdge(Under(viewer, new Vector(3, 4, 0)), 0).IsValid());
+			}
+		}
+
+		[Fact]
+		public void GetPickInfoGivesThePointAndTheLinesOfThePartUnderTheCursor()
+		{
+			ViewerControl viewer = new ViewerControl();
+			// The values follow x + 2y, which the contour interpolates exactly.
+			PolygonsWithContour triangle = new PolygonsWithContour();
+			triangle.AddPolygon(new[] { new Vector(0, 0, 0), new Vector(4, 0, 0), new Vector(0, 4, 0) }, new float[] { 0, 4, 8 });
+			VertexSet points = new VertexSet();
+			points.AddVertex(new Vector(6, 0, 0), Color.Black);
+			points.AddVertex(new Vector(6, 3, 0), Color.Black);
+			viewer.Entities.Add(triangle);
+			viewer.Entities.Add(points);
+			using (Form form = TestScreen.Show(viewer))
+			{
+				List<string> info = new List<string>();
+				Vector onTriangle = viewer.GetPickInfo(Under(viewer, new Vector(1, 1, 0)), info);
+				Assert.InRange(onTriangle.X, 0.9f, 1.1f);
+				Assert.InRange(onTriangle.Y, 0.9f, 1.1f);
+				// The hidden-string stand-in gives the id; the interpolated value follows it.
+				string valueLine = info[info.Count - 1];
+				Assert.StartsWith("1514", valueLine);
+				Assert.InRange(float.Parse(valueLine.Substring(4)), onTriangle.X + 2 * onTriangle.Y - 0.001f, onTriangle.X + 2 * onTriangle.Y + 0.001f);
+
+				info.Clear();
+				Assert.Equal(new Vector(6, 3, 0), viewer.GetPickInfo(Under(viewer, new Vector(6, 3, 0)), info));
+				Assert.Equal(new[] { "6001" }, info);
+
+				info.Clear();
+				Assert.False(viewer.GetPickInfo(Under(viewer, new Vector(5, 2, 0)), info).IsValid());
+				Assert.Empty(info);
 			}
 		}
 	}
