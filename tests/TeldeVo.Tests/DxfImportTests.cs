@@ -54,8 +54,8 @@ namespace TeldeVo.Tests
 		{
 			List<Entity> entities = Read(
 				"0", "LINE", "5", "FF", "8", "A1", "62", "1", "10", "0", "20", "10", "30", "1", "11", "10", "21", "14", "31", "2",
-				// LWPOLYLINE: 90 count, 70 = 1 closed; the constant width (43) becomes Z.
-				"0", "LWPOLYLINE", "5", "FF", "8", "A2", "62", "2", "90", "3", "70", "1", "43", "2.5",
+				// LWPOLYLINE: 90 count, 70 = 1 closed; the constant width (43) becomes Z; the elevation (38) is passed over.
+				"0", "LWPOLYLINE", "5", "FF", "8", "A2", "62", "2", "90", "3", "70", "1", "38", "0", "43", "2.5",
 				"10", "12", "20", "10", "10", "18", "20", "10", "10", "18", "20", "14",
 				"0", "POLYLINE", "5", "FF", "8", "A3", "62", "3", "66", "1", "70", "8",
 				"0", "VERTEX", "8", "A3", "10", "0", "20", "0", "30", "1", "70", "32",
@@ -68,13 +68,14 @@ namespace TeldeVo.Tests
 				"0", "VERTEX", "8", "A4", "10", "1", "20", "1", "30", "0", "70", "192",
 				"0", "VERTEX", "8", "A4", "10", "0", "20", "1", "30", "0", "70", "192",
 				"0", "VERTEX", "8", "A4", "10", "0", "20", "0", "30", "0", "70", "128", "71", "1", "72", "2", "73", "-3",
-				"0", "VERTEX", "8", "A4", "10", "0", "20", "0", "30", "0", "70", "128", "71", "1", "72", "2", "73", "3", "74", "4",
+				"0", "VERTEX", "8", "A4", "10", "0", "20", "0", "30", "0", "70", "128", "71", "1", "72", "2", "73", "3", "74", "-4",
 				"0", "SEQEND",
 				"0", "ARC", "5", "FF", "8", "A5", "62", "5", "10", "25", "20", "12", "30", "0", "40", "3", "50", "0", "51", "90",
 				"0", "CIRCLE", "5", "FF", "8", "A6", "62", "6", "10", "25", "20", "3", "30", "0", "40", "2",
 				"0", "3DFACE", "5", "FF", "8", "A7", "62", "30", "10", "30", "20", "0", "30", "0", "11", "36", "21", "0", "31", "0",
 				"12", "36", "22", "5", "32", "0", "13", "30", "23", "5", "33", "0",
-				"0", "POINT", "5", "FF", "8", "A8", "62", "250", "10", "33", "20", "12", "30", "4");
+				// The thickness (39) is passed over.
+				"0", "POINT", "5", "FF", "8", "A8", "62", "250", "39", "0", "10", "33", "20", "12", "30", "4");
 
 			Assert.Equal(9, entities.Count);
 			AssertEntity<Line>(entities[0], "A1", Color.FromArgb(255, 0, 0), new Vector(0, 10, 1), new Vector(10, 14, 2));
@@ -179,7 +180,7 @@ namespace TeldeVo.Tests
 			mesh.AddPolyFace(0, 1, 2);
 			mesh.Color = Color.Cyan;
 			PolygonsWithContour contour = new PolygonsWithContour();
-			contour.AddPolygon(triangle, new[] { 1f, 2f, 3f });
+			contour.AddPolygon(triangle, new Vector(0, 0, 1), new[] { 1f, 2f, 3f }, new RGBA(Color.Yellow));
 			((PolygonAttribute)contour.Attribute).EdgeAttribute.Color = Color.Magenta;
 			Arc arc = new Arc(new Vector(5, 5, 0), 2, 0, 90, new Vector(0, 0, 1), Color.Red);
 			Circle circle = new Circle(new Vector(5, 5, 1), 1, new Vector(0, 0, 1), Color.Lime);
@@ -196,7 +197,10 @@ namespace TeldeVo.Tests
 				DXFExporter.WriteFooter(writer);
 			}
 			List<Entity> read = DXFImporter.Read(path);
+			string[] opening = File.ReadAllLines(path);
 			File.Delete(path);
+
+			Assert.Equal(new[] { "0", "SECTION", "2", "ENTITIES", "0" }, new ArraySegment<string>(opening, 0, 5));
 
 			int next = 0;
 			AssertEntity<Line>(read[next++], "", Color.Red, new[] { triangle[0], triangle[1] });
@@ -217,8 +221,8 @@ namespace TeldeVo.Tests
 				AssertEntity<Triangle>(read[next++], "", Color.Blue, new[] { pentagon[0], pentagon[i], pentagon[i + 1] });
 			AssertEntity<Quad>(read[next++], "", Color.Cyan, square);
 			AssertEntity<Triangle>(read[next++], "", Color.Cyan, new[] { square[0], square[1], square[2] });
-			// A contour polygon is written in its edge colour.
-			AssertEntity<Triangle>(read[next++], "", Color.Magenta, triangle);
+			// A contour polygon is written in its own colour, not its edge colour.
+			AssertEntity<Triangle>(read[next++], "", Color.Yellow, triangle);
 			// Arcs and circles are written without a layer, so their Name is the default layer "0".
 			AssertEntity<Arc>(read[next++], "0", Color.Red, arc.Vertices);
 			AssertEntity<Circle>(read[next++], "0", Color.Lime, circle.Vertices);

@@ -1,5 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
+using TeldeVo.Entities;
+using TeldeVo.Geometry;
 using Xunit;
 
 namespace TeldeVo.Tests
@@ -15,6 +17,29 @@ namespace TeldeVo.Tests
 			{
 				Assert.Equal(Color.FromArgb(40, 90, 200), TestScreen.Pixel(viewer, 100, 100));
 				Assert.Equal(Color.FromArgb(40, 90, 200), TestScreen.Pixel(viewer, 2, 197));
+			}
+		}
+
+		[Fact]
+		public void RecolouredPolyfaceMeshIsDrawnInItsNewColour()
+		{
+			ViewerControl viewer = new ViewerControl();
+			PolyfaceMesh mesh = new PolyfaceMesh();
+			mesh.AddVertex(new Vector(-1, -1, 0));
+			mesh.AddVertex(new Vector(1, -1, 0));
+			mesh.AddVertex(new Vector(1, 1, 0));
+			mesh.AddVertex(new Vector(-1, 1, 0));
+			mesh.AddPolyFace(0, 1, 2, 3);
+			mesh.Color = Color.Red;
+			viewer.Entities.Add(mesh);
+			using (Form form = TestScreen.Show(viewer))
+			{
+				Color before = TestScreen.Pixel(viewer, 100, 100);
+				Assert.True(before.R > 200 && before.B < 50, before.ToString());
+				mesh.Color = Color.Blue;
+				TestScreen.Paint(viewer);
+				Color after = TestScreen.Pixel(viewer, 100, 100);
+				Assert.True(after.B > 200 && after.R < 50, after.ToString());
 			}
 		}
 	}

@@ -575,6 +575,7 @@ namespace TeldeVo.Entities
 			{
 				_att.Color = value;
 				_updateRequired = true;
+				RegenerateRequired = true;
 			}
 		}
 
@@ -588,6 +589,7 @@ namespace TeldeVo.Entities
 				Color color = _att.Color;
 				_att.Color = Color.FromArgb(value, color.R, color.G, color.B);
 				_updateRequired = true;
+				RegenerateRequired = true;
 			}
 		}
 

@@ -484,7 +484,7 @@ namespace TeldeVo.Entities
                 if (size == 3 || size == 4)
                 {
                     vertices = GetVertices(i);
-                    DXFExporter.Write3DFace(vertices, ((PolygonAttribute)this._att).EdgeAttribute.Color, this.Name, tw);
+                    DXFExporter.Write3DFace(vertices, color, this.Name, tw);
                 }
                 else if (size > 4)
                 {
@@ -493,7 +493,7 @@ namespace TeldeVo.Entities
                     for (j = 1; j < size - 1; j++)
                     {
                         Vector[] v = { vertices[0], vertices[j], vertices[j + 1] };
-                        DXFExporter.Write3DFace(v, ((PolygonAttribute)this._att).EdgeAttribute.Color, this.Name, tw);
+                        DXFExporter.Write3DFace(v, color, this.Name, tw);
                     }
                 }
             }

@@ -304,11 +304,11 @@ namespace TeldeVo.IO
 
             tw.WriteLine("SECTION"); //Section definition (Header, Tables or Entities)
             // Entities are only valid if written after this header and before WriteFooter.
+            tw.WriteLine("2"); //Name
             tw.WriteLine("ENTITIES"); //Section name
 
             //Write here other entities, if apply. All of them MUST be between 
             //the headers SECTION and ENDSEC. They appear avoiding referencing.
-            tw.WriteLine("0"); //New Entity
         }
 
         /// <summary>

@@ -1045,6 +1045,10 @@ namespace TeldeVo.IO
                                 break;
                         }
                     }
+                    else
+                    {
+                        tr.ReadLine();
+                    }
                 }
             }
         }
@@ -1869,7 +1873,7 @@ namespace TeldeVo.IO
                         {
                             return tr.ReadLine();
                         }
-                        if (o <= 0)
+                        if (o == 0)
                         {
                             List<int[]> list = list2;
                             item = new int[] { index, m, n };
@@ -1916,7 +1920,7 @@ namespace TeldeVo.IO
                     quad.Vertex1 = axisVectors[numArray2[0] - 1];
                     quad.Vertex2 = axisVectors[numArray2[1] - 1];
                     quad.Vertex3 = axisVectors[numArray2[2] - 1];
-                    quad.Vertex4 = axisVectors[numArray2[3] - 1];
+                    quad.Vertex4 = axisVectors[Math.Abs(numArray2[3]) - 1];
                     quad.Color = color;
                     entityList.Add(quad);
                     entityList[entityList.Count - 1].Name = layer;
@@ -2024,6 +2028,10 @@ namespace TeldeVo.IO
                     else if (key == "30")
                     {
                         z = (float) Convert.ToDouble(tr.ReadLine().Trim());
+                    }
+                    else
+                    {
+                        tr.ReadLine();
                     }
                 }
             }
