@@ -733,8 +733,8 @@ namespace TeldeVo
 		}
 
 		///	<summary>
-		///	The point on an edge of the entity under a window point (pixels from the top left), within the
-		///	tolerance in pixels; NotValid when no entity is under the point or it has no edge there.
+		///	The point on an edge of the entity under a window point (pixels from the top left), as the entity
+		///	snaps it with the tolerance handed on; NotValid when no entity is under the point or it has no edge there.
 		///	</summary>
 		public Vector SnapToEdge( Point location, int tolerance )
 		{
