@@ -241,7 +241,7 @@ namespace Core
        // double objX, double objY, double objZ, double[] model, double[] proj, Int32[] view, out double winX, out double winY, out double winZ
 
         [DllImport(GluLibrary, EntryPoint = "gluUnProject")]
-        internal static extern void GluUnProject(double p0, double p1, double p2,
+        internal static extern int GluUnProject(double p0, double p1, double p2,
             double[] p3,
             double[] p4,
             int[] p5,
@@ -351,8 +351,9 @@ namespace Core
         /// <summary>
         /// The delegate instance passed to native code must be kept referenced by the caller.
         /// Otherwise the garbage collector may free it while GLU can still call it.
+        /// vertexData points at the vertex's floats, which the callee reads with Marshal.Copy.
         /// </summary>
-        internal delegate void VertexDataCallback(float[] vertexData);
+        internal delegate void VertexDataCallback(IntPtr vertexData);
 
         /// <summary>
         /// The float[,] control array is marshalled as one contiguous row-major block. The stride

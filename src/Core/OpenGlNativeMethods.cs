@@ -1599,7 +1599,7 @@ namespace Core
         [System.Runtime.InteropServices.DllImport("OPENGL32.DLL", EntryPoint = "glCopyTexSubImage2D")]
         internal static extern void glCopyTexSubImage2D(int target, int level, int xOffset, int yOffset, int x, int y, int width, int height);
         [System.Runtime.InteropServices.DllImport("OPENGL32.DLL", EntryPoint = "glCullFace")]
-        internal static extern void glGetTexEnvfv(int mode);
+        internal static extern void glCullFace(int mode);
         /// <summary>
         /// Deletes range consecutive lists starting at list. Names in the span that were never
         /// defined are ignored.

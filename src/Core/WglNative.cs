@@ -254,8 +254,8 @@ namespace Core
         //---------------------------
 
         // Desc : returns the address of an exported function
-        [DllImport("OPENGL32.DLL", EntryPoint = "GetProcAddress")]
-        internal static extern int GetProcAddress(int p0);
+        [DllImport("kernel32.dll", EntryPoint = "GetProcAddress")]
+        internal static extern IntPtr GetProcAddress(IntPtr p0, string p1); // module handle, function name
 
         // Desc : creates a new OpenGL rendering context for the device context
         [DllImport("OPENGL32.DLL", EntryPoint = "wglCreateContext")]

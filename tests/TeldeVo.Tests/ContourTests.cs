@@ -62,11 +62,19 @@ namespace TeldeVo.Tests
 		{
 			ViewerControl viewer = new ViewerControl();
 			LineWithContour line = new LineWithContour(new Vector(-1, 0, 0), 0, new Vector(1, 0, 0), 10);
-			using (Form form = ShowContoured(viewer, new ColorRamp(new[] { Color.Blue, Color.Red }, 0, 10), line))
+			ColorRamp ramp = new ColorRamp(new[] { Color.Blue, Color.Red }, 0, 10);
+			using (Form form = ShowContoured(viewer, ramp, line))
 			{
 				Color left = TestScreen.Pixel(viewer, 40, 100), right = TestScreen.Pixel(viewer, 160, 100);
 				AssertColour(left.B > 200 && left.R < 50, left);
 				AssertColour(right.R > 200 && right.B < 50, right);
+
+				// A clone's contour is its own: reversing its values leaves the line's colours.
+				LineWithContour clone = (LineWithContour)line.Clone();
+				clone.V1 = 10;
+				clone.V2 = 0;
+				clone.GenerateContour(ramp);
+				Assert.True(line.GetTex1Coord()[0] < line.GetTex1Coord()[1]);
 			}
 		}
 
@@ -163,6 +171,11 @@ namespace TeldeVo.Tests
 			Assert.Same(polyline, polyline.OnPlaneFrontSide(new Vector(0, -1, 0), normal));
 			Assert.Null(polyline.OnPlaneFrontSide(new Vector(0, 3, 0), normal));
 			Assert.Null(polyline.OnPlane(new Vector(0, 3, 0), normal));
+
+			// Cleared and filled again, it holds the new vertices alone.
+			polyline.Clear();
+			polyline.AddVertex(new Vector(2, 0, 0));
+			Assert.Equal(new[] { new Vector(2, 0, 0) }, polyline.Vertices);
 		}
 
 		#region OBJ reading

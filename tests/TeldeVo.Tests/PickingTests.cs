@@ -99,6 +99,10 @@ namespace TeldeVo.Tests
 				Assert.Equal(new Vector(4, 0.3f, 0), viewer.PickVertex(Under(viewer, new Vector(4, 0.3f, 0))));
 				Assert.Equal(new Vector(0.7f, 3, 0), viewer.PickVertex(Under(viewer, new Vector(0.7f, 3, 0))));
 				Assert.False(viewer.PickVertex(Under(viewer, new Vector(2, 2, 0))).IsValid());
+
+				// Chained after other entities, the set numbers its objects on from the index it is handed.
+				viewer.MakeCurrent();
+				Assert.Equal(13, points.RenderObjectPickColors(viewer, 10));
 			}
 		}
 

@@ -40,6 +40,14 @@ namespace TeldeVo.Tests
 				TestScreen.Paint(viewer);
 				Color after = TestScreen.Pixel(viewer, 100, 100);
 				Assert.True(after.B > 200 && after.R < 50, after.ToString());
+
+				// A face added after the first build is drawn once the mesh is rebuilt.
+				mesh.AddPolyFace(2, 1, mesh.AddVertex(new Vector(3, 0, 0)));
+				mesh.SmoothAngle = 30;
+				TestScreen.Paint(viewer);
+				Vector onAdded = viewer.WorldToScreenCoord(new Vector(1.5f, 0, 0));
+				Color added = TestScreen.Pixel(viewer, (int)onAdded.X, (int)onAdded.Y);
+				Assert.True(added.B > 200 && added.R < 50, added.ToString());
 			}
 		}
 	}

@@ -191,13 +191,11 @@ namespace TeldeVo.Entities
         {
             base.Copy(source);
             LineWithContour slc = (LineWithContour)source;
-            // The texture coordinate array is assigned by reference, so this line and the source
-            // share it.
             _values[0] = slc.V1;
             _values[1] = slc.V2;
             _colorRamp = slc.GetColorRampID();
             _showContour = slc.ShowContour;
-            _texCoords = slc.GetTex1Coord();
+            _texCoords = (float[])slc.GetTex1Coord().Clone();
         }
         #endregion
 

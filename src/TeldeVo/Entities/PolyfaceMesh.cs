@@ -138,6 +138,11 @@ namespace TeldeVo.Entities
             {
                 this._vIndices = new int[_defaultCapacity, 4];
             }
+            if (this._nIndices == null)
+            {
+                this._nIndices = new int[_defaultCapacity, 4];
+            }
+            ArrayHelper<int>.EnsureArrayCapacity(size, ref _nIndices);
             
             // Allocation is lazy, so a mesh without faces keeps _vIndices null until the first
             // face is added.
@@ -300,17 +305,11 @@ namespace TeldeVo.Entities
             // Each face gives at most four corner normals, so four per face bounds the number of
             // distinct vertex normals. For example, 10 faces give room for 40 normals.
             int maxVertexNormalCount = _faceCount * 4;
-            // This reallocation is the only place _nIndices is created here, so SetVertexNormal
-            // writes into it only after normals have been calculated. Those values are then
-            // replaced on the next calculation.
+            // Normal indices set by SetVertexNormal are replaced here on each calculation.
             _nIndices = new int[_faceCount, 4];
             Vector[] tempVertNormals = new Vector[maxVertexNormalCount];
-            // Face normals are computed only once, so after vertices change the old ones stay in
-            // use until Clear sets the array to null.
-            if (_faceNormals == null)
-            {
-                CalculateFaceNormals();
-            }
+            // Face normals are computed again each time, so added faces and moved vertices count.
+            CalculateFaceNormals();
 
             // Current mesh has triangle and quad faces
             // Create vertex ordered linked list of the faces using each vertex

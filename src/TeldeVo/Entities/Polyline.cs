@@ -265,6 +265,7 @@ namespace TeldeVo.Entities
         {
             base.Clear();
             _vertices = null;
+            _nVertex = 0;
         }
         /// <summary>
         /// See Entity.Copy

@@ -202,7 +202,7 @@ namespace TeldeVo.Entities
 		{
 			foreach (Vector vertex in vertices)
 			{
-				AddVertex(vertex);
+				Add(vertex);
 			}
 			int x = this.MarkObject();
 		}
@@ -700,10 +700,9 @@ namespace TeldeVo.Entities
 			int stopInd = pickableObjNum + this.GetObjectCount();
 			for (int i = pickableObjNum; i < stopInd; i++)
 			{
-				// GetObjectStart and GetObjectSize are given the global pick index i and not a
-				// local object index. They map to the right objects only when pickableObjNum is 0.
-				int startInd = this.GetObjectStart(i);
-				int stopVert = startInd + this.GetObjectSize(i);
+				// GetObjectStart and GetObjectSize take the local object index.
+				int startInd = this.GetObjectStart(i - pickableObjNum);
+				int stopVert = startInd + this.GetObjectSize(i - pickableObjNum);
 				for (int v = startInd; v < stopVert; v++)
 				{
 					// Every vertex of object i is painted with a colour that encodes i. A pixel
@@ -742,7 +741,8 @@ namespace TeldeVo.Entities
                 OpenGlNativeMethods.glBindBuffer(GL_ARRAY_BUFFER, _vboVertex);
                 OpenGlNativeMethods.glVertexPointer(3, GL_FLOAT, 0, (float[])null);
             }
-
+            else
+                OpenGlNativeMethods.glVertexPointer(3, GL_FLOAT, 0, (System.Array)_vertices);
 
             DrawPoints(viewer);
 
@@ -756,7 +756,7 @@ namespace TeldeVo.Entities
 		/// <param name="index">The index of the vertex.</param>
 		public Vector GetVertexAt(int index)
 		{
-			if ((index >= 0) && (index < _vertices.Length))
+			if ((index >= 0) && (index < _nVertex))
 				return _vertices[index];
 			// An out-of-range index shows a message box and returns NotValid instead of throwing.
 			DialogResult result = MessageBox.Show(Strings.Locate(516));
