@@ -30,6 +30,8 @@ namespace TeldeVo.Tests
 			mesh.AddVertex(new Vector(1, 1, 0));
 			mesh.AddVertex(new Vector(-1, 1, 0));
 			mesh.AddPolyFace(0, 1, 2, 3);
+			// Normal indices can be set before the first build, which computes them again.
+			mesh.SetVertexNormal(0, 0, 1, 2, 3);
 			mesh.Color = Color.Red;
 			viewer.Entities.Add(mesh);
 			using (Form form = TestScreen.Show(viewer))
