@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.IO;
 using System.Drawing;
+using System.Globalization;
 using TeldeVo.Geometry;
 
 
@@ -220,17 +221,17 @@ namespace TeldeVo.IO
             //Shade Colors
             for (int i = 1; i < 25; i++)
             {
-                // Odd offsets 3, 5, 7 and 9 get the same four factors, again applied to the base
-                // at i*10. Together with the pastels at offset 1, every index from 10 to 249 is
+                // Odd offsets 3, 5, 7 and 9 get the same four factors, applied to the pastel at
+                // i*10+1. Together with the pastels at offset 1, every index from 10 to 249 is
                 // now set.
-                standardColors[i * 10 + 3] = Color.FromArgb((int)(standardColors[i * 10].R * 0.8),
-                    (int)(standardColors[i * 10].G * 0.8), (int)(standardColors[i * 10].B * 0.8));
-                standardColors[i * 10 + 5] = Color.FromArgb((int)(standardColors[i * 10].R * 0.6),
-                    (int)(standardColors[i * 10].G * 0.6), (int)(standardColors[i * 10].B * 0.6));
-                standardColors[i * 10 + 7] = Color.FromArgb((int)(standardColors[i * 10].R * 0.5),
-                    (int)(standardColors[i * 10].G * 0.5), (int)(standardColors[i * 10].B * 0.5));
-                standardColors[i * 10 + 9] = Color.FromArgb((int)(standardColors[i * 10].R * 0.3),
-                    (int)(standardColors[i * 10].G * 0.3), (int)(standardColors[i * 10].B * 0.3));
+                standardColors[i * 10 + 3] = Color.FromArgb((int)(standardColors[i * 10 + 1].R * 0.8),
+                    (int)(standardColors[i * 10 + 1].G * 0.8), (int)(standardColors[i * 10 + 1].B * 0.8));
+                standardColors[i * 10 + 5] = Color.FromArgb((int)(standardColors[i * 10 + 1].R * 0.6),
+                    (int)(standardColors[i * 10 + 1].G * 0.6), (int)(standardColors[i * 10 + 1].B * 0.6));
+                standardColors[i * 10 + 7] = Color.FromArgb((int)(standardColors[i * 10 + 1].R * 0.5),
+                    (int)(standardColors[i * 10 + 1].G * 0.5), (int)(standardColors[i * 10 + 1].B * 0.5));
+                standardColors[i * 10 + 9] = Color.FromArgb((int)(standardColors[i * 10 + 1].R * 0.3),
+                    (int)(standardColors[i * 10 + 1].G * 0.3), (int)(standardColors[i * 10 + 1].B * 0.3));
             }
 
             //Gray scale
@@ -349,11 +350,11 @@ namespace TeldeVo.IO
             // therefore approximate unless it equals a table entry.
             tw.WriteLine("62"); tw.WriteLine(BestMatch(color));
 
-            // Numbers are written through TextWriter.WriteLine, so their text form follows the
-            // writer's FormatProvider.
-            tw.WriteLine("10"); tw.WriteLine(p1.X);
-            tw.WriteLine("20"); tw.WriteLine(p1.Y);
-            tw.WriteLine("30"); tw.WriteLine(p1.Z);
+            // Numbers are written in the invariant culture, whatever the writer's FormatProvider, so
+            // the decimal separator is always a point.
+            tw.WriteLine("10"); tw.WriteLine(p1.X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("20"); tw.WriteLine(p1.Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("30"); tw.WriteLine(p1.Z.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -371,14 +372,14 @@ namespace TeldeVo.IO
 
             tw.WriteLine("62"); tw.WriteLine(BestMatch(color));
 
-            tw.WriteLine("10"); tw.WriteLine(p1.X);
-            tw.WriteLine("20"); tw.WriteLine(p1.Y);
-            tw.WriteLine("30"); tw.WriteLine(p1.Z);
+            tw.WriteLine("10"); tw.WriteLine(p1.X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("20"); tw.WriteLine(p1.Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("30"); tw.WriteLine(p1.Z.ToString(CultureInfo.InvariantCulture));
             // Codes 11/21/31 are the end point. The last digit of each code selects the point and
             // the first digit selects the axis.
-            tw.WriteLine("11"); tw.WriteLine(p2.X);
-            tw.WriteLine("21"); tw.WriteLine(p2.Y);
-            tw.WriteLine("31"); tw.WriteLine(p2.Z);
+            tw.WriteLine("11"); tw.WriteLine(p2.X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("21"); tw.WriteLine(p2.Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("31"); tw.WriteLine(p2.Z.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -400,20 +401,20 @@ namespace TeldeVo.IO
 
             tw.WriteLine("62"); tw.WriteLine(BestMatch(color));
 
-            tw.WriteLine("10"); tw.WriteLine(center.X);
-            tw.WriteLine("20"); tw.WriteLine(center.Y);
-            tw.WriteLine("30"); tw.WriteLine(center.Z);
+            tw.WriteLine("10"); tw.WriteLine(center.X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("20"); tw.WriteLine(center.Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("30"); tw.WriteLine(center.Z.ToString(CultureInfo.InvariantCulture));
             // Code 40 is the radius, written unchanged with no check for zero or negative values.
-            tw.WriteLine("40"); tw.WriteLine(radius);
+            tw.WriteLine("40"); tw.WriteLine(radius.ToString(CultureInfo.InvariantCulture));
             // Codes 50 and 51 are the start and end angles, passed through without conversion. DXF
             // reads them in degrees, counterclockwise.
-            tw.WriteLine("50"); tw.WriteLine(startAngle);
-            tw.WriteLine("51"); tw.WriteLine(endAngle);
+            tw.WriteLine("50"); tw.WriteLine(startAngle.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("51"); tw.WriteLine(endAngle.ToString(CultureInfo.InvariantCulture));
             // Codes 210/220/230 give the extrusion direction, the normal of the arc's plane. The
             // centre and angles are read relative to that plane.
-            tw.WriteLine("210"); tw.WriteLine(extrusionDir.X);
-            tw.WriteLine("220"); tw.WriteLine(extrusionDir.Y);
-            tw.WriteLine("230"); tw.WriteLine(extrusionDir.Z);
+            tw.WriteLine("210"); tw.WriteLine(extrusionDir.X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("220"); tw.WriteLine(extrusionDir.Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("230"); tw.WriteLine(extrusionDir.Z.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -433,15 +434,15 @@ namespace TeldeVo.IO
 
             tw.WriteLine("62"); tw.WriteLine(BestMatch(color));
             
-            tw.WriteLine("10"); tw.WriteLine(center.X);
-            tw.WriteLine("20"); tw.WriteLine(center.Y);
-            tw.WriteLine("30"); tw.WriteLine(center.Z);
-            tw.WriteLine("40"); tw.WriteLine(radius);
+            tw.WriteLine("10"); tw.WriteLine(center.X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("20"); tw.WriteLine(center.Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("30"); tw.WriteLine(center.Z.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("40"); tw.WriteLine(radius.ToString(CultureInfo.InvariantCulture));
             // These are the same extrusion codes as in WriteArc. For an arc or circle in the XY
             // plane, pass (0, 0, 1).
-            tw.WriteLine("210"); tw.WriteLine(extrusionDir.X);
-            tw.WriteLine("220"); tw.WriteLine(extrusionDir.Y);
-            tw.WriteLine("230"); tw.WriteLine(extrusionDir.Z);
+            tw.WriteLine("210"); tw.WriteLine(extrusionDir.X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("220"); tw.WriteLine(extrusionDir.Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("230"); tw.WriteLine(extrusionDir.Z.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -464,18 +465,18 @@ namespace TeldeVo.IO
             
             // Corners 1 to 4 use codes 10-13, 20-23 and 30-33, and their order defines the face
             // outline.
-            tw.WriteLine("10"); tw.WriteLine(p1.X);
-            tw.WriteLine("20"); tw.WriteLine(p1.Y);
-            tw.WriteLine("30"); tw.WriteLine(p1.Z);
-            tw.WriteLine("11"); tw.WriteLine(p2.X);
-            tw.WriteLine("21"); tw.WriteLine(p2.Y);
-            tw.WriteLine("31"); tw.WriteLine(p2.Z);
-            tw.WriteLine("12"); tw.WriteLine(p3.X);
-            tw.WriteLine("22"); tw.WriteLine(p3.Y);
-            tw.WriteLine("32"); tw.WriteLine(p3.Z);
-            tw.WriteLine("13"); tw.WriteLine(p4.X);
-            tw.WriteLine("23"); tw.WriteLine(p4.Y);
-            tw.WriteLine("33"); tw.WriteLine(p4.Z);
+            tw.WriteLine("10"); tw.WriteLine(p1.X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("20"); tw.WriteLine(p1.Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("30"); tw.WriteLine(p1.Z.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("11"); tw.WriteLine(p2.X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("21"); tw.WriteLine(p2.Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("31"); tw.WriteLine(p2.Z.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("12"); tw.WriteLine(p3.X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("22"); tw.WriteLine(p3.Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("32"); tw.WriteLine(p3.Z.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("13"); tw.WriteLine(p4.X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("23"); tw.WriteLine(p4.Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("33"); tw.WriteLine(p4.Z.ToString(CultureInfo.InvariantCulture));
         }
         /// <summary>
         /// Output matches the four-point overload, but the corners come from an array. It needs at
@@ -490,29 +491,29 @@ namespace TeldeVo.IO
 
             tw.WriteLine("62"); tw.WriteLine(BestMatch(color));
 
-            tw.WriteLine("10"); tw.WriteLine(vertices[0].X);
-            tw.WriteLine("20"); tw.WriteLine(vertices[0].Y);
-            tw.WriteLine("30"); tw.WriteLine(vertices[0].Z);
-            tw.WriteLine("11"); tw.WriteLine(vertices[1].X);
-            tw.WriteLine("21"); tw.WriteLine(vertices[1].Y);
-            tw.WriteLine("31"); tw.WriteLine(vertices[1].Z);
-            tw.WriteLine("12"); tw.WriteLine(vertices[2].X);
-            tw.WriteLine("22"); tw.WriteLine(vertices[2].Y);
-            tw.WriteLine("32"); tw.WriteLine(vertices[2].Z);
+            tw.WriteLine("10"); tw.WriteLine(vertices[0].X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("20"); tw.WriteLine(vertices[0].Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("30"); tw.WriteLine(vertices[0].Z.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("11"); tw.WriteLine(vertices[1].X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("21"); tw.WriteLine(vertices[1].Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("31"); tw.WriteLine(vertices[1].Z.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("12"); tw.WriteLine(vertices[2].X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("22"); tw.WriteLine(vertices[2].Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("32"); tw.WriteLine(vertices[2].Z.ToString(CultureInfo.InvariantCulture));
             // A fourth vertex is used only when the array has one.
             if (vertices.Length > 3)
             {
-                tw.WriteLine("13"); tw.WriteLine(vertices[3].X);
-                tw.WriteLine("23"); tw.WriteLine(vertices[3].Y);
-                tw.WriteLine("33"); tw.WriteLine(vertices[3].Z);
+                tw.WriteLine("13"); tw.WriteLine(vertices[3].X.ToString(CultureInfo.InvariantCulture));
+                tw.WriteLine("23"); tw.WriteLine(vertices[3].Y.ToString(CultureInfo.InvariantCulture));
+                tw.WriteLine("33"); tw.WriteLine(vertices[3].Z.ToString(CultureInfo.InvariantCulture));
             }
             else //Three vertex 3dFace --> degenerated sides
             {
                 // A triangle repeats the third corner as the fourth, which is how DXF writes a
                 // three-sided face.
-                tw.WriteLine("13"); tw.WriteLine(vertices[2].X);
-                tw.WriteLine("23"); tw.WriteLine(vertices[2].Y);
-                tw.WriteLine("33"); tw.WriteLine(vertices[2].Z);
+                tw.WriteLine("13"); tw.WriteLine(vertices[2].X.ToString(CultureInfo.InvariantCulture));
+                tw.WriteLine("23"); tw.WriteLine(vertices[2].Y.ToString(CultureInfo.InvariantCulture));
+                tw.WriteLine("33"); tw.WriteLine(vertices[2].Z.ToString(CultureInfo.InvariantCulture));
             }
         }
 
@@ -534,29 +535,29 @@ namespace TeldeVo.IO
 
             tw.WriteLine("62"); tw.WriteLine(BestMatch(color));
 
-            tw.WriteLine("10"); tw.WriteLine(vertices[0].X);
-            tw.WriteLine("20"); tw.WriteLine(vertices[0].Y);
-            tw.WriteLine("30"); tw.WriteLine(vertices[0].Z);
-            tw.WriteLine("11"); tw.WriteLine(vertices[1].X);
-            tw.WriteLine("21"); tw.WriteLine(vertices[1].Y);
-            tw.WriteLine("31"); tw.WriteLine(vertices[1].Z);
-            tw.WriteLine("12"); tw.WriteLine(vertices[2].X);
-            tw.WriteLine("22"); tw.WriteLine(vertices[2].Y);
-            tw.WriteLine("32"); tw.WriteLine(vertices[2].Z);
+            tw.WriteLine("10"); tw.WriteLine(vertices[0].X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("20"); tw.WriteLine(vertices[0].Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("30"); tw.WriteLine(vertices[0].Z.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("11"); tw.WriteLine(vertices[1].X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("21"); tw.WriteLine(vertices[1].Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("31"); tw.WriteLine(vertices[1].Z.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("12"); tw.WriteLine(vertices[2].X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("22"); tw.WriteLine(vertices[2].Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("32"); tw.WriteLine(vertices[2].Z.ToString(CultureInfo.InvariantCulture));
 
             // The same vertex rules apply: at least 3 entries are required, a fourth is used if
             // present, and the rest are ignored.
             if (vertices.Length > 3)
             {
-                tw.WriteLine("13"); tw.WriteLine(vertices[3].X);
-                tw.WriteLine("23"); tw.WriteLine(vertices[3].Y);
-                tw.WriteLine("33"); tw.WriteLine(vertices[3].Z);
+                tw.WriteLine("13"); tw.WriteLine(vertices[3].X.ToString(CultureInfo.InvariantCulture));
+                tw.WriteLine("23"); tw.WriteLine(vertices[3].Y.ToString(CultureInfo.InvariantCulture));
+                tw.WriteLine("33"); tw.WriteLine(vertices[3].Z.ToString(CultureInfo.InvariantCulture));
             }
             else //Three vertex 3dFace --> degenerated sides
             {
-                tw.WriteLine("13"); tw.WriteLine(vertices[2].X);
-                tw.WriteLine("23"); tw.WriteLine(vertices[2].Y);
-                tw.WriteLine("33"); tw.WriteLine(vertices[2].Z);
+                tw.WriteLine("13"); tw.WriteLine(vertices[2].X.ToString(CultureInfo.InvariantCulture));
+                tw.WriteLine("23"); tw.WriteLine(vertices[2].Y.ToString(CultureInfo.InvariantCulture));
+                tw.WriteLine("33"); tw.WriteLine(vertices[2].Z.ToString(CultureInfo.InvariantCulture));
             }
         }
 
@@ -577,12 +578,12 @@ namespace TeldeVo.IO
 
             tw.WriteLine("62"); tw.WriteLine(BestMatch(color));
 
-            tw.WriteLine("10"); tw.WriteLine(p1.X);
-            tw.WriteLine("20"); tw.WriteLine(p1.Y);
-            tw.WriteLine("30"); tw.WriteLine(p1.Z);
-            tw.WriteLine("11"); tw.WriteLine(p2.X);
-            tw.WriteLine("21"); tw.WriteLine(p2.Y);
-            tw.WriteLine("31"); tw.WriteLine(p2.Z);
+            tw.WriteLine("10"); tw.WriteLine(p1.X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("20"); tw.WriteLine(p1.Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("30"); tw.WriteLine(p1.Z.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("11"); tw.WriteLine(p2.X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("21"); tw.WriteLine(p2.Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("31"); tw.WriteLine(p2.Z.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -601,9 +602,9 @@ namespace TeldeVo.IO
 
             tw.WriteLine("62"); tw.WriteLine(BestMatch(color));
 
-            tw.WriteLine("10"); tw.WriteLine(p1.X);
-            tw.WriteLine("20"); tw.WriteLine(p1.Y);
-            tw.WriteLine("30"); tw.WriteLine(p1.Z);
+            tw.WriteLine("10"); tw.WriteLine(p1.X.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("20"); tw.WriteLine(p1.Y.ToString(CultureInfo.InvariantCulture));
+            tw.WriteLine("30"); tw.WriteLine(p1.Z.ToString(CultureInfo.InvariantCulture));
         }
     }
 }

@@ -3,6 +3,7 @@ namespace TeldeVo.IO
     using System;
     using System.Collections.Generic;
     using System.Drawing;
+    using System.Globalization;
     using System.IO;
     using TeldeVo.Entities;
     using TeldeVo.Geometry;
@@ -242,21 +243,25 @@ namespace TeldeVo.IO
                 str = tr.ReadLine().Trim();
                 if (str != null)
                 {
-                    if (!(str == "8"))
+                    if (!(str == "62"))
                     {
                         if (str == "10")
                         {
-                            x = (float) Convert.ToDouble(tr.ReadLine().Trim());
+                            x = (float) Convert.ToDouble(tr.ReadLine().Trim(), CultureInfo.InvariantCulture);
                             continue;
                         }
                         if (str == "20")
                         {
-                            y = (float) Convert.ToDouble(tr.ReadLine().Trim());
+                            y = (float) Convert.ToDouble(tr.ReadLine().Trim(), CultureInfo.InvariantCulture);
                             continue;
                         }
                         if (str == "30")
                         {
-                            z = (float) Convert.ToDouble(tr.ReadLine().Trim());
+                            z = (float) Convert.ToDouble(tr.ReadLine().Trim(), CultureInfo.InvariantCulture);
+                        }
+                        else if (str != "0")
+                        {
+                            tr.ReadLine();
                         }
                         continue;
                     }
@@ -283,7 +288,7 @@ namespace TeldeVo.IO
                     continue;
                 }
                 Dictionary<string, int> dictionary = new Dictionary<string, int>(7);
-                dictionary.Add("8", 0);
+                dictionary.Add("62", 0);
                 dictionary.Add("10", 1);
                 dictionary.Add("20", 2);
                 dictionary.Add("30", 3);
@@ -294,6 +299,10 @@ namespace TeldeVo.IO
                 int num2;
                 if (!dictionaryOfStringAndInt.TryGetValue(key, out num2))
                 {
+                    if (key != "0")
+                    {
+                        tr.ReadLine();
+                    }
                     continue;
                 }
                 switch (num2)
@@ -303,31 +312,31 @@ namespace TeldeVo.IO
                         break;
 
                     case 1:
-                        vector.X = (float) Convert.ToDouble(tr.ReadLine());
+                        vector.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 2:
-                        vector.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        vector.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 3:
-                        vector.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        vector.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 4:
-                        vector2.X = (float) Convert.ToDouble(tr.ReadLine());
+                        vector2.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 5:
-                        vector2.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        vector2.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 6:
-                        vector2.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        vector2.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
                 }
             }
-            while (str != "EOF");
+            while (str != "0");
 
             return new TeldeVo.Entities.Line(vector, vector2) { Color = GetStandardColor(num) };
         }
@@ -347,7 +356,7 @@ namespace TeldeVo.IO
                     continue;
                 }
                 Dictionary<string, int> dictionary = new Dictionary<string, int>(7);
-                dictionary.Add("8", 0);
+                dictionary.Add("62", 0);
                 dictionary.Add("10", 1);
                 dictionary.Add("20", 2);
                 dictionary.Add("30", 3);
@@ -358,6 +367,10 @@ namespace TeldeVo.IO
                 int num2;
                 if (!dictionaryOfStringAndInt.TryGetValue(key, out num2))
                 {
+                    if (key != "0")
+                    {
+                        tr.ReadLine();
+                    }
                     continue;
                 }
                 switch (num2)
@@ -367,31 +380,31 @@ namespace TeldeVo.IO
                         break;
 
                     case 1:
-                        vector.X = (float) Convert.ToDouble(tr.ReadLine());
+                        vector.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 2:
-                        vector.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        vector.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 3:
-                        vector.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        vector.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 4:
-                        vector2.X = (float) Convert.ToDouble(tr.ReadLine());
+                        vector2.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 5:
-                        vector2.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        vector2.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 6:
-                        vector2.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        vector2.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
                 }
             }
-            while (str != "EOF");
+            while (str != "0");
 
             lines.AddVertex(vector);
             lines.AddVertex(vector2);
@@ -419,16 +432,20 @@ namespace TeldeVo.IO
                     continue;
                 }
                 Dictionary<string, int> dictionary = new Dictionary<string, int>(6);
-                dictionary.Add("8", 0);
+                dictionary.Add("62", 0);
                 dictionary.Add("90", 1);
                 dictionary.Add("70", 2);
-                dictionary.Add("43", 3);
+                dictionary.Add("38", 3);
                 dictionary.Add("10", 4);
                 dictionary.Add("20", 5);
                 var dictionaryOfStringAndInt = dictionary;
                 int num4;
                 if (!dictionaryOfStringAndInt.TryGetValue(key, out num4))
                 {
+                    if (key != "0")
+                    {
+                        tr.ReadLine();
+                    }
                     continue;
                 }
                 switch (num4)
@@ -446,15 +463,15 @@ namespace TeldeVo.IO
                         break;
 
                     case 3:
-                        y = Convert.ToSingle(tr.ReadLine());
+                        y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 4:
-                        x = Convert.ToSingle(tr.ReadLine());
+                        x = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 5:
-                        z = Convert.ToSingle(tr.ReadLine());
+                        z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                         list.Add(new Vector(x, z, y));
                         break;
                 }
@@ -470,10 +487,11 @@ namespace TeldeVo.IO
                     polyline.Vertices[index] = vector2;
                     index++;
                 }
-                if (num3 == 1)
+                if ((num3 & 1) == 1)
                 {
                     polyline.Closed = true;
                 }
+                polyline.Color = GetStandardColor(num);
                 return polyline;
             }
             return null;
@@ -499,16 +517,20 @@ namespace TeldeVo.IO
                     continue;
                 }
                 Dictionary<string, int> dictionary = new Dictionary<string, int>(6);
-                dictionary.Add("8", 0);
+                dictionary.Add("62", 0);
                 dictionary.Add("90", 1);
                 dictionary.Add("70", 2);
-                dictionary.Add("43", 3);
+                dictionary.Add("38", 3);
                 dictionary.Add("10", 4);
                 dictionary.Add("20", 5);
                 var dictionaryOfStringAndInt = dictionary;
                 int num6;
                 if (!dictionaryOfStringAndInt.TryGetValue(key, out num6))
                 {
+                    if (key != "0")
+                    {
+                        tr.ReadLine();
+                    }
                     continue;
                 }
                 switch (num6)
@@ -526,15 +548,15 @@ namespace TeldeVo.IO
                         break;
 
                     case 3:
-                        y = Convert.ToSingle(tr.ReadLine());
+                        y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 4:
-                        x = Convert.ToSingle(tr.ReadLine());
+                        x = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 5:
-                        z = Convert.ToSingle(tr.ReadLine());
+                        z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                         Vector vertex = new Vector(x, z, y);
                         lines.AddVertex(vertex);
                         if (num5 == 0)
@@ -549,7 +571,7 @@ namespace TeldeVo.IO
 
             if (num2 > 0)
             {
-                if (num3 == 1)
+                if ((num3 & 1) == 1)
                 {
                     lines.AddVertex(vector);
                 }
@@ -585,21 +607,21 @@ namespace TeldeVo.IO
                 {
                     continue;
                 }
-                if (!(str2 == "8"))
+                if (!(str2 == "62"))
                 {
                     if (str2 == "10")
                     {
-                        y = (float) Convert.ToDouble(tr.ReadLine());
+                        y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         continue;
                     }
                     if (str2 == "20")
                     {
-                        x = (float) Convert.ToDouble(tr.ReadLine());
+                        x = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         continue;
                     }
                     if (str2 == "30")
                     {
-                        z = (float) Convert.ToDouble(tr.ReadLine());
+                        z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         Vector item = new Vector(y, x, z);
                         list.Add(item);
                     }
@@ -642,7 +664,7 @@ namespace TeldeVo.IO
                     continue;
                 }
                 Dictionary<string, int> dictionary = new Dictionary<string, int>(10);
-                dictionary.Add("8", 0);
+                dictionary.Add("62", 0);
                 dictionary.Add("10", 1);
                 dictionary.Add("20", 2);
                 dictionary.Add("30", 3);
@@ -656,6 +678,10 @@ namespace TeldeVo.IO
                 int num2;
                 if (!dictionaryOfStringAndInt.TryGetValue(key, out num2))
                 {
+                    if (key != "0")
+                    {
+                        tr.ReadLine();
+                    }
                     continue;
                 }
                 switch (num2)
@@ -665,43 +691,43 @@ namespace TeldeVo.IO
                         break;
 
                     case 1:
-                        center.X = (float) Convert.ToDouble(tr.ReadLine());
+                        center.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 2:
-                        center.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        center.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 3:
-                        center.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        center.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 4:
-                        radius = (float) Convert.ToDouble(tr.ReadLine());
+                        radius = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 5:
-                        startAngle = (float) Convert.ToDouble(tr.ReadLine());
+                        startAngle = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 6:
-                        endAngle = (float) Convert.ToDouble(tr.ReadLine());
+                        endAngle = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 7:
-                        vector2.X = (float) Convert.ToDouble(tr.ReadLine());
+                        vector2.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 8:
-                        vector2.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        vector2.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 9:
-                        vector2.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        vector2.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
                 }
             }
-            while (str != "EOF");
+            while (str != "0");
 
             return new Arc(center, radius, startAngle, endAngle, vector2, GetStandardColor(num));
         }
@@ -722,7 +748,7 @@ namespace TeldeVo.IO
                     continue;
                 }
                 Dictionary<string, int> dictionary = new Dictionary<string, int>(8);
-                dictionary.Add("8", 0);
+                dictionary.Add("62", 0);
                 dictionary.Add("10", 1);
                 dictionary.Add("20", 2);
                 dictionary.Add("30", 3);
@@ -734,6 +760,10 @@ namespace TeldeVo.IO
                 int num2;
                 if (!dictionaryOfStringAndInt.TryGetValue(key, out num2))
                 {
+                    if (key != "0")
+                    {
+                        tr.ReadLine();
+                    }
                     continue;
                 }
                 switch (num2)
@@ -743,35 +773,35 @@ namespace TeldeVo.IO
                         break;
 
                     case 1:
-                        center.X = (float) Convert.ToDouble(tr.ReadLine());
+                        center.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 2:
-                        center.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        center.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 3:
-                        center.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        center.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 4:
-                        radius = (float) Convert.ToDouble(tr.ReadLine());
+                        radius = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 5:
-                        normal.X = (float) Convert.ToDouble(tr.ReadLine());
+                        normal.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 6:
-                        normal.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        normal.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 7:
-                        normal.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        normal.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
                 }
             }
-            while (str != "EOF");
+            while (str != "0");
 
             return new Circle(center, radius, normal, GetStandardColor(num));
         }
@@ -797,7 +827,7 @@ namespace TeldeVo.IO
                     continue;
                 }
                 Dictionary<string, int> dictionary = new Dictionary<string, int>(13);
-                dictionary.Add("8", 0);
+                dictionary.Add("62", 0);
                 dictionary.Add("10", 1);
                 dictionary.Add("20", 2);
                 dictionary.Add("30", 3);
@@ -814,6 +844,10 @@ namespace TeldeVo.IO
                 int num2;
                 if (!dictionaryOfStringAndInt.TryGetValue(key, out num2))
                 {
+                    if (key != "0")
+                    {
+                        tr.ReadLine();
+                    }
                     continue;
                 }
                 switch (num2)
@@ -823,51 +857,51 @@ namespace TeldeVo.IO
                         break;
 
                     case 1:
-                        vector.X = (float) Convert.ToDouble(tr.ReadLine());
+                        vector.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 2:
-                        vector.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        vector.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 3:
-                        vector.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        vector.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 4:
-                        vector2.X = (float) Convert.ToDouble(tr.ReadLine());
+                        vector2.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 5:
-                        vector2.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        vector2.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 6:
-                        vector2.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        vector2.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 7:
-                        vector3.X = (float) Convert.ToDouble(tr.ReadLine());
+                        vector3.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 8:
-                        vector3.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        vector3.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 9:
-                        vector3.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        vector3.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 10:
-                        vector4.X = (float) Convert.ToDouble(tr.ReadLine());
+                        vector4.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 11:
-                        vector4.Y = (float) Convert.ToDouble(tr.ReadLine());
+                        vector4.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 12:
-                        vector4.Z = (float) Convert.ToDouble(tr.ReadLine());
+                        vector4.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
                 }
             }
@@ -935,27 +969,27 @@ namespace TeldeVo.IO
                                 continue;
 
                             case 2:
-                                vector.X = Convert.ToSingle(tr.ReadLine());
+                                vector.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 3:
-                                vector.Y = Convert.ToSingle(tr.ReadLine());
+                                vector.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 4:
-                                vector.Z = Convert.ToSingle(tr.ReadLine());
+                                vector.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 5:
-                                vector2.X = Convert.ToSingle(tr.ReadLine());
+                                vector2.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 6:
-                                vector2.Y = Convert.ToSingle(tr.ReadLine());
+                                vector2.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 7:
-                                vector2.Z = Convert.ToSingle(tr.ReadLine());
+                                vector2.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
                         }
                     }
@@ -984,7 +1018,7 @@ namespace TeldeVo.IO
                     item = new TeldeVo.Entities.Polyline(list.ToArray(), GetStandardColor(color));
                     if (num2 > 0)
                     {
-                        if (num3 == 1)
+                        if ((num3 & 1) == 1)
                         {
                             item.Closed = true;
                         }
@@ -1005,7 +1039,7 @@ namespace TeldeVo.IO
                     dictionary.Add("62", 1);
                     dictionary.Add("90", 2);
                     dictionary.Add("70", 3);
-                    dictionary.Add("43", 4);
+                    dictionary.Add("38", 4);
                     dictionary.Add("10", 5);
                     dictionary.Add("20", 6);
                     var dictionaryOfStringAndInt = dictionary;
@@ -1031,15 +1065,15 @@ namespace TeldeVo.IO
                                 break;
 
                             case 4:
-                                y = Convert.ToSingle(tr.ReadLine());
+                                y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 break;
 
                             case 5:
-                                x = Convert.ToSingle(tr.ReadLine());
+                                x = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 break;
 
                             case 6:
-                                z = Convert.ToSingle(tr.ReadLine());
+                                z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 Vector vertex = new Vector(x, z, y);
                                 list.Add(vertex);
                                 break;
@@ -1102,39 +1136,39 @@ namespace TeldeVo.IO
                                 continue;
 
                             case 2:
-                                center.X = Convert.ToSingle(tr.ReadLine());
+                                center.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 3:
-                                center.Y = Convert.ToSingle(tr.ReadLine());
+                                center.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 4:
-                                center.Z = Convert.ToSingle(tr.ReadLine());
+                                center.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 5:
-                                radius = Convert.ToSingle(tr.ReadLine());
+                                radius = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 6:
-                                startAngle = Convert.ToSingle(tr.ReadLine());
+                                startAngle = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 7:
-                                endAngle = Convert.ToSingle(tr.ReadLine());
+                                endAngle = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 8:
-                                normal.X = Convert.ToSingle(tr.ReadLine());
+                                normal.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 9:
-                                normal.Y = Convert.ToSingle(tr.ReadLine());
+                                normal.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 10:
-                                normal.Z = Convert.ToSingle(tr.ReadLine());
+                                normal.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
                         }
                     }
@@ -1172,6 +1206,7 @@ namespace TeldeVo.IO
                     dictionary.Add("210", 5);
                     dictionary.Add("220", 6);
                     dictionary.Add("230", 7);
+                    dictionary.Add("8", 8);
                     var dictionaryOfStringAndInt = dictionary;
                     int num2;
                     if (dictionaryOfStringAndInt.TryGetValue(key, out num2))
@@ -1183,31 +1218,35 @@ namespace TeldeVo.IO
                                 continue;
 
                             case 1:
-                                center.X = Convert.ToSingle(tr.ReadLine());
+                                center.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 2:
-                                center.Y = Convert.ToSingle(tr.ReadLine());
+                                center.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 3:
-                                center.Z = Convert.ToSingle(tr.ReadLine());
+                                center.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 4:
-                                radius = Convert.ToSingle(tr.ReadLine());
+                                radius = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 5:
-                                normal.X = Convert.ToSingle(tr.ReadLine());
+                                normal.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 6:
-                                normal.Y = Convert.ToSingle(tr.ReadLine());
+                                normal.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 7:
-                                normal.Z = Convert.ToSingle(tr.ReadLine());
+                                normal.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                continue;
+
+                            case 8:
+                                str = tr.ReadLine().Trim();
                                 continue;
                         }
                     }
@@ -1279,51 +1318,51 @@ namespace TeldeVo.IO
                                 continue;
 
                             case 2:
-                                vector.X = Convert.ToSingle(tr.ReadLine());
+                                vector.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 3:
-                                vector.Y = Convert.ToSingle(tr.ReadLine());
+                                vector.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 4:
-                                vector.Z = Convert.ToSingle(tr.ReadLine());
+                                vector.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 5:
-                                vector2.X = Convert.ToSingle(tr.ReadLine());
+                                vector2.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 6:
-                                vector2.Y = Convert.ToSingle(tr.ReadLine());
+                                vector2.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 7:
-                                vector2.Z = Convert.ToSingle(tr.ReadLine());
+                                vector2.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 8:
-                                vector3.X = Convert.ToSingle(tr.ReadLine());
+                                vector3.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 9:
-                                vector3.Y = Convert.ToSingle(tr.ReadLine());
+                                vector3.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 10:
-                                vector3.Z = Convert.ToSingle(tr.ReadLine());
+                                vector3.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 11:
-                                vector4.X = Convert.ToSingle(tr.ReadLine());
+                                vector4.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 12:
-                                vector4.Y = Convert.ToSingle(tr.ReadLine());
+                                vector4.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 13:
-                                vector4.Z = Convert.ToSingle(tr.ReadLine());
+                                vector4.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
                         }
                     }
@@ -1362,34 +1401,21 @@ namespace TeldeVo.IO
 
                         case "70":
                             num6 = Convert.ToInt32(tr.ReadLine());
-                            switch (num6)
+                            // Flag bits: 1 closed (in M for a mesh), 8 3D polyline, 16 polygon mesh, 32 closed in N, 64 polyface mesh.
+                            closed = (num6 & 1) == 1;
+                            switch (num6 & 0x58)
                             {
                                 case 8:
                                     num2 = 2;
-                                    closed = false;
-                                    break;
-
-                                case 9:
-                                    num2 = 2;
-                                    closed = true;
                                     break;
 
                                 case 0x10:
                                     num2 = 1;
-                                    imageFlag = false;
-                                    break;
-
-                                case 0x30:
-                                    num2 = 1;
-                                    imageFlag = true;
+                                    imageFlag = (num6 & 0x20) == 0x20;
                                     break;
 
                                 case 0x40:
                                     num2 = 3;
-                                    break;
-
-                                case 0x80:
-                                    num2 = 4;
                                     break;
                             }
                             continue;
@@ -1416,7 +1442,7 @@ namespace TeldeVo.IO
             {
                 case 0:
                 case 4:
-                    return Read3DPOLYLINE(tr, false, color2, str, entityList);
+                    return Read3DPOLYLINE(tr, closed, color2, str, entityList);
 
                 case 1:
                     return ReadPolyMesh(tr, num4, closed, num5, imageFlag, color2, str, entityList);
@@ -1454,21 +1480,21 @@ namespace TeldeVo.IO
                         {
                             continue;
                         }
-                        if (key == "8")
+                        if (key == "62")
                         {
                             num = Convert.ToInt32(tr.ReadLine());
                         }
                         else if (key == "10")
                         {
-                            point[0] = (float) Convert.ToDouble(tr.ReadLine());
+                            point[0] = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         }
                         else if (key == "20")
                         {
-                            point[1] = (float) Convert.ToDouble(tr.ReadLine());
+                            point[1] = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         }
                         else if (key == "30")
                         {
-                            point[2] = (float) Convert.ToDouble(tr.ReadLine());
+                            point[2] = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                             num4 = 1;
                         }
                     }
@@ -1552,16 +1578,20 @@ namespace TeldeVo.IO
                         }
                         else if (key == "10")
                         {
-                            point[0] = (float) Convert.ToDouble(tr.ReadLine());
+                            point[0] = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         }
                         else if (key == "20")
                         {
-                            point[1] = (float) Convert.ToDouble(tr.ReadLine());
+                            point[1] = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         }
                         else if (key == "30")
                         {
-                            point[2] = (float) Convert.ToDouble(tr.ReadLine());
+                            point[2] = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                             num3 = 1;
+                        }
+                        else if (key != "VERTEX") // ReadPOLYLINE stops at the first vertex's 0, so its VERTEX line comes first
+                        {
+                            tr.ReadLine();
                         }
                     }
                     while (num3 == 0);
@@ -1650,7 +1680,7 @@ namespace TeldeVo.IO
                             continue;
                         }
                         Dictionary<string, int> dictionary = new Dictionary<string, int>(9);
-                        dictionary.Add("8", 0);
+                        dictionary.Add("62", 0);
                         dictionary.Add("10", 1);
                         dictionary.Add("20", 2);
                         dictionary.Add("30", 3);
@@ -1670,17 +1700,17 @@ namespace TeldeVo.IO
                                     break;
 
                                 case 1:
-                                    x = Convert.ToSingle(tr.ReadLine());
+                                    x = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                     num3 |= 1;
                                     break;
 
                                 case 2:
-                                    y = Convert.ToSingle(tr.ReadLine());
+                                    y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                     num3 |= 2;
                                     break;
 
                                 case 3:
-                                    z = Convert.ToSingle(tr.ReadLine());
+                                    z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                     num3 |= 4;
                                     break;
 
@@ -1705,12 +1735,16 @@ namespace TeldeVo.IO
                                     break;
                             }
                         }
+                        else if (str != "0")
+                        {
+                            tr.ReadLine();
+                        }
                         if (str == "EOF")
                         {
                             break;
                         }
                     }
-                    while (str != "SEQEND");
+                    while (str != "0");
 
                     if ((flags & 0xc0) == 0xc0)
                     {
@@ -1722,7 +1756,7 @@ namespace TeldeVo.IO
                         {
                             return null;
                         }
-                        if (o <= 0)
+                        if (o == 0)
                         {
                             List<int[]> list2 = list3;
                             item = new int[3] { index, m, n };
@@ -1744,19 +1778,19 @@ namespace TeldeVo.IO
                 if (numArray2.Length == 3)
                 {
                     TeldeVo.Entities.Triangle triangle = new TeldeVo.Entities.Triangle();
-                    triangle.Vertex1 = axisVectors[numArray2[0] - 1];
-                    triangle.Vertex2 = axisVectors[numArray2[1] - 1];
-                    triangle.Vertex3 = axisVectors[numArray2[2] - 1];
+                    triangle.Vertex1 = axisVectors[Math.Abs(numArray2[0]) - 1];
+                    triangle.Vertex2 = axisVectors[Math.Abs(numArray2[1]) - 1];
+                    triangle.Vertex3 = axisVectors[Math.Abs(numArray2[2]) - 1];
                     triangle.Color = GetStandardColor(color);
                     polys.Add(triangle);
                 }
                 else
                 {
                     Quad quad = new Quad();
-                    quad.Vertex1 = axisVectors[numArray2[0] - 1];
-                    quad.Vertex2 = axisVectors[numArray2[1] - 1];
-                    quad.Vertex3 = axisVectors[numArray2[2] - 1];
-                    quad.Vertex4 = axisVectors[numArray2[3] - 1];
+                    quad.Vertex1 = axisVectors[Math.Abs(numArray2[0]) - 1];
+                    quad.Vertex2 = axisVectors[Math.Abs(numArray2[1]) - 1];
+                    quad.Vertex3 = axisVectors[Math.Abs(numArray2[2]) - 1];
+                    quad.Vertex4 = axisVectors[Math.Abs(numArray2[3]) - 1];
                     quad.Color = GetStandardColor(color);
                     polys.Add(quad);
                 }
@@ -1816,6 +1850,10 @@ namespace TeldeVo.IO
                         int num3;
                         if (!dictionaryOfStringAndInt.TryGetValue(key, out num3))
                         {
+                            if (key != "0")
+                            {
+                                tr.ReadLine();
+                            }
                             continue;
                         }
                         switch (num3)
@@ -1826,17 +1864,17 @@ namespace TeldeVo.IO
                                 break;
                             }
                             case 1:
-                                x = Convert.ToSingle(tr.ReadLine());
+                                x = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 num2 |= 1;
                                 break;
 
                             case 2:
-                                y = Convert.ToSingle(tr.ReadLine());
+                                y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 num2 |= 2;
                                 break;
 
                             case 3:
-                                z = Convert.ToSingle(tr.ReadLine());
+                                z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 num2 |= 4;
                                 break;
 
@@ -1972,20 +2010,21 @@ namespace TeldeVo.IO
                     {
                         if (str2 == "20")
                         {
-                            vector.Y = Convert.ToSingle(tr.ReadLine().Trim());
+                            vector.Y = Convert.ToSingle(tr.ReadLine().Trim(), CultureInfo.InvariantCulture);
                             continue;
                         }
                         if (str2 == "30")
                         {
                             break;
                         }
+                        tr.ReadLine();
                         continue;
                     }
-                    vector.X = Convert.ToSingle(tr.ReadLine().Trim());
+                    vector.X = Convert.ToSingle(tr.ReadLine().Trim(), CultureInfo.InvariantCulture);
                 }
             }
             while (true);
-            vector.Z = Convert.ToSingle(tr.ReadLine().Trim());
+            vector.Z = Convert.ToSingle(tr.ReadLine().Trim(), CultureInfo.InvariantCulture);
             return vector;
         }
 
@@ -2019,15 +2058,15 @@ namespace TeldeVo.IO
                     }
                     else if (key == "10")
                     {
-                        x = (float) Convert.ToDouble(tr.ReadLine().Trim());
+                        x = (float) Convert.ToDouble(tr.ReadLine().Trim(), CultureInfo.InvariantCulture);
                     }
                     else if (key == "20")
                     {
-                        y = (float) Convert.ToDouble(tr.ReadLine().Trim());
+                        y = (float) Convert.ToDouble(tr.ReadLine().Trim(), CultureInfo.InvariantCulture);
                     }
                     else if (key == "30")
                     {
-                        z = (float) Convert.ToDouble(tr.ReadLine().Trim());
+                        z = (float) Convert.ToDouble(tr.ReadLine().Trim(), CultureInfo.InvariantCulture);
                     }
                     else
                     {
