@@ -33,6 +33,20 @@ namespace TeldeVo.Tests
 				viewer.Drag(188, 138, 178, 148);
 				Assert.Equal(new RectangleF(70, 60, 110, 90), widget.Extent);
 			}
+
+			// An image list keeps the opposite edge when its top or bottom edge is dragged.
+			viewer = new MouseViewer();
+			VTPImageList list = new VTPImageList();
+			list.Extent = new RectangleF(50, 50, 100, 120);
+			viewer.Widgets2D.Add(list);
+			using (Form form = TestScreen.Show(viewer, 300, 300))
+			{
+				viewer.Click(100, 100);
+				viewer.Drag(100, 52, 100, 32);
+				Assert.Equal(new RectangleF(50, 30, 100, 140), list.Extent);
+				viewer.Drag(100, 168, 100, 178);
+				Assert.Equal(new RectangleF(50, 30, 100, 150), list.Extent);
+			}
 		}
 
 		[Fact]
@@ -110,6 +124,33 @@ namespace TeldeVo.Tests
 		}
 
 		[Fact]
+		public void DrawingBoardGrowsWhenItsSideIsDraggedAndItsCloneResizesApart()
+		{
+			MouseViewer viewer = new MouseViewer();
+			DrawingBoard board = new DrawingBoard(-0.8f, 0.8f, -0.6f, 0.6f, 0f);
+			board.Update();
+			board.Action = DrawingBoard.actionType.Resize;
+			viewer.Widgets3D.Add(board);
+			using (Form form = TestScreen.Show(viewer, 300, 300))
+			{
+				// With no face under the press the board takes the side nearest to it: the right
+				// side, whose normal lies along screen X. It follows a drag to the right.
+				Vector side = viewer.WorldToScreenCoord(new Vector(0.8f, 0, 0));
+				board.OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, (int)side.X, (int)side.Y, 0), viewer);
+				board.OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, (int)side.X + 40, (int)side.Y, 0), viewer);
+				Assert.True(board.Width > 1.8f, "Width " + board.Width);
+				Assert.Equal(1.2f, board.Height, 4);
+			}
+
+			float width = board.Width;
+			DrawingBoard copy = (DrawingBoard)board.Clone();
+			copy.Width = 3f;
+			board.Height = 2f;
+			Assert.Equal(3f, copy.Width, 4);
+			Assert.Equal(width, board.Width, 4);
+		}
+
+		[Fact]
 		public void EditableBoxGrowsWhenAFaceIsDraggedOutwards()
 		{
 			MouseViewer viewer = new MouseViewer();
@@ -119,6 +160,14 @@ namespace TeldeVo.Tests
 			viewer.Widgets3D.Add(box);
 			using (Form form = TestScreen.Show(viewer, 800, 600))
 			{
+				// A face turned to the viewer has no drag direction on the screen: it stays put.
+				box.Height = 1f;
+				Vector middle = viewer.WorldToScreenCoord(new Vector(0, 0, 0));
+				viewer.Drag((int)middle.X, (int)middle.Y, (int)middle.X + 40, (int)middle.Y + 40);
+				Assert.Equal(-0.5f, box.GetExtent().MinimumZ, 4);
+				Assert.Equal(0.5f, box.GetExtent().MaximumZ, 4);
+				box.Height = 0.6f;
+
 				// Turn the view beside the box so that its -X face shows.
 				viewer.Drag(20, 20, 80, 50);
 				Vector centre = new Vector(0, 0, 0);
@@ -135,6 +184,14 @@ namespace TeldeVo.Tests
 				Assert.Equal(0.5f, extent.MaximumX, 4);
 				Assert.Equal(-0.3f, extent.MinimumZ, 4);
 				Assert.Equal(0.3f, extent.MaximumZ, 4);
+
+				// Resizing a clone leaves the box as it was.
+				EditableBox copy = (EditableBox)box.Clone();
+				copy.Width = 3f;
+				box.Depth = 1f;
+				Assert.Equal(3f, copy.Width, 4);
+				Assert.Equal(extent.MinimumX, box.GetExtent().MinimumX, 4);
+				Assert.Equal(0.5f, box.GetExtent().MaximumX, 4);
 			}
 		}
 

@@ -451,7 +451,7 @@ namespace TeldeVo.Widgets
 				Vector diff = currV - lastV;
 
 				// Get move distance along this axis (say x)
-				if( Math.Abs(newNormal.Z) < 0.0001f && Math.Abs(newNormal.Y) < 0.0001f )
+				if( Math.Abs(newNormal.X) < 0.0001f && Math.Abs(newNormal.Y) < 0.0001f )
 				{
 					_thisMoveAlongAxis[_pickedID] = 0.0f;
 				}
@@ -924,9 +924,11 @@ namespace TeldeVo.Widgets
             {
                 if (a_evt.Button == MouseButtons.Left)
                 {
-                    // Drop the vertex chosen on mouse down at the release point. No validity check
-                    // is made here, unlike on mouse down.
-                    _polyline[_index] = GetLocalSurfaceIntersection(a_vpc, new Point(a_evt.X, a_evt.Y), _pickedID);
+                    // Drop the vertex chosen on mouse down at the release point when it is valid, as
+                    // on mouse down.
+                    Vector v = GetLocalSurfaceIntersection(a_vpc, new Point(a_evt.X, a_evt.Y), _pickedID);
+                    if (v.IsValid())
+                        _polyline[_index] = v;
                 }
             }
 		} // End of mouse up
@@ -1246,6 +1248,7 @@ namespace TeldeVo.Widgets
                    ResourceHolder.GetFunctionLetter(29),
                    txtt.GetFont(csiz), true /*facing*/);
             } // End of _showAxis
+            txtt.Font.Dispose();
 
             if(_showTrackLine)
             {
@@ -1738,10 +1741,9 @@ namespace TeldeVo.Widgets
             DrawingBoard dd = source as DrawingBoard;
 
             _action = dd.Action;
-            // These arrays are assigned by reference, so this board and the source share the same
-            // move and offset arrays.
-            _thisMoveAlongAxis = dd.MovesAlongAxis;
-            _positionOfClipsAtAxis = dd.SidePostions;
+            // The arrays are copied, so this board and the source do not share them.
+            _thisMoveAlongAxis = (float[])dd.MovesAlongAxis.Clone();
+            _positionOfClipsAtAxis = (float[])dd.SidePostions.Clone();
             _showAxis = dd.ShowAxis;
             _showTrackLine = dd.ShowTrackLine;
             _attLine = dd.TrackLineProperty.Clone() as LineAttribute;

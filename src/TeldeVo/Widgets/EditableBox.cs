@@ -421,10 +421,10 @@ namespace TeldeVo.Widgets
                 TeldeVo.Geometry.Vector pVDest = viewer.ScreenToWorldCoord(pEnd, cen.Z);
               
                 TeldeVo.Geometry.Vector vMove = pVDest - pVSrc;
-                // For Resize, the move stays zero when the face normal's view-space Y and Z parts
+                // For Resize, the move stays zero when the face normal's view-space X and Y parts
                 // are both below 0.0001. Otherwise the magnitude comes from the world-space drag
                 // length and the sign from the dominant screen component of the normal.
-                if (Math.Abs(a.Z) < 0.0001 && Math.Abs(a.Y) < 0.0001)
+                if (Math.Abs(a.X) < 0.0001 && Math.Abs(a.Y) < 0.0001)
                 {
                     _thisMoveAlongAxis[_pickedID] = 0;
                 }
@@ -582,7 +582,7 @@ namespace TeldeVo.Widgets
 
                 TeldeVo.Geometry.Vector vLength = pVDest - pVSrc;
                 // For Slide, the zero-move test looks at the view-space X and Y parts of the
-                // normal. The Resize branch tests Y and Z instead.
+                // normal, as the Resize branch does.
                 if (Math.Abs(a.X) < 0.0001 && Math.Abs(a.Y) < 0.0001)
                 {
                     _thisMoveAlongAxis[_pickedID] = 0;
@@ -1181,6 +1181,7 @@ namespace TeldeVo.Widgets
                 viewer.DrawText(_axisLines[3].Vertices[1], ResourceHolder.GetString(19), textEntityOfLabel.GetFont(textSize), true);
                 viewer.DrawText(_axisLines[4].Vertices[1], ResourceHolder.GetString(24), textEntityOfLabel.GetFont(textSize), true);
                 viewer.DrawText(_axisLines[5].Vertices[1], ResourceHolder.GetString(29), textEntityOfLabel.GetFont(textSize), true);
+                textEntityOfLabel.Font.Dispose();
             }
 
             OpenGlNativeMethods.glPopMatrix();
@@ -1644,10 +1645,10 @@ namespace TeldeVo.Widgets
             base.Copy(source);
             EditableBox pSource = (EditableBox)source;
             _action = pSource.Action;
-            // These getters return the source's own arrays, so after the copy both boxes refer to
-            // the same arrays until one of them reallocates.
-            _thisMoveAlongAxis = pSource.MovesAlongAxis;
-            _positionOfClipsAtAxis = pSource.SidePostions;
+            // These getters return the source's own arrays, so they are copied and the two boxes
+            // do not share them.
+            _thisMoveAlongAxis = (float[])pSource.MovesAlongAxis.Clone();
+            _positionOfClipsAtAxis = (float[])pSource.SidePostions.Clone();
             _showAxis = pSource.ShowAxis;
             _showBox = pSource.ShowBox;
             _showTrackLine = pSource.ShowTrackLine;

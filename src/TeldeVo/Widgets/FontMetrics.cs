@@ -44,9 +44,11 @@ namespace TeldeVo.Widgets
 		/// </summary>
 		public SizeF SizeOf(string text)
 		{
-			Bitmap image = new Bitmap(1, 1, PixelFormat.Format32bppArgb);
-			Graphics graphics = Graphics.FromImage(image);
-			return graphics.MeasureString(text, this._font);
+			using (Bitmap image = new Bitmap(1, 1, PixelFormat.Format32bppArgb))
+			using (Graphics graphics = Graphics.FromImage(image))
+			{
+				return graphics.MeasureString(text, this._font);
+			}
 		}
 
 		public int LineSpacing

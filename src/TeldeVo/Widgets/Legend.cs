@@ -215,7 +215,13 @@ namespace TeldeVo.Widgets
 				SizeF size = this.GetSize();
 				if ((double)(size.Width - (float)num - fontMetrics.SizeOf(text).Width) < 0.0 && (double)font.SizeInPoints > 1.0)
 				{
-					font = new Font(font.FontFamily, font.SizeInPoints - 1f, font.Style);
+					Font smaller = new Font(font.FontFamily, font.SizeInPoints - 1f, font.Style);
+					// Only the fonts made here are released; the first one is the text style's own.
+					if (font != textEntity.Font)
+					{
+						font.Dispose();
+					}
+					font = smaller;
 					fontMetrics = new FontMetrics(font);
 					continue;
 				}
@@ -230,6 +236,10 @@ namespace TeldeVo.Widgets
 			if (flag)
 			{
 				viewer.DrawText(new Vector((float)num, (float)this.GetMark(), (float)this.Layer), text, font, true);
+			}
+			if (font != textEntity.Font)
+			{
+				font.Dispose();
 			}
 			this.IncreaseMark(fontMetrics.Descent);
             return fontMetrics;

@@ -258,7 +258,7 @@ namespace TeldeVo.Widgets
 						if (x < 0f)
 						{
 							x = 0f;
-							width = (float)this._extent.Width;
+							width = (float)this._extent.Width + (float)this._extent.X;
 						}
 						if (width < (float)(viewer.Width / 10))
 						{
@@ -318,7 +318,7 @@ namespace TeldeVo.Widgets
 						if (x < 0f)
 						{
 							x = 0f;
-							width = (float)this._extent.Width;
+							width = (float)this._extent.Width + (float)this._extent.X;
 						}
 						if (width < (float)(viewer.Width / 10))
 						{
@@ -343,7 +343,7 @@ namespace TeldeVo.Widgets
 						if (x < 0f)
 						{
 							x = 0f;
-							width = (float)this._extent.Width;
+							width = (float)this._extent.Width + (float)this._extent.X;
 						}
 						if (width < (float)(viewer.Width / 10))
 						{
@@ -414,7 +414,7 @@ namespace TeldeVo.Widgets
                 }
                 this._extent.X = x;
                 // Stored Y is converted back from the GL bottom edge to top-down form.
-                this._extent.Y = viewer.Height - this._extent.Height - num;
+                this._extent.Y = viewer.Height - height - num;
                 this._extent.Width = width;
                 this._extent.Height = height;
                 // Position and size are also kept as fractions of the viewer, with Y measured from

@@ -27,6 +27,7 @@ namespace TeldeVo.Widgets
         private const int GL_PROJECTION = 5889;
 
         private static float xo;
+        private float _xo;
         protected RectangleF _extent;
         protected actionType _action;
         protected int _marksize;
@@ -45,10 +46,11 @@ namespace TeldeVo.Widgets
 
         public Widget2D()
         {
-            // This counter is static, so every new widget pushes it 0.01 further. Draw uses it to
-            // give each widget a slightly different depth, which keeps overlapping panels from
-            // fighting in the depth buffer. The third widget created gets 0.03.
+            // This counter is static, so every new widget pushes it 0.01 further. Each widget keeps
+            // its value, and Draw uses that to give each widget a slightly different depth, which
+            // keeps overlapping panels from fighting in the depth buffer. The third widget gets 0.03.
             xo += 0.01f;
+            this._xo = xo;
             this._action = actionType.None;
             this._extent = new RectangleF();
             // The default ratio places the widget a quarter of the view in size, at the left,
@@ -97,7 +99,7 @@ namespace TeldeVo.Widgets
                 OpenGlNativeMethods.glDisable(GL_LIGHTING);
                 // The layer sits just beyond the near ortho plane, offset by this widget's share
                 // of the static counter. The outline and the handles are both drawn at this depth.
-                this._layer = -viewer.ZNearOrtho - xo;
+                this._layer = -viewer.ZNearOrtho - this._xo;
                 float lastWidth = this._outline.LastWidth;
                 float halfWidth = lastWidth * 0.5f;
                 float left = this._extent.X;
@@ -116,7 +118,7 @@ namespace TeldeVo.Widgets
                     OpenGlNativeMethods.glViewport(0, 0, viewer.Width, viewer.Height);
                     // The silver backing quad uses the positive near value plus the counter, while
                     // the handles use Layer, which is the negated form.
-                    float zNearOrtho = viewer.ZNearOrtho + xo;
+                    float zNearOrtho = viewer.ZNearOrtho + this._xo;
                     OpenGlNativeMethods.glMatrixMode(GL_PROJECTION);
                     OpenGlNativeMethods.glLoadIdentity();
                     OpenGlNativeMethods.glOrtho(0.0, (double) viewer.Width, 0.0, (double) viewer.Height, (double) viewer.ZNearOrtho, (double) viewer.ZFarOrtho);
@@ -214,7 +216,7 @@ namespace TeldeVo.Widgets
                     OpenGlNativeMethods.glVertex3f(markLeft, markBottom, (float) this.Layer);
                     OpenGlNativeMethods.glVertex3f(markRight, markBottom, (float) this.Layer);
                     markX = left + (this._extent.Width / 2f);
-                    markY = top;
+                    markY = top - halfWidth;
                     markLeft = markX - this._marksize;
                     markRight = markX + this._marksize;
                     markBottom = markY - this._marksize;
@@ -416,7 +418,7 @@ namespace TeldeVo.Widgets
                                         if (x < 0f)
                                         {
                                             x = 0f;
-                                            width = this._extent.Width;
+                                            width = this._extent.Width + this._extent.X;
                                         }
                                         // The minimum size is _minRatio of the viewer. With the
                                         // default 0.05 and an 800 px viewer, a width below 40 is
@@ -482,7 +484,7 @@ namespace TeldeVo.Widgets
                                         if (x < 0f)
                                         {
                                             x = 0f;
-                                            width = this._extent.Width;
+                                            width = this._extent.Width + this._extent.X;
                                         }
                                         if (width < (viewer.Width * this._minRatio))
                                         {
@@ -507,7 +509,7 @@ namespace TeldeVo.Widgets
                                         if (x < 0f)
                                         {
                                             x = 0f;
-                                            width = this._extent.Width;
+                                            width = this._extent.Width + this._extent.X;
                                         }
                                         if (width < (viewer.Width * this._minRatio))
                                         {

@@ -797,9 +797,9 @@ namespace TeldeVo.Widgets
 			// base has already cleared and copied the name.
 			Widget3D aWidget = (Widget3D)source;
 					
-			// The box is assigned, not cloned, so both widgets may share it if Cube is a reference
-			// type.
-			_box = aWidget.VirtualBox;
+			// Cube is a reference type, so the box is copied and the two widgets do not share it.
+			Cube box = aWidget.VirtualBox;
+			_box = new Cube( box.MinimumX, box.MaximumX, box.MinimumY, box.MaximumY, box.MinimumZ, box.MaximumZ );
 
 			// _lastMoveVectorOfCenter is not copied.
 			_thisMoveVectorOfCenter = aWidget.CenterOffset;
