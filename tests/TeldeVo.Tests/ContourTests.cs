@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -196,9 +197,12 @@ namespace TeldeVo.Tests
 			}
 		}
 
-		/// <summary>Calls one of OBJReader's private steps; Read itself is refused by the licence check.</summary>
+		/// <summary>Calls one of OBJReader's private steps; Read itself is refused by the licence check. The step runs
+		/// under a culture whose decimal separator is a comma, where the file's numbers must read the same.</summary>
 		static object Step(string name, params object[] args)
 		{
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 			try
 			{
 				return typeof(OBJReader).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
@@ -206,6 +210,10 @@ namespace TeldeVo.Tests
 			catch (TargetInvocationException e)
 			{
 				throw e.InnerException;
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
 			}
 		}
 
@@ -230,7 +238,7 @@ namespace TeldeVo.Tests
 		public void ObjReaderStepsReadVerticesAndFacesInEveryIndexForm()
 		{
 			string file = Path.Combine(Path.GetTempPath(), "teldevo_forms.obj");
-			File.WriteAllText(file, "v 0 0 0\nv 1 0 0\nv 1 1 0\nv 0 1 0\nvt 0 0\nvt 1 0.5\nvn 0 0 1\n" +
+			File.WriteAllText(file, "v 0 0 0\nv 1 0 0\nv 1.0 1.0 0\nv 0 1 0\nvt 0 0\nvt 1 0.5\nvn 0 0 1\n" +
 				"f 1 2 3\nf 1/1 3/2 4/2\nf 1//1 3//1 4//1\nf -4 -3 -2 -1\nf -3 -2 -1\nf 2 3 4 1\n");
 			try
 			{
@@ -281,7 +289,9 @@ namespace TeldeVo.Tests
 					viewer.MakeCurrent();
 					List<Texture> textures = new List<Texture>();
 					ArrayList materials = new ArrayList();
-					Step("LoadMaterialLibrary", Path.Combine(dir, "a.mtl"), textures, materials);
+					// Read while another reader holds the file open.
+					using (File.OpenRead(Path.Combine(dir, "a.mtl")))
+						Step("LoadMaterialLibrary", Path.Combine(dir, "a.mtl"), textures, materials);
 					Assert.Single(materials);
 					Assert.Single(textures);
 					Assert.Equal("skin.png", textures[0].Name);
@@ -291,6 +301,15 @@ namespace TeldeVo.Tests
 					Assert.Equal(Color.FromArgb(127, 255, 255), mesh.Color);
 					Assert.NotEqual(0u, mesh.GetTextureID());
 					Assert.Equal(textures[0].ID, mesh.GetTextureID());
+
+					// Materials that no other line follows are kept too, the last one at the end of the file.
+					File.WriteAllText(Path.Combine(dir, "b.mtl"), "newmtl red\nKd 1 0 0\nnewmtl blue\nKd 0 0 1");
+					ArrayList more = new ArrayList();
+					Step("LoadMaterialLibrary", Path.Combine(dir, "b.mtl"), textures, more);
+					Assert.Equal(2, more.Count);
+					PolyfaceMeshWithTexture blue = new PolyfaceMeshWithTexture();
+					Step("AddMaterial", blue, more[1]);
+					Assert.Equal(Color.FromArgb(0, 0, 255), blue.Color);
 
 					viewer.Entities.Add(mesh);
 					TestScreen.Paint(viewer);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 using System.IO;
 using Core;
 using TeldeVo.Entities;
@@ -69,6 +70,24 @@ namespace TeldeVo.Tests
 			Assert.True(polygon2.EdgeOn);
 			Assert.Equal(3f, polygon2.Offset.Y);
 			Assert.Equal(4, polygon2.EdgeAttribute.Width);
+
+			// A font written under one culture reads back the same under one whose decimal separator is a comma.
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			stream = new MemoryStream();
+			try
+			{
+				CultureInfo.CurrentCulture = new CultureInfo("en-US");
+				VTPBinaryWriter.Write(new Font(FontFamily.GenericSansSerif, 8.25f, FontStyle.Bold), new BinaryWriter(stream));
+				CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+				stream.Position = 0;
+				Font font = VTPBinaryReader.ReadFont(new BinaryReader(stream));
+				Assert.Equal(8.25f, font.Size);
+				Assert.Equal(FontStyle.Bold, font.Style);
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]
@@ -133,6 +152,17 @@ namespace TeldeVo.Tests
 			VTPObject[] items = Assert.IsType<Legend>(read[6]).Items;
 			Assert.Equal("depth", Assert.IsType<TextEntity>(items[0]).Text);
 			Assert.IsType<ColorRamp>(items[1]);
+
+			// A stored type name that is unknown, and a stream too small for the list, fail to the caller.
+			stream = new MemoryStream();
+			BinaryWriter bw = new BinaryWriter(stream);
+			bw.Write(1);
+			bw.Write("TeldeVo.Entities.NoSuchEntity");
+			stream.Position = 4;
+			Assert.ThrowsAny<System.Exception>(() => VTPBinaryReader.ReadObject(new BinaryReader(stream)));
+			stream.Position = 0;
+			Assert.ThrowsAny<System.Exception>(() => VTPBinaryReader.ReadObjects(new BinaryReader(stream)));
+			Assert.ThrowsAny<System.Exception>(() => VTPBinaryWriter.Write(new List<VTPObject> { polyline }, new BinaryWriter(new MemoryStream(new byte[64]))));
 		}
 
 		private static void AssertNear(Vector expected, Vector actual)

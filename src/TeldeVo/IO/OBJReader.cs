@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 using TeldeVo;
@@ -88,7 +89,7 @@ namespace TeldeVo.IO
                 strRead.Close();
 
                 // The second pass reopens the file and builds geometry from the start.
-                strRead = new StreamReader(File.Open(fileName, FileMode.Open));
+                strRead = new StreamReader(fileName);
                 while ((peeked = strRead.Peek()) != -1)
                 {
                     char c = (char)peeked;
@@ -172,13 +173,19 @@ namespace TeldeVo.IO
                                         numTexCoord += ((PolyfaceMeshWithTexture)result[result.Count - 2]).TexCoordCount;
                                     }
                                     // Peek already sits on the next line. If that line is a vertex
-                                    // it is consumed here, because the outer loop would otherwise
-                                    // see the same 'v' again. It is only read at this point, not
-                                    // skipped.
+                                    // or texture coordinate it is consumed and read here, as the
+                                    // outer loop would; a normal is skipped.
                                     if ((char)peeked == 'v')
                                     {
                                         line = strRead.ReadLine();
-                                        AddVertex(poly_mesh, line);
+                                        if (line[1] == ' ')
+                                        {
+                                            AddVertex(poly_mesh, line);
+                                        }
+                                        else if (line[1] == 't')
+                                        {
+                                            AddVertTexCoord(poly_mesh, line);
+                                        }
                                     }
                                 }
                                 break;
@@ -217,6 +224,7 @@ namespace TeldeVo.IO
                     }
 
                 }
+                strRead.Close();
             }
 
             // Meshes with no faces are dropped first, so they never reach the texture check below.
@@ -462,7 +470,7 @@ namespace TeldeVo.IO
         {
             if (File.Exists(fileName))
             {
-                TextReader strRead = new StreamReader(File.Open(fileName, FileMode.Open));
+                TextReader strRead = new StreamReader(fileName);
 
                 ObjMaterial objMat = null;
 
@@ -477,12 +485,14 @@ namespace TeldeVo.IO
                     switch (c)
                     {
                         // A new material is started here but only added to matArray at the next
-                        // line that falls to the default case. So the material must be followed by
-                        // at least one such line, such as a blank line or "illum". Otherwise it is
-                        // never stored, and this always holds for the last material at end of
-                        // file.
+                        // line that falls to the default case, at the next newmtl line or at end
+                        // of file, whichever comes first.
                         case 'n':
                             {
+                                if (needPush)
+                                {
+                                    matArray.Add(objMat);
+                                }
                                 needPush = true;
                                 string[] words;
                                 line = strRead.ReadLine();
@@ -511,10 +521,13 @@ namespace TeldeVo.IO
                                 words = line.Split(new char[1] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
                                 // The Ns value is divided by 1000. For example, Ns 96 gives a
-                                // shininess of 0.096. A K, N or map line before any newmtl throws
+                                // shininess of 0.096. A K, Ns or map line before any newmtl throws
                                 // NullReferenceException on objMat.
-                                objMat.shininess = float.Parse(words[1]);
-                                objMat.shininess /= 1000;
+                                if (words[0] == "Ns")
+                                {
+                                    objMat.shininess = float.Parse(words[1], CultureInfo.InvariantCulture);
+                                    objMat.shininess /= 1000;
+                                }
                                 break;
                             }
                         case 'K':
@@ -579,7 +592,7 @@ namespace TeldeVo.IO
                                                 {
                                                     objMat.texture = new Texture();
                                                     objMat.texture.Name = texName;
-                                                    objMat.texture.LoadTextureFrom(new Bitmap(texFile));
+                                                    objMat.texture.LoadTextureFrom(texFile);
                                                     texList.Add(objMat.texture);
                                                 }
                                             }
@@ -599,6 +612,10 @@ namespace TeldeVo.IO
                             break;
                     }
                 }
+                if (needPush)
+                {
+                    matArray.Add(objMat);
+                }
                 strRead.Close();
             }
             else
@@ -615,9 +632,9 @@ namespace TeldeVo.IO
         {
             string s = line;
             string[] words = s.Split(new char[1] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            arrayReal[0] = float.Parse(words[1]);
-            arrayReal[1] = float.Parse(words[2]);
-            arrayReal[2] = float.Parse(words[3]);
+            arrayReal[0] = float.Parse(words[1], CultureInfo.InvariantCulture);
+            arrayReal[1] = float.Parse(words[2], CultureInfo.InvariantCulture);
+            arrayReal[2] = float.Parse(words[3], CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -629,9 +646,9 @@ namespace TeldeVo.IO
             string[] words = buff.Split(new char[1] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             float x, y, z;
 
-            x = float.Parse(words[1]);
-            y = float.Parse(words[2]);
-            z = float.Parse(words[3]);
+            x = float.Parse(words[1], CultureInfo.InvariantCulture);
+            y = float.Parse(words[2], CultureInfo.InvariantCulture);
+            z = float.Parse(words[3], CultureInfo.InvariantCulture);
 
             int ind = poly.AddVertex(new Geometry.Vector(x, y, z));
         }
@@ -645,8 +662,8 @@ namespace TeldeVo.IO
             string[] words = buff.Split(new char[1] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             float x, y;
 
-            x = float.Parse(words[1]);
-            y = float.Parse(words[2]);
+            x = float.Parse(words[1], CultureInfo.InvariantCulture);
+            y = float.Parse(words[2], CultureInfo.InvariantCulture);
 
             int ind = poly.AddVertTexCoord(x, y);
         }

@@ -23,7 +23,7 @@ namespace TeldeVo.IO
         public static Font ReadFont(BinaryReader br)
         {
             TypeConverter tc = TypeDescriptor.GetConverter(typeof(Font));
-            return (Font)tc.ConvertFromString(br.ReadString());
+            return (Font)tc.ConvertFromInvariantString(br.ReadString());
         }
         public static Color ReadColor(BinaryReader br)
         {
@@ -54,19 +54,11 @@ namespace TeldeVo.IO
         public static VTPObject ReadObject(BinaryReader br)
         {
             VTPObject obj = new VTPObject ();
-            try
-            {
-                string type = br.ReadString();
-                // If the type cannot be found, CreateInstance returns null, Restore throws, and
-                // the message is shown.
-                obj = (VTPObject)CreateInstance(type);
-                obj.Restore(br);
-            }
-            catch (Exception)
-            {
-                DialogResult dr = MessageBox.Show(ResourceHolder.jp(6421));
-            }
-            // After a failure this can be the placeholder object or a partly restored one.
+            string type = br.ReadString();
+            // If the type cannot be found, CreateInstance returns null and Restore throws to the
+            // caller.
+            obj = (VTPObject)CreateInstance(type);
+            obj.Restore(br);
             return obj; 
         }
 
@@ -115,26 +107,17 @@ namespace TeldeVo.IO
 
 
             List<VTPObject> list = new List<VTPObject>();
-            try
+            int i;
+            int count = br.ReadInt32();
+            string type;
+            VTPObject obj;
+            for (i = 0; i < count; i++)
             {
-                int i;
-                int count = br.ReadInt32();
-                string type;
-                VTPObject obj;
-                for (i = 0; i < count; i++)
-                {
-                    type = br.ReadString();
-                    obj = (VTPObject)CreateInstance(type);
-                    obj.Restore(br);
-                    list.Add(obj);
-                }
-
+                type = br.ReadString();
+                obj = (VTPObject)CreateInstance(type);
+                obj.Restore(br);
+                list.Add(obj);
             }
-            catch (Exception)
-            {
-                DialogResult dr = MessageBox.Show(ResourceHolder.jp(6421));
-            }
-            // After a failure the list holds the objects read before the error.
             return list;		
         }
         #endregion

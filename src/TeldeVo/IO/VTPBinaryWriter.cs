@@ -23,7 +23,7 @@ namespace TeldeVo.IO
         public static void Write(Font value, BinaryWriter bw)
         {
             TypeConverter tc = TypeDescriptor.GetConverter(typeof(Font));
-            bw.Write(tc.ConvertToString(value));
+            bw.Write(tc.ConvertToInvariantString(value));
             
         }
         public static void Write(Color value, BinaryWriter bw) 
@@ -63,19 +63,11 @@ namespace TeldeVo.IO
         /// <param name="bw"></param>
 		public static void Write(List<VTPObject> objList, BinaryWriter bw)
 		{
-            try
-            {
-                // The count comes first; the reader reads this many name-and-object pairs.
-                bw.Write (objList.Count);
-                foreach(VTPObject vtp in objList){
-                    bw.Write(vtp.GetType().FullName);
-                    vtp.Save(bw);
-                }
-            }
-            catch (Exception)
-            {
-                // Failures are only shown to the user, so the stream may be left partly written.
-                DialogResult dr = MessageBox.Show(ResourceHolder.jp(6372));
+            // The count comes first; the reader reads this many name-and-object pairs.
+            bw.Write (objList.Count);
+            foreach(VTPObject vtp in objList){
+                bw.Write(vtp.GetType().FullName);
+                vtp.Save(bw);
             }
 		}
         #endregion
