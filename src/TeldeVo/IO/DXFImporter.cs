@@ -1441,14 +1441,11 @@ namespace TeldeVo.IO
             switch (num7)
             {
                 case 0:
-                case 4:
+                case 2:
                     return Read3DPOLYLINE(tr, closed, color2, str, entityList);
 
                 case 1:
                     return ReadPolyMesh(tr, num4, closed, num5, imageFlag, color2, str, entityList);
-
-                case 2:
-                    return Read3DPOLYLINE(tr, closed, color2, str, entityList);
 
                 case 3:
                     return ReadPolyfaceMesh(tr, color2, str, entityList);
