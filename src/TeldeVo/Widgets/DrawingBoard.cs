@@ -1214,14 +1214,14 @@ namespace TeldeVo.Widgets
 				    // drawn dashed. The other axes are drawn solid.
 				    if( nn.Z < 0)
 				    {
-					    OpenGlNativeMethods.glEnable(2852); // line stipple
+					    OpenGlNativeMethods.glEnable(OpenGlNativeMethods.GL_LINE_STIPPLE);
                         OpenGlNativeMethods.glLineWidth((float)_attLine.Width);
 
                         OpenGlNativeMethods.glLineStipple(_attLine.Factor, _attLine.Pattern);
 
 					    l.Draw(a_vpc);
 
-						OpenGlNativeMethods.glDisable(2852);
+						OpenGlNativeMethods.glDisable(OpenGlNativeMethods.GL_LINE_STIPPLE);
 				    }
 				    else
 				    {
@@ -1630,7 +1630,7 @@ namespace TeldeVo.Widgets
                 case actionType.DrawPolyline:
                     // While drawing, the strip ends at the tracked cursor point, so the segment
                     // under construction follows the mouse.
-                    OpenGlNativeMethods.glBegin(3); // line strip
+                    OpenGlNativeMethods.glBegin(OpenGlNativeMethods.GL_LINE_STRIP);
                     foreach (Vector v in _polyline)
                     {
                         OpenGlNativeMethods.glVertex3f(v.X, v.Y, v.Z);
@@ -1644,7 +1644,7 @@ namespace TeldeVo.Widgets
                     // joined without storing a duplicate vertex.
                     if (_polylineClosed)
                     {
-                        OpenGlNativeMethods.glBegin(2); // line loop
+                        OpenGlNativeMethods.glBegin(OpenGlNativeMethods.GL_LINE_LOOP);
                         foreach (Vector v in _polyline)
                         {
                             OpenGlNativeMethods.glVertex3f(v.X, v.Y, v.Z);
@@ -1653,7 +1653,7 @@ namespace TeldeVo.Widgets
                     }
                     else
                     {
-                        OpenGlNativeMethods.glBegin(3); // line strip
+                        OpenGlNativeMethods.glBegin(OpenGlNativeMethods.GL_LINE_STRIP);
                         foreach (Vector v in _polyline)
                         {
                             OpenGlNativeMethods.glVertex3f(v.X, v.Y, v.Z);
@@ -1667,7 +1667,7 @@ namespace TeldeVo.Widgets
             // Vertices are also drawn as points at _vertexSize so that they can be seen and aimed
             // at for editing.
             OpenGlNativeMethods.glPointSize(_vertexSize);
-            OpenGlNativeMethods.glBegin(0); // points
+            OpenGlNativeMethods.glBegin(OpenGlNativeMethods.GL_POINTS);
             foreach (Vector v in _polyline)
             {
                 OpenGlNativeMethods.glVertex3f(v.X, v.Y, v.Z);
