@@ -518,42 +518,42 @@ namespace TeldeVo.Widgets
 						newPosition = _positionOfClipsAtAxis[_pickedID] + _originalCenter.X + _lastMoveAlongAxis[_pickedID] + _thisMoveAlongAxis[_pickedID];
 						if( newPosition >= _box.MaximumX)
 						{
-							_thisMoveAlongAxis[_pickedID] = (float)(_box.MaximumX - (_positionOfClipsAtAxis[_pickedID] + _originalCenter.X + _lastMoveAlongAxis[_pickedID]));
+							_thisMoveAlongAxis[_pickedID] = _box.MaximumX - (_positionOfClipsAtAxis[_pickedID] + _originalCenter.X + _lastMoveAlongAxis[_pickedID]);
 						}
 						break;
 				    case 1:
 						newPosition = _positionOfClipsAtAxis[_pickedID] + _originalCenter.X + _lastMoveAlongAxis[_pickedID] + _thisMoveAlongAxis[_pickedID];
 						if( newPosition <= _box.MinimumX)
 						{
-							_thisMoveAlongAxis[_pickedID] = (float)(_box.MinimumX - (_positionOfClipsAtAxis[_pickedID] + _originalCenter.X + _lastMoveAlongAxis[_pickedID]));
+							_thisMoveAlongAxis[_pickedID] = _box.MinimumX - (_positionOfClipsAtAxis[_pickedID] + _originalCenter.X + _lastMoveAlongAxis[_pickedID]);
 						}
 						break;
 				    case 2:
 						newPosition = _positionOfClipsAtAxis[_pickedID] + _originalCenter.Y + _lastMoveAlongAxis[_pickedID] + _thisMoveAlongAxis[_pickedID];
 						if( newPosition >= _box.MaximumY)
 						{
-							_thisMoveAlongAxis[_pickedID] = (float)(_box.MaximumY - (_positionOfClipsAtAxis[_pickedID] + _originalCenter.Y + _lastMoveAlongAxis[_pickedID]));
+							_thisMoveAlongAxis[_pickedID] = _box.MaximumY - (_positionOfClipsAtAxis[_pickedID] + _originalCenter.Y + _lastMoveAlongAxis[_pickedID]);
 						}
 						break;
 				    case 3:
 						newPosition = _positionOfClipsAtAxis[_pickedID] + _originalCenter.Y + _lastMoveAlongAxis[_pickedID] + _thisMoveAlongAxis[_pickedID];
 						if( newPosition <= _box.MinimumY)
 						{
-							_thisMoveAlongAxis[_pickedID] = (float)(_box.MinimumY - (_positionOfClipsAtAxis[_pickedID] + _originalCenter.Y + _lastMoveAlongAxis[_pickedID]));
+							_thisMoveAlongAxis[_pickedID] = _box.MinimumY - (_positionOfClipsAtAxis[_pickedID] + _originalCenter.Y + _lastMoveAlongAxis[_pickedID]);
 						}
 						break;
 				    case 4:
 						newPosition = _positionOfClipsAtAxis[_pickedID] + _originalCenter.Z + _lastMoveAlongAxis[_pickedID] + _thisMoveAlongAxis[_pickedID];
 						if( newPosition >= _box.MaximumZ)
 						{
-							_thisMoveAlongAxis[_pickedID] = (float)(_box.MaximumZ - (_positionOfClipsAtAxis[_pickedID] + _originalCenter.Z + _lastMoveAlongAxis[_pickedID]));
+							_thisMoveAlongAxis[_pickedID] = _box.MaximumZ - (_positionOfClipsAtAxis[_pickedID] + _originalCenter.Z + _lastMoveAlongAxis[_pickedID]);
 						}
 						break;
 				    case 5:
 						newPosition = _positionOfClipsAtAxis[_pickedID] + _originalCenter.Z + _lastMoveAlongAxis[_pickedID] + _thisMoveAlongAxis[_pickedID];
 						if( newPosition <= _box.MinimumZ)
 						{
-							_thisMoveAlongAxis[_pickedID] = (float)(_box.MinimumZ - (_positionOfClipsAtAxis[_pickedID] + _originalCenter.Z + _lastMoveAlongAxis[_pickedID]));
+							_thisMoveAlongAxis[_pickedID] = _box.MinimumZ - (_positionOfClipsAtAxis[_pickedID] + _originalCenter.Z + _lastMoveAlongAxis[_pickedID]);
 						}
 						break;
 				    default:
@@ -1215,7 +1215,7 @@ namespace TeldeVo.Widgets
 				    if( nn.Z < 0)
 				    {
 					    OpenGlNativeMethods.glEnable(OpenGlNativeMethods.GL_LINE_STIPPLE);
-                        OpenGlNativeMethods.glLineWidth((float)_attLine.Width);
+                        OpenGlNativeMethods.glLineWidth(_attLine.Width);
 
                         OpenGlNativeMethods.glLineStipple(_attLine.Factor, _attLine.Pattern);
 
@@ -1814,11 +1814,11 @@ namespace TeldeVo.Widgets
 
             for (int ii = 0; ii < 6; ii++)
             {
-                _positionOfClipsAtAxis[ii] = (float)br.ReadSingle();
+                _positionOfClipsAtAxis[ii] = br.ReadSingle();
             }
             for (int ii = 0; ii < 6; ii++)
             {
-                _thisMoveAlongAxis[ii] = (float)br.ReadSingle();
+                _thisMoveAlongAxis[ii] = br.ReadSingle();
             }
 
             _action = (actionType)br.ReadInt32();
