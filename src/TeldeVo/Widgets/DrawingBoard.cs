@@ -402,8 +402,7 @@ namespace TeldeVo.Widgets
                 {
                     // Entity 4 is the minimum-Z face. With no button held, the point under the
                     // cursor becomes the rubber-band end of the polyline being drawn.
-                    Vector v = base.GetLocalSurfaceIntersection( a_vpc, new Point( a_evt.X, a_evt.Y ), 4 );
-                    _trackpoint = v;
+                    _trackpoint = base.GetLocalSurfaceIntersection( a_vpc, new Point( a_evt.X, a_evt.Y ), 4 );
                 }
             }
 
@@ -729,9 +728,7 @@ namespace TeldeVo.Widgets
 				// Make a sphere centered at centroid of this box
 				Vector newCenter = _box.Centroid();
 
-				float rr = _box.MaxSize() ;
-
-				SphereWithTexture s = new SphereWithTexture( newCenter, rr );
+				SphereWithTexture s = new SphereWithTexture( newCenter, _box.MaxSize() );
 
 				Vector lastCoord = base.GetLocalSurfaceIntersection( a_vpc, 
 						 new Point( (int)_startPoint[0], (int)_startPoint[1] ), 
@@ -1207,8 +1204,7 @@ namespace TeldeVo.Widgets
 			    {
 				    Vector nn = GetGlobalNormal(a_vpc, (_entities[index] as Polygon).Normal);
 
-                    Color color = _attLine.Color;
-                    OpenGlNativeMethods.glColor3ub(color.R, _attLine.Color.G, _attLine.Color.B);         
+                    OpenGlNativeMethods.glColor3ub(_attLine.Color.R, _attLine.Color.G, _attLine.Color.B);         
 
 				    // An axis whose face normal points away from the viewer (global z < 0) is
 				    // drawn dashed. The other axes are drawn solid.
@@ -1430,8 +1426,7 @@ namespace TeldeVo.Widgets
             // The inverse of the local transform maps the global axis into local space.
             // Subtracting the image of the origin removes the translation, leaving a direction,
             // which is then normalised.
-            float[] mm = base.GetLocalTransFormation();
-            float[] mat = MatrixMath.Invert(mm);
+            float[] mat = MatrixMath.Invert(base.GetLocalTransFormation());
 
             Vector newV = MatrixMath.Multiply(mat, axis);
             Vector zeroV = MatrixMath.Multiply(mat, new Vector(0, 0, 0));
@@ -1778,14 +1773,12 @@ namespace TeldeVo.Widgets
             // in exactly this order.
             foreach (double d in _positionOfClipsAtAxis)
             {
-                float v = (float)d;
-                bw.Write(v);
+                bw.Write((float)d);
             }
 
             foreach (double d in _thisMoveAlongAxis)
             {
-                float v = (float)d;
-                bw.Write(v);
+                bw.Write((float)d);
             }
 
             bw.Write((int)_action);
@@ -1796,8 +1789,7 @@ namespace TeldeVo.Widgets
             _attAxis.Save(bw);
 
             // The count is written first so that Restore knows how many vectors to read.
-            int size = _polyline.Count;
-            bw.Write(size);
+            bw.Write(_polyline.Count);
             foreach (Vector v in _polyline)
             {
                 v.Save(bw);
