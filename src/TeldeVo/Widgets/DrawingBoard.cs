@@ -266,9 +266,9 @@ namespace TeldeVo.Widgets
                 case actionType.DrawPolyline:
                     if(a_evt.Button==MouseButtons.Left)
                     {    
-                        Vector vector = base.GetLocalSurfaceIntersection(a_vpc, new Point(a_evt.X, a_evt.Y), _pickedID);
-                        if(vector.IsValid())
-                            _polyline.Add(vector);
+                        Vector v = base.GetLocalSurfaceIntersection(a_vpc, new Point(a_evt.X, a_evt.Y), _pickedID);
+                        if(v.IsValid())
+                            _polyline.Add(v);
                     }
                     break;
 
@@ -819,8 +819,8 @@ namespace TeldeVo.Widgets
 				// The cross product dotted with the face normal is positive for a turn one way
 				// round the normal and negative for the other. That sign becomes the sign of the
 				// angle.
-				float dd = (moveVector1 & moveVector2) | normal;
-				if (dd > 0)
+				float sign = (moveVector1 & moveVector2) | normal;
+				if (sign > 0)
 				{
 					angle = Math.Abs(angle);
 				}
@@ -860,21 +860,20 @@ namespace TeldeVo.Widgets
 				Vector moveVector2 = currCoord - localCenter;
 
 				// Now start calculating angle
-				double angle1 = Vector.AngleBetweenTwoVectors( moveVector2, moveVector1 )*180.0/Math.PI ;
+				double angle = Vector.AngleBetweenTwoVectors( moveVector2, moveVector1 )*180.0/Math.PI ;
 
-				// Despite its name, this value is the same signed cross-product test, not a
-				// cosine.
-				float cosAngle = (moveVector1 & moveVector2) | normal;
-				if(cosAngle>0)
+				// The same signed cross-product test as for X gives the sign of the angle.
+				float sign = (moveVector1 & moveVector2) | normal;
+				if(sign>0)
 				{
-					angle1 = Math.Abs(angle1);
+					angle = Math.Abs(angle);
 				}
 				else
 				{
-					angle1 = -Math.Abs(angle1);
+					angle = -Math.Abs(angle);
 				}
 
-				_pRotate.Rotate( (float)angle1, (_entities[2] as Polygon).Normal );	
+				_pRotate.Rotate( (float)angle, (_entities[2] as Polygon).Normal );	
 				
 				Array.Copy( _endPoint, _startPoint, 2 );
 			}
@@ -902,8 +901,8 @@ namespace TeldeVo.Widgets
 				
 				Vector normal = (_entities[4] as Polygon).Normal;
 
-				float xx = (fromCenterToLast & fromCenterToCurr) | normal;
-				if(xx > 0)
+				float sign = (fromCenterToLast & fromCenterToCurr) | normal;
+				if(sign > 0)
 				{
 					angle = Math.Abs(angle);
 				}
