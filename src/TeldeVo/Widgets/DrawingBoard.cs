@@ -1192,7 +1192,7 @@ namespace TeldeVo.Widgets
 			float avp = Math.Min( a_vpc.Viewport.Width, a_vpc.Viewport.Height);
 			SizeF csiz = new SizeF( avp, avp );
 			// The label font is scaled against a square the size of the shorter viewport side.
-			TextEntity txtt = new TextEntity(new Font( FontFamily.GenericSerif,12,FontStyle.Regular),Color.Black, ResourceHolder.GetFunctionLetter(1) );
+			TextEntity label = new TextEntity(new Font( FontFamily.GenericSerif,12,FontStyle.Regular),Color.Black, ResourceHolder.GetFunctionLetter(1) );
 
             if (_showAxis)
             {
@@ -1201,13 +1201,13 @@ namespace TeldeVo.Widgets
 			    int index = 0;
 			    foreach( Line l in _axisLines )
 			    {
-				    Vector nn = GetGlobalNormal(a_vpc, (_entities[index] as Polygon).Normal);
+				    Vector normal = GetGlobalNormal(a_vpc, (_entities[index] as Polygon).Normal);
 
                     OpenGlNativeMethods.glColor3ub(_attLine.Color.R, _attLine.Color.G, _attLine.Color.B);         
 
 				    // An axis whose face normal points away from the viewer (global z < 0) is
 				    // drawn dashed. The other axes are drawn solid.
-				    if( nn.Z < 0)
+				    if( normal.Z < 0)
 				    {
 					    OpenGlNativeMethods.glEnable(OpenGlNativeMethods.GL_LINE_STIPPLE);
                         OpenGlNativeMethods.glLineWidth(_attLine.Width);
@@ -1226,24 +1226,24 @@ namespace TeldeVo.Widgets
 			    }
                 a_vpc.DrawText(_axisLines[0].Vertices[1],
                    ResourceHolder.GetFunctionLetter(4),
-                   txtt.GetFont(csiz), true /*facing*/);
+                   label.GetFont(csiz), true /*facing*/);
                 a_vpc.DrawText(_axisLines[1].Vertices[1],
                    ResourceHolder.GetFunctionLetter(9),
-                   txtt.GetFont(csiz), true /*facing*/);
+                   label.GetFont(csiz), true /*facing*/);
                 a_vpc.DrawText(_axisLines[2].Vertices[1],
                    ResourceHolder.GetFunctionLetter(14),
-                   txtt.GetFont(csiz), true /*facing*/);
+                   label.GetFont(csiz), true /*facing*/);
                 a_vpc.DrawText(_axisLines[3].Vertices[1],
                    ResourceHolder.GetFunctionLetter(19),
-                   txtt.GetFont(csiz), true /*facing*/);
+                   label.GetFont(csiz), true /*facing*/);
                 a_vpc.DrawText(_axisLines[4].Vertices[1],
                    ResourceHolder.GetFunctionLetter(24),
-                   txtt.GetFont(csiz), true /*facing*/);
+                   label.GetFont(csiz), true /*facing*/);
                 a_vpc.DrawText(_axisLines[5].Vertices[1],
                    ResourceHolder.GetFunctionLetter(29),
-                   txtt.GetFont(csiz), true /*facing*/);
+                   label.GetFont(csiz), true /*facing*/);
             } // End of _showAxis
-            txtt.Font.Dispose();
+            label.Font.Dispose();
 
             if(_showTrackLine)
             {
@@ -1320,7 +1320,7 @@ namespace TeldeVo.Widgets
         protected int SelectPlane(MouseEventArgs e, ViewerControl viewer)
         {
             Vector pt = new Vector(), cent = new Vector();
-            float dist, temp = float.PositiveInfinity;
+            float dist, minDist = float.PositiveInfinity;
             int selectID = -1;
 
             // X
@@ -1329,9 +1329,9 @@ namespace TeldeVo.Widgets
             pt.Z = (_box.MinimumZ + _box.MaximumZ) / 2;
             cent = ProjectToWindow(viewer, pt);
             dist = (float)Math.Sqrt((e.X - cent.X) * (e.X - cent.X) + (e.Y - cent.Y) * (e.Y - cent.Y));
-            if (dist < temp)
+            if (dist < minDist)
             {
-                temp = dist;
+                minDist = dist;
                 selectID = 0;
             }
 
@@ -1340,9 +1340,9 @@ namespace TeldeVo.Widgets
             pt.Z = (_box.MinimumZ + _box.MaximumZ) / 2;
             cent = ProjectToWindow(viewer, pt);
             dist = (float)Math.Sqrt((e.X - cent.X) * (e.X - cent.X) + (e.Y - cent.Y) * (e.Y - cent.Y));
-            if (dist < temp)
+            if (dist < minDist)
             {
-                temp = dist;
+                minDist = dist;
                 selectID = 1;
             }
 
@@ -1352,9 +1352,9 @@ namespace TeldeVo.Widgets
             pt.Z = (_box.MinimumZ + _box.MaximumZ) / 2;
             cent = ProjectToWindow(viewer, pt);
             dist = (float)Math.Sqrt((e.X - cent.X) * (e.X - cent.X) + (e.Y - cent.Y) * (e.Y - cent.Y));
-            if (dist < temp)
+            if (dist < minDist)
             {
-                temp = dist;
+                minDist = dist;
                 selectID = 2;
             }
 
@@ -1363,9 +1363,9 @@ namespace TeldeVo.Widgets
             pt.Z = (_box.MinimumZ + _box.MaximumZ) / 2;
             cent = ProjectToWindow(viewer, pt);
             dist = (float)Math.Sqrt((e.X - cent.X) * (e.X - cent.X) + (e.Y - cent.Y) * (e.Y - cent.Y));
-            if (dist < temp)
+            if (dist < minDist)
             {
-                temp = dist;
+                minDist = dist;
                 selectID = 3;
             }
 
@@ -1375,9 +1375,9 @@ namespace TeldeVo.Widgets
             pt.Z = _box.MinimumZ;
             cent = ProjectToWindow(viewer, pt);
             dist = (float)Math.Sqrt((e.X - cent.X) * (e.X - cent.X) + (e.Y - cent.Y) * (e.Y - cent.Y));
-            if (dist < temp)
+            if (dist < minDist)
             {
-                temp = dist;
+                minDist = dist;
                 selectID = 4;
             }
 
@@ -1386,9 +1386,9 @@ namespace TeldeVo.Widgets
             pt.Z = _box.MaximumZ;
             cent = ProjectToWindow(viewer, pt);
             dist = (float)Math.Sqrt((e.X - cent.X) * (e.X - cent.X) + (e.Y - cent.Y) * (e.Y - cent.Y));
-            if (dist < temp)
+            if (dist < minDist)
             {
-                temp = dist;
+                minDist = dist;
                 selectID = 5;
             }
 
@@ -1742,11 +1742,11 @@ namespace TeldeVo.Widgets
             _showTrackLine = dd.ShowTrackLine;
             _attLine = dd.TrackLineProperty.Clone() as LineAttribute;
             _attAxis = dd.AxisProperty.Clone() as LineAttribute;
-            Vector[] vvs = dd.GetDrawnLocalVertices();
-            if (vvs != null)
+            Vector[] vertices = dd.GetDrawnLocalVertices();
+            if (vertices != null)
             {
-                foreach (Vector v1 in vvs)
-                    _polyline.Add(v1);
+                foreach (Vector v in vertices)
+                    _polyline.Add(v);
             }
             _polylineClosed = dd.PolylineClosed;
 
