@@ -784,9 +784,9 @@ namespace TeldeVo.Widgets
                 // Angle
                 double angle = TeldeVo.Geometry.Vector.AngleBetweenTwoVectors(vEnd, vStart) * 180 / Math.PI;
                 // Direction
-                float flag = (vStart & vEnd) | vPlaneNormal;
+                float direction = (vStart & vEnd) | vPlaneNormal;
 
-                if (flag > 0)
+                if (direction > 0)
                     angle = Math.Abs(angle);
                 else
                     angle = -Math.Abs(angle);
@@ -826,9 +826,9 @@ namespace TeldeVo.Widgets
                 // Angle
                 double angle = TeldeVo.Geometry.Vector.AngleBetweenTwoVectors(vEnd, vStart) * 180 / Math.PI;
                 // Direction
-                float flag = (vStart & vEnd) | vPlaneNormal;
+                float direction = (vStart & vEnd) | vPlaneNormal;
 
-                if (flag > 0)
+                if (direction > 0)
                     angle = Math.Abs(angle);
                 else
                     angle = -Math.Abs(angle);
@@ -868,8 +868,8 @@ namespace TeldeVo.Widgets
                 // Angle
                 double angle = TeldeVo.Geometry.Vector.AngleBetweenTwoVectors(vEnd, vStart) * 180 / Math.PI;
                 // Direction
-                float flag = (vStart & vEnd) | vPlaneNormal;
-                if (flag > 0)
+                float direction = (vStart & vEnd) | vPlaneNormal;
+                if (direction > 0)
                     angle = Math.Abs(angle);
                 else
                     angle = -Math.Abs(angle);
@@ -1138,8 +1138,8 @@ namespace TeldeVo.Widgets
             ApplyTransform();
             if (_showAxis)
             {
-                RectangleF aryRect = viewer.Viewport;
-                float totalSize = Math.Min(aryRect.Width, viewer.Viewport.Height);
+                RectangleF viewport = viewer.Viewport;
+                float totalSize = Math.Min(viewport.Width, viewer.Viewport.Height);
                 SizeF textSize = new SizeF(totalSize, totalSize);
                 TeldeVo.Entities.TextEntity textEntityOfLabel =
                     new TeldeVo.Entities.TextEntity(new Font(FontFamily.GenericSerif, (float)12,
@@ -1277,10 +1277,10 @@ namespace TeldeVo.Widgets
             pVC.Y = (_box.MinimumY + _box.MaximumY) / 2.0f;
             pVC.Z = (_box.MinimumZ + _box.MaximumZ) / 2.0f;
             pVD = ProjectToWindow(viewer, pVC);
-            float _pDis = (float)Math.Sqrt((e.X - pVD.X) * (e.X - pVD.X) + (e.Y - pVD.Y) * (e.Y - pVD.Y));
-            if (_pDis < dis)
+            float pDis = (float)Math.Sqrt((e.X - pVD.X) * (e.X - pVD.X) + (e.Y - pVD.Y) * (e.Y - pVD.Y));
+            if (pDis < dis)
             {
-                dis = _pDis;
+                dis = pDis;
                 planeID = 0;
             }
 
@@ -1289,10 +1289,10 @@ namespace TeldeVo.Widgets
             pVC.Y = (_box.MinimumY + _box.MaximumY) / 2.0f;
             pVC.Z = (_box.MinimumZ + _box.MaximumZ) / 2.0f;
             pVD = ProjectToWindow(viewer, pVC);
-            _pDis = (float)Math.Sqrt((e.X - pVD.X) * (e.X - pVD.X) + (e.Y - pVD.Y) * (e.Y - pVD.Y));
-            if (_pDis < dis)
+            pDis = (float)Math.Sqrt((e.X - pVD.X) * (e.X - pVD.X) + (e.Y - pVD.Y) * (e.Y - pVD.Y));
+            if (pDis < dis)
             {
-                dis = _pDis;
+                dis = pDis;
                 planeID = 1;
             }
 
@@ -1301,10 +1301,10 @@ namespace TeldeVo.Widgets
             pVC.Y = _box.MinimumY;
             pVC.Z = (_box.MinimumZ + _box.MaximumZ) / 2.0f;
             pVD = ProjectToWindow(viewer, pVC);
-            _pDis = (float)Math.Sqrt((e.X - pVD.X) * (e.X - pVD.X) + (e.Y - pVD.Y) * (e.Y - pVD.Y));
-            if (_pDis < dis)
+            pDis = (float)Math.Sqrt((e.X - pVD.X) * (e.X - pVD.X) + (e.Y - pVD.Y) * (e.Y - pVD.Y));
+            if (pDis < dis)
             {
-                dis = _pDis;
+                dis = pDis;
                 planeID = 2;
             }
 
@@ -1313,10 +1313,10 @@ namespace TeldeVo.Widgets
             pVC.Y = _box.MaximumY;
             pVC.Z = (_box.MinimumZ + _box.MaximumZ) / 2.0f;
             pVD = ProjectToWindow(viewer, pVC);
-            _pDis = (float)Math.Sqrt((e.X - pVD.X) * (e.X - pVD.X) + (e.Y - pVD.Y) * (e.Y - pVD.Y));
-            if (_pDis < dis)
+            pDis = (float)Math.Sqrt((e.X - pVD.X) * (e.X - pVD.X) + (e.Y - pVD.Y) * (e.Y - pVD.Y));
+            if (pDis < dis)
             {
-                dis = _pDis;
+                dis = pDis;
                 planeID = 3;
             }
 
@@ -1325,10 +1325,10 @@ namespace TeldeVo.Widgets
             pVC.Y = (_box.MinimumY + _box.MaximumY) / 2.0f;
             pVC.Z = _box.MinimumZ;
             pVD = ProjectToWindow(viewer, pVC);
-            _pDis = (float)Math.Sqrt((e.X - pVD.X) * (e.X - pVD.X) + (e.Y - pVD.Y) * (e.Y - pVD.Y));
-            if (_pDis < dis)
+            pDis = (float)Math.Sqrt((e.X - pVD.X) * (e.X - pVD.X) + (e.Y - pVD.Y) * (e.Y - pVD.Y));
+            if (pDis < dis)
             {
-                dis = _pDis;
+                dis = pDis;
                 planeID = 4;
             }
 
@@ -1337,10 +1337,10 @@ namespace TeldeVo.Widgets
             pVC.Y = (_box.MinimumY + _box.MaximumY) / 2.0f;
             pVC.Z = _box.MaximumZ;
             pVD = ProjectToWindow(viewer, pVC);
-            _pDis = (float)Math.Sqrt((e.X - pVD.X) * (e.X - pVD.X) + (e.Y - pVD.Y) * (e.Y - pVD.Y));
-            if (_pDis < dis)
+            pDis = (float)Math.Sqrt((e.X - pVD.X) * (e.X - pVD.X) + (e.Y - pVD.Y) * (e.Y - pVD.Y));
+            if (pDis < dis)
             {
-                dis = _pDis;
+                dis = pDis;
                 planeID = 5;
             }
             return planeID;
