@@ -1142,7 +1142,7 @@ namespace TeldeVo.Widgets
                 float totalSize = Math.Min(viewport.Width, viewer.Viewport.Height);
                 SizeF textSize = new SizeF(totalSize, totalSize);
                 TeldeVo.Entities.TextEntity textEntityOfLabel =
-                    new TeldeVo.Entities.TextEntity(new Font(FontFamily.GenericSerif, (float)12,
+                    new TeldeVo.Entities.TextEntity(new Font(FontFamily.GenericSerif, 12,
                     FontStyle.Regular), Color.Black, ResourceHolder.GetString(1));
                
                 int i = 0;
@@ -1161,7 +1161,7 @@ namespace TeldeVo.Widgets
                         if (vPolygonNormalToView.Z < 0)
                         {
                             OpenGlNativeMethods.glEnable(GL_LINE_STIPPLE);
-                            OpenGlNativeMethods.glLineWidth((float)_attAxis.Width);
+                            OpenGlNativeMethods.glLineWidth(_attAxis.Width);
                             OpenGlNativeMethods.glLineStipple(_attAxis.Factor, _attAxis.Pattern);
                             pLine.Draw(viewer);
                             OpenGlNativeMethods.glDisable(GL_LINE_STIPPLE);
@@ -1681,12 +1681,12 @@ namespace TeldeVo.Widgets
             float tValue;
             foreach (float a in _positionOfClipsAtAxis)
             {
-                tValue = (float)a;
+                tValue = a;
                 bw.Write(tValue);
             }
             foreach (float b in _thisMoveAlongAxis)
             {
-                tValue = (float)b;
+                tValue = b;
                 bw.Write(tValue);
             }
             bw.Write((int)_action);
