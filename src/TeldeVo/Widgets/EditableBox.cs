@@ -1152,8 +1152,7 @@ namespace TeldeVo.Widgets
                     // lines and faces must stay in the same order.
                     TeldeVo.Geometry.Vector vPolygonNormalToView = GetGlobalNormal(viewer, ((TeldeVo.Entities.Polygon)_entities[i]).Normal);
                     
-                    Color clr = _attAxis.Color;
-                    OpenGlNativeMethods.glColor3ub(clr.R, _attAxis.Color.G, _attAxis.Color.B);
+                    OpenGlNativeMethods.glColor3ub(_attAxis.Color.R, _attAxis.Color.G, _attAxis.Color.B);
                     
                         // An axis whose face turns away from the viewer (view Z < 0) is drawn
                         // stippled. The stipple is switched off again so that later lines stay
@@ -1678,16 +1677,13 @@ namespace TeldeVo.Widgets
             // The field order here must match Restore: six float offsets, six float moves, an int
             // action, three bools, then the track and axis attributes.
             base.Save(bw);
-            float tValue;
             foreach (float a in _positionOfClipsAtAxis)
             {
-                tValue = a;
-                bw.Write(tValue);
+                bw.Write(a);
             }
             foreach (float b in _thisMoveAlongAxis)
             {
-                tValue = b;
-                bw.Write(tValue);
+                bw.Write(b);
             }
             bw.Write((int)_action);
             bw.Write(_showAxis);
