@@ -26,8 +26,8 @@ namespace TeldeVo.Widgets
         private const int GL_MODELVIEW = 5888;
         private const int GL_PROJECTION = 5889;
 
-        private static float xo;
-        private float _xo;
+        private static float _depthOffsetCounter;
+        private float _depthOffset;
         protected RectangleF _extent;
         protected actionType _action;
         protected int _marksize;
@@ -49,8 +49,8 @@ namespace TeldeVo.Widgets
             // This counter is static, so every new widget pushes it 0.01 further. Each widget keeps
             // its value, and Draw uses that to give each widget a slightly different depth, which
             // keeps overlapping panels from fighting in the depth buffer. The third widget gets 0.03.
-            xo += 0.01f;
-            this._xo = xo;
+            _depthOffsetCounter += 0.01f;
+            this._depthOffset = _depthOffsetCounter;
             this._action = actionType.None;
             this._extent = new RectangleF();
             // The default ratio places the widget a quarter of the view in size, at the left,
@@ -99,7 +99,7 @@ namespace TeldeVo.Widgets
                 OpenGlNativeMethods.glDisable(GL_LIGHTING);
                 // The layer sits just beyond the near ortho plane, offset by this widget's share
                 // of the static counter. The outline and the handles are both drawn at this depth.
-                this._layer = -viewer.ZNearOrtho - this._xo;
+                this._layer = -viewer.ZNearOrtho - this._depthOffset;
                 float lastWidth = this._outline.LastWidth;
                 float halfWidth = lastWidth * 0.5f;
                 float left = this._extent.X;
@@ -118,7 +118,7 @@ namespace TeldeVo.Widgets
                     OpenGlNativeMethods.glViewport(0, 0, viewer.Width, viewer.Height);
                     // The silver backing quad uses the positive near value plus the counter, while
                     // the handles use Layer, which is the negated form.
-                    float zNearOrtho = viewer.ZNearOrtho + this._xo;
+                    float backingDepth = viewer.ZNearOrtho + this._depthOffset;
                     OpenGlNativeMethods.glMatrixMode(GL_PROJECTION);
                     OpenGlNativeMethods.glLoadIdentity();
                     OpenGlNativeMethods.glOrtho(0.0, (double) viewer.Width, 0.0, (double) viewer.Height, (double) viewer.ZNearOrtho, (double) viewer.ZFarOrtho);
@@ -133,10 +133,10 @@ namespace TeldeVo.Widgets
                     Color silver = Color.Silver;
                     OpenGlNativeMethods.glColor3ub(silver.R, Color.Silver.G, Color.Silver.B);
                     OpenGlNativeMethods.glBegin(GL_QUADS);
-                    OpenGlNativeMethods.glVertex3f(left, bottom, zNearOrtho);
-                    OpenGlNativeMethods.glVertex3f(right, bottom, zNearOrtho);
-                    OpenGlNativeMethods.glVertex3f(right, top, zNearOrtho);
-                    OpenGlNativeMethods.glVertex3f(left, top, zNearOrtho);
+                    OpenGlNativeMethods.glVertex3f(left, bottom, backingDepth);
+                    OpenGlNativeMethods.glVertex3f(right, bottom, backingDepth);
+                    OpenGlNativeMethods.glVertex3f(right, top, backingDepth);
+                    OpenGlNativeMethods.glVertex3f(left, top, backingDepth);
                     OpenGlNativeMethods.glEnd();
                     // Each handle is a square box drawn as four separate GL_LINES segments, eight
                     // vertices in all, centred on the mark point. Its side is twice _marksize, so
