@@ -121,7 +121,7 @@ namespace TeldeVo.Widgets
                     float backingDepth = viewer.ZNearOrtho + this._depthOffset;
                     OpenGlNativeMethods.glMatrixMode(GL_PROJECTION);
                     OpenGlNativeMethods.glLoadIdentity();
-                    OpenGlNativeMethods.glOrtho(0.0, (double) viewer.Width, 0.0, (double) viewer.Height, (double) viewer.ZNearOrtho, (double) viewer.ZFarOrtho);
+                    OpenGlNativeMethods.glOrtho(0.0, viewer.Width, 0.0, viewer.Height, viewer.ZNearOrtho, viewer.ZFarOrtho);
                     OpenGlNativeMethods.glMatrixMode(GL_MODELVIEW);
                     OpenGlNativeMethods.glLoadIdentity();
                     lastWidth = this._outline.LastWidth;
@@ -323,7 +323,7 @@ namespace TeldeVo.Widgets
             OpenGlNativeMethods.glGetIntegerv(GL_VIEWPORT, viewport);
             OpenGlNativeMethods.glMatrixMode(GL_PROJECTION);
             OpenGlNativeMethods.glLoadIdentity();
-            OpenGlNativeMethods.glOrtho(0.0, (double) viewport[2], 0.0, (double) viewport[3], (double) viewer.ZNearOrtho, (double) viewer.ZFarOrtho);
+            OpenGlNativeMethods.glOrtho(0.0, viewport[2], 0.0, viewport[3], viewer.ZNearOrtho, viewer.ZFarOrtho);
             OpenGlNativeMethods.glMatrixMode(GL_MODELVIEW);
             OpenGlNativeMethods.glLoadIdentity();
         }
@@ -582,10 +582,10 @@ namespace TeldeVo.Widgets
                         // The ratios are recomputed after every drag, so a later Resize keeps the
                         // widget in the same proportional place. For example, X = 200 on an 800 px
                         // viewer stores 0.25.
-                        this._sizeRatio.X = this._extent.X / ((float) viewer.Width);
-                        this._sizeRatio.Y = this._extent.Y / ((float) viewer.Height);
-                        this._sizeRatio.Width = this._extent.Width / ((float) viewer.Width);
-                        this._sizeRatio.Height = this._extent.Height / ((float) viewer.Height);
+                        this._sizeRatio.X = this._extent.X / viewer.Width;
+                        this._sizeRatio.Y = this._extent.Y / viewer.Height;
+                        this._sizeRatio.Width = this._extent.Width / viewer.Width;
+                        this._sizeRatio.Height = this._extent.Height / viewer.Height;
                         break;
 
                     // With no button held, this only classifies the hover position. It sets the
@@ -773,16 +773,16 @@ namespace TeldeVo.Widgets
             // ratios. Either way the flag is reset to true afterwards.
             if (this._calculateExtent)
             {
-                this.Resize((float) viewer.Width, (float) viewer.Height);
+                this.Resize(viewer.Width, viewer.Height);
             }
             else
             {
                 // Origin ratios are capped at 1 - _minRatio, which is 0.95 by default, so at least
                 // a minimum strip of the widget stays inside the view.
-                this._sizeRatio.X = Math.Min((float) (1f - this._minRatio), (float) (this._extent.X / ((float) viewer.Width)));
-                this._sizeRatio.Y = Math.Min((float) (1f - this._minRatio), (float) (this._extent.Y / ((float) viewer.Height)));
-                this._sizeRatio.Width = Math.Min((float) 1f, (float) (this._extent.Width / ((float) viewer.Width)));
-                this._sizeRatio.Height = Math.Min((float) 1f, (float) (this._extent.Height / ((float) viewer.Height)));
+                this._sizeRatio.X = Math.Min(1f - this._minRatio, this._extent.X / viewer.Width);
+                this._sizeRatio.Y = Math.Min(1f - this._minRatio, this._extent.Y / viewer.Height);
+                this._sizeRatio.Width = Math.Min(1f, this._extent.Width / viewer.Width);
+                this._sizeRatio.Height = Math.Min(1f, this._extent.Height / viewer.Height);
                 // If the width would run past the right edge, both the ratio and the pixel width
                 // are cut so that X plus width is exactly 1. For example, with X at 0.9 and width
                 // at 0.3, the width becomes 0.1.
@@ -872,10 +872,10 @@ namespace TeldeVo.Widgets
             {
                 // The origin is capped at 1 - _minRatio and the size at 1. Values are not checked
                 // against zero or against each other here; Resize trims any overflow later.
-                this._sizeRatio.X = Math.Min((float) (1f - this._minRatio), value.X);
-                this._sizeRatio.Y = Math.Min((float) (1f - this._minRatio), value.Y);
-                this._sizeRatio.Width = Math.Min((float) 1f, value.Width);
-                this._sizeRatio.Height = Math.Min((float) 1f, value.Height);
+                this._sizeRatio.X = Math.Min(1f - this._minRatio, value.X);
+                this._sizeRatio.Y = Math.Min(1f - this._minRatio, value.Y);
+                this._sizeRatio.Width = Math.Min(1f, value.Width);
+                this._sizeRatio.Height = Math.Min(1f, value.Height);
                 // After this setter the next Update rebuilds the pixels from the ratio.
                 this._calculateExtent = true;
                 this.UpdateRequired = true;
@@ -966,7 +966,7 @@ namespace TeldeVo.Widgets
             get
             {
                 // The height is stored as a float but read back truncated to a whole pixel.
-                return (float) ((int) this._extent.Height);
+                return (int) this._extent.Height;
             }
             set
             {
