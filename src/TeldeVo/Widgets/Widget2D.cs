@@ -130,8 +130,7 @@ namespace TeldeVo.Widgets
                     bottom = (viewer.Height - this._extent.Height) - this._extent.Y;
                     right = this._extent.Width + left;
                     top = this._extent.Height + bottom;
-                    Color silver = Color.Silver;
-                    OpenGlNativeMethods.glColor3ub(silver.R, Color.Silver.G, Color.Silver.B);
+                    OpenGlNativeMethods.glColor3ub(Color.Silver.R, Color.Silver.G, Color.Silver.B);
                     OpenGlNativeMethods.glBegin(GL_QUADS);
                     OpenGlNativeMethods.glVertex3f(left, bottom, backingDepth);
                     OpenGlNativeMethods.glVertex3f(right, bottom, backingDepth);
