@@ -732,7 +732,7 @@ namespace TeldeVo.Widgets
         {
             // If either size ratio is zero, the extent is left untouched. This keeps a zero-sized
             // ratio from collapsing an extent that was set directly.
-            if (!(this._sizeRatio.Width == 0f || (this._sizeRatio.Height == 0f)))
+            if ((this._sizeRatio.Width != 0f) && (this._sizeRatio.Height != 0f))
             {
                 int newWidth = (int) (width * this._sizeRatio.Width);
                 int newX = (int) (width * this._sizeRatio.X);
