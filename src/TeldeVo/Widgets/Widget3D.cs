@@ -565,9 +565,9 @@ namespace TeldeVo.Widgets
 			// coordinates.
 			this.GetProjectionModelViewMatrix( viewer, out matrixViewport, out matrixModelView, out matrixProjection );
 
-			double temp1, temp2, temp3;
+			double xWin, yWin, zWin;
 
-			int nResult = GluNative.GluProject( pVector.X, pVector.Y, pVector.Z, matrixModelView, matrixProjection, matrixViewport, out temp1, out temp2, out temp3 );
+			int nResult = GluNative.GluProject( pVector.X, pVector.Y, pVector.Z, matrixModelView, matrixProjection, matrixViewport, out xWin, out yWin, out zWin );
 
 			// GluProject returns 0 on failure; the origin is returned then, which cannot be told
 			// apart from a real origin point.
@@ -578,7 +578,7 @@ namespace TeldeVo.Widgets
 
 			// OpenGL puts y = 0 at the bottom; the height subtraction turns it into screen y
 			// counted from the top.
-			return new Vector( (float)temp1, viewer.Viewport.Height-(float)temp2, (float)temp3 );
+			return new Vector( (float)xWin, viewer.Viewport.Height-(float)yWin, (float)zWin );
 		}
 
 		///	<summary>
@@ -589,9 +589,9 @@ namespace TeldeVo.Widgets
 		{
 			// Nothing sets the cube empty so that the first ResizeToInclude sets it to that
 			// vertex.
-			Cube vect;
-			vect = new Cube();
-			vect.Nothing();
+			Cube extent;
+			extent = new Cube();
+			extent.Nothing();
 			
 			float [] matrixL =	this.GetLocalTransFormation();
 			
@@ -599,11 +599,11 @@ namespace TeldeVo.Widgets
 			{
 				foreach( Vector aVertex in ent.Vertices )
 				{
-					vect.ResizeToInclude( MatrixMath.Multiply( matrixL, aVertex ) );
+					extent.ResizeToInclude( MatrixMath.Multiply( matrixL, aVertex ) );
 				}
 			}
 			
-			return vect;
+			return extent;
 		}
 
 
@@ -725,15 +725,15 @@ namespace TeldeVo.Widgets
 			
 			// Builds the same translate, rotate, back-to-centroid product as ApplyTransform; the
 			// two must stay in step.
-			Vector mLeft = this._thisMoveVectorOfCenter + this._originalCenter;
-			float [] matrixTranslation = MatrixMath.TranslationMatrix( mLeft.X, mLeft.Y, mLeft.Z );
+			Vector cVector = this._thisMoveVectorOfCenter + this._originalCenter;
+			float [] matrixTranslation = MatrixMath.TranslationMatrix( cVector.X, cVector.Y, cVector.Z );
 
 					///(3)旋转矩阵
 			float [] matrixRotate = this._pRotate.MatrixOfRotation;
 
 					///(6)中心回归矩阵
-			mLeft = this._box.Centroid();
-			float [] matrixBackCenter = MatrixMath.TranslationMatrix( -mLeft.X, -mLeft.Y, -mLeft.Z ); 
+			cVector = this._box.Centroid();
+			float [] matrixBackCenter = MatrixMath.TranslationMatrix( -cVector.X, -cVector.Y, -cVector.Z ); 
 
 					
 					///---------对关键矩阵相乘
