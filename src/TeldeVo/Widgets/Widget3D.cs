@@ -308,7 +308,7 @@ namespace TeldeVo.Widgets
 					}
 					else
 					{
-						OpenGlNativeMethods.glLineWidth( (float)_attPolygon.EdgeAttribute.Width );
+						OpenGlNativeMethods.glLineWidth( _attPolygon.EdgeAttribute.Width );
 					}
 					
 					ent.Draw( viewer );
@@ -969,7 +969,7 @@ namespace TeldeVo.Widgets
 					       _color.G == value.G && 
 					       _color.B == value.B ) return;
 
-				_color = Color.FromArgb( (int)_color.A, value.R, value.G, value.B );
+				_color = Color.FromArgb( _color.A, value.R, value.G, value.B );
 			}
 		}
 
