@@ -228,8 +228,7 @@ namespace TeldeVo.Widgets
 				// faces for depth.
 				OpenGlNativeMethods.glEnable( GL_POLYGON_OFFSET_FILL );
 				
-				Vector2F offset = _attPolygon.Offset;
-				OpenGlNativeMethods.glPolygonOffset( offset.X, _attPolygon.Offset.Y );
+				OpenGlNativeMethods.glPolygonOffset( _attPolygon.Offset.X, _attPolygon.Offset.Y );
 
 				//draw polygons in current instance
 				foreach( Entity ent in _entities )
