@@ -157,12 +157,12 @@ namespace TeldeVo.Widgets
 				return;
 			}
 			OpenGlNativeMethods.glColor3ub(color.R, color.G, color.B);
-            OpenGlNativeMethods.glPolygonMode(1028, 6914);
-            OpenGlNativeMethods.glDisable(2884);
-            OpenGlNativeMethods.glPolygonMode(1032, 6914);
-            OpenGlNativeMethods.glDisable(32823);
+            OpenGlNativeMethods.glPolygonMode(OpenGlNativeMethods.GL_FRONT, OpenGlNativeMethods.GL_FILL);
+            OpenGlNativeMethods.glDisable(OpenGlNativeMethods.GL_CULL_FACE);
+            OpenGlNativeMethods.glPolygonMode(OpenGlNativeMethods.GL_FRONT_AND_BACK, OpenGlNativeMethods.GL_FILL);
+            OpenGlNativeMethods.glDisable(OpenGlNativeMethods.GL_POLYGON_OFFSET_FILL);
             int num3 = indent + 2;
-			OpenGlNativeMethods.glBegin(9);
+			OpenGlNativeMethods.glBegin(OpenGlNativeMethods.GL_POLYGON);
 			OpenGlNativeMethods.glVertex3f((float)(this.GetIndent() * indent), (float)num, (float)this.Layer);
 			OpenGlNativeMethods.glVertex3f((float)(this.GetIndent() * num3), (float)num, (float)this.Layer);
 			OpenGlNativeMethods.glVertex3f((float)(this.GetIndent() * num3), (float)num2, (float)this.Layer);
@@ -179,7 +179,7 @@ namespace TeldeVo.Widgets
 			this.IncreaseMark(style / 2);
 			Vector vector = new Vector((float)this.GetIndent(), (float)this.GetMark(), 0f);
 			Vector vector2 = new Vector((float)(this._extent.Width - this.GetIndent()), (float)this.GetMark(), 0f);
-			OpenGlNativeMethods.glBegin(1);
+			OpenGlNativeMethods.glBegin(OpenGlNativeMethods.GL_LINES);
 			OpenGlNativeMethods.glVertex3f(vector.X, vector.Y, (float)this.Layer);
 			OpenGlNativeMethods.glVertex3f(vector2.X, vector2.Y, (float)this.Layer);
 			OpenGlNativeMethods.glEnd();
