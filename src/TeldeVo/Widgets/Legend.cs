@@ -146,13 +146,13 @@ namespace TeldeVo.Widgets
 		/// </summary>
 		public void RenderColor(ViewerControl viewer, Color color, string text, int indent)
 		{
-			int num = this.GetMark();
+			int top = this.GetMark();
 			FontMetrics fontMetrics = this.RenderText(viewer, text, indent + 3);
-			num -= fontMetrics.Leading;
-			int num2 = this.GetMark();
+			top -= fontMetrics.Leading;
+			int bottom = this.GetMark();
 			// A negative mark after the text means the entry ran off the widget, so no swatch is
 			// drawn.
-			if (num2 < 0)
+			if (bottom < 0)
 			{
 				return;
 			}
@@ -161,12 +161,12 @@ namespace TeldeVo.Widgets
             OpenGlNativeMethods.glDisable(OpenGlNativeMethods.GL_CULL_FACE);
             OpenGlNativeMethods.glPolygonMode(OpenGlNativeMethods.GL_FRONT_AND_BACK, OpenGlNativeMethods.GL_FILL);
             OpenGlNativeMethods.glDisable(OpenGlNativeMethods.GL_POLYGON_OFFSET_FILL);
-            int num3 = indent + 2;
+            int endIndent = indent + 2;
 			OpenGlNativeMethods.glBegin(OpenGlNativeMethods.GL_POLYGON);
-			OpenGlNativeMethods.glVertex3f((float)(this.GetIndent() * indent), (float)num, (float)this.Layer);
-			OpenGlNativeMethods.glVertex3f((float)(this.GetIndent() * num3), (float)num, (float)this.Layer);
-			OpenGlNativeMethods.glVertex3f((float)(this.GetIndent() * num3), (float)num2, (float)this.Layer);
-			OpenGlNativeMethods.glVertex3f((float)(this.GetIndent() * indent), (float)num2, (float)this.Layer);
+			OpenGlNativeMethods.glVertex3f((float)(this.GetIndent() * indent), (float)top, (float)this.Layer);
+			OpenGlNativeMethods.glVertex3f((float)(this.GetIndent() * endIndent), (float)top, (float)this.Layer);
+			OpenGlNativeMethods.glVertex3f((float)(this.GetIndent() * endIndent), (float)bottom, (float)this.Layer);
+			OpenGlNativeMethods.glVertex3f((float)(this.GetIndent() * indent), (float)bottom, (float)this.Layer);
 			OpenGlNativeMethods.glEnd();
         }
 
@@ -206,14 +206,14 @@ namespace TeldeVo.Widgets
 		{
 			TextEntity textEntity = (TextEntity)this._current.Clone();
 			Font font = textEntity.GetFont(this.GetSize());
-			int num = indent * this.GetIndent();
+			int left = indent * this.GetIndent();
 			FontMetrics fontMetrics = new FontMetrics(font);
 			// Drops the font one point at a time until the text fits the width left after the
 			// indent, but not below one point, so very long text may still overflow.
 			while (true)
 			{
 				SizeF size = this.GetSize();
-				if ((double)(size.Width - (float)num - fontMetrics.SizeOf(text).Width) < 0.0 && (double)font.SizeInPoints > 1.0)
+				if ((double)(size.Width - (float)left - fontMetrics.SizeOf(text).Width) < 0.0 && (double)font.SizeInPoints > 1.0)
 				{
 					Font smaller = new Font(font.FontFamily, font.SizeInPoints - 1f, font.Style);
 					// Only the fonts made here are released; the first one is the text style's own.
@@ -229,13 +229,13 @@ namespace TeldeVo.Widgets
 			}
 			// Visibility is decided from the mark before it advances; the mark still advances for
 			// text not drawn, keeping later entries in place.
-			bool flag = this.GetMark() - fontMetrics.LineSpacing >= 0;
+			bool visible = this.GetMark() - fontMetrics.LineSpacing >= 0;
 			this.IncreaseMark(fontMetrics.Leading + fontMetrics.Ascent);
 			Color color = textEntity.Color;
 			OpenGlNativeMethods.glColor3ub(color.R, textEntity.Color.G, textEntity.Color.B);
-			if (flag)
+			if (visible)
 			{
-				viewer.DrawText(new Vector((float)num, (float)this.GetMark(), (float)this.Layer), text, font, true);
+				viewer.DrawText(new Vector((float)left, (float)this.GetMark(), (float)this.Layer), text, font, true);
 			}
 			if (font != textEntity.Font)
 			{
@@ -254,7 +254,7 @@ namespace TeldeVo.Widgets
 			}
 			// Leaves a 10 pixel top margin, then adds _spacing after every entry.
 			this.IncreaseMark(10);
-			int num = 0;
+			int index = 0;
 			using (List<VTPObject>.Enumerator enumerator = this._kids.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
@@ -262,9 +262,9 @@ namespace TeldeVo.Widgets
 					// Every entry is assumed to render in a widget; an entry from SetItemAt or
 					// Restore that does not implement the interface throws here.
 					IRenderInWidget2D renderInWidget2D = (IRenderInWidget2D)enumerator.Current;
-					renderInWidget2D.Render(viewer, this, this._indents[num]);
+					renderInWidget2D.Render(viewer, this, this._indents[index]);
 					this.IncreaseMark(this._spacing);
-					num++;
+					index++;
 				}
 			}
 		}
@@ -292,9 +292,9 @@ namespace TeldeVo.Widgets
 		{
 			base.Copy(source);
 			Legend legend = (Legend)source;
-			foreach (VTPObject current in legend.Items)
+			foreach (VTPObject kid in legend.Items)
 			{
-				this._kids.Add(current.Clone());
+				this._kids.Add(kid.Clone());
 			}
 			int[] indents = legend.GetIndents();
 			for (int i = 0; i < indents.Length; i++)
@@ -320,15 +320,15 @@ namespace TeldeVo.Widgets
 		{
 			base.Save(bw);
 			bw.Write(this._kids.Count);
-			foreach (VTPObject current in this._kids)
+			foreach (VTPObject kid in this._kids)
 			{
-                bw.Write(current.GetType().FullName);
-                current.Save(bw);
+                bw.Write(kid.GetType().FullName);
+                kid.Save(bw);
 			}
 			bw.Write(this._indents.Count);
-			foreach (int current2 in this._indents)
+			foreach (int indent in this._indents)
 			{
-				bw.Write(current2);
+				bw.Write(indent);
 			}
 			bw.Write(this._spacing);
 		}
@@ -336,20 +336,20 @@ namespace TeldeVo.Widgets
 		public override void Restore(BinaryReader br)
 		{
 			base.Restore(br);
-			int num = br.ReadInt32();
+			int count = br.ReadInt32();
 			// Entry types are looked up only in the TeldeVo assembly; a name that does not
 			// resolve gives a null type and CreateInstance throws.
 			Assembly assembly = Assembly.Load("TeldeVo");
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < count; i++)
 			{
 				string typeName = br.ReadString();
 				Type type = assembly.GetType(typeName);
-				VTPObject vTPObject = (VTPObject)Activator.CreateInstance(type);
-				vTPObject.Restore(br);
-				this._kids.Add(vTPObject);
+				VTPObject kid = (VTPObject)Activator.CreateInstance(type);
+				kid.Restore(br);
+				this._kids.Add(kid);
 			}
-			num = br.ReadInt32();
-			for (int i = 0; i < num; i++)
+			count = br.ReadInt32();
+			for (int i = 0; i < count; i++)
 			{
 				this._indents.Add(br.ReadInt32());
 			}
