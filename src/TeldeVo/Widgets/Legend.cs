@@ -163,10 +163,10 @@ namespace TeldeVo.Widgets
             OpenGlNativeMethods.glDisable(OpenGlNativeMethods.GL_POLYGON_OFFSET_FILL);
             int endIndent = indent + 2;
 			OpenGlNativeMethods.glBegin(OpenGlNativeMethods.GL_POLYGON);
-			OpenGlNativeMethods.glVertex3f((float)(this.GetIndent() * indent), (float)top, (float)this.Layer);
-			OpenGlNativeMethods.glVertex3f((float)(this.GetIndent() * endIndent), (float)top, (float)this.Layer);
-			OpenGlNativeMethods.glVertex3f((float)(this.GetIndent() * endIndent), (float)bottom, (float)this.Layer);
-			OpenGlNativeMethods.glVertex3f((float)(this.GetIndent() * indent), (float)bottom, (float)this.Layer);
+			OpenGlNativeMethods.glVertex3f(this.GetIndent() * indent, top, (float)this.Layer);
+			OpenGlNativeMethods.glVertex3f(this.GetIndent() * endIndent, top, (float)this.Layer);
+			OpenGlNativeMethods.glVertex3f(this.GetIndent() * endIndent, bottom, (float)this.Layer);
+			OpenGlNativeMethods.glVertex3f(this.GetIndent() * indent, bottom, (float)this.Layer);
 			OpenGlNativeMethods.glEnd();
         }
 
@@ -177,8 +177,8 @@ namespace TeldeVo.Widgets
 		private void doLineSeparator(ViewerControl viewer, int style)
 		{
 			this.IncreaseMark(style / 2);
-			Vector vector = new Vector((float)this.GetIndent(), (float)this.GetMark(), 0f);
-			Vector vector2 = new Vector((float)(this._extent.Width - this.GetIndent()), (float)this.GetMark(), 0f);
+			Vector vector = new Vector(this.GetIndent(), this.GetMark(), 0f);
+			Vector vector2 = new Vector((float)(this._extent.Width - this.GetIndent()), this.GetMark(), 0f);
 			OpenGlNativeMethods.glBegin(OpenGlNativeMethods.GL_LINES);
 			OpenGlNativeMethods.glVertex3f(vector.X, vector.Y, (float)this.Layer);
 			OpenGlNativeMethods.glVertex3f(vector2.X, vector2.Y, (float)this.Layer);
@@ -213,7 +213,7 @@ namespace TeldeVo.Widgets
 			while (true)
 			{
 				SizeF size = this.GetSize();
-				if ((double)(size.Width - (float)left - fontMetrics.SizeOf(text).Width) < 0.0 && (double)font.SizeInPoints > 1.0)
+				if (size.Width - left - fontMetrics.SizeOf(text).Width < 0.0 && font.SizeInPoints > 1.0)
 				{
 					Font smaller = new Font(font.FontFamily, font.SizeInPoints - 1f, font.Style);
 					// Only the fonts made here are released; the first one is the text style's own.
@@ -235,7 +235,7 @@ namespace TeldeVo.Widgets
 			OpenGlNativeMethods.glColor3ub(color.R, textEntity.Color.G, textEntity.Color.B);
 			if (visible)
 			{
-				viewer.DrawText(new Vector((float)left, (float)this.GetMark(), (float)this.Layer), text, font, true);
+				viewer.DrawText(new Vector(left, this.GetMark(), (float)this.Layer), text, font, true);
 			}
 			if (font != textEntity.Font)
 			{
