@@ -231,8 +231,7 @@ namespace TeldeVo.Widgets
 			// text not drawn, keeping later entries in place.
 			bool visible = this.GetMark() - fontMetrics.LineSpacing >= 0;
 			this.IncreaseMark(fontMetrics.Leading + fontMetrics.Ascent);
-			Color color = textEntity.Color;
-			OpenGlNativeMethods.glColor3ub(color.R, textEntity.Color.G, textEntity.Color.B);
+			OpenGlNativeMethods.glColor3ub(textEntity.Color.R, textEntity.Color.G, textEntity.Color.B);
 			if (visible)
 			{
 				viewer.DrawText(new Vector(left, this.GetMark(), (float)this.Layer), text, font, true);
@@ -299,8 +298,7 @@ namespace TeldeVo.Widgets
 			int[] indents = legend.GetIndents();
 			for (int i = 0; i < indents.Length; i++)
 			{
-				int item = indents[i];
-				this._indents.Add(item);
+				this._indents.Add(indents[i]);
 			}
 			this._spacing = legend.Spacing;
 		}
