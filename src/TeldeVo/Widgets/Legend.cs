@@ -254,17 +254,14 @@ namespace TeldeVo.Widgets
 			// Leaves a 10 pixel top margin, then adds _spacing after every entry.
 			this.IncreaseMark(10);
 			int index = 0;
-			using (List<VTPObject>.Enumerator enumerator = this._kids.GetEnumerator())
+			foreach (VTPObject kid in this._kids)
 			{
-				while (enumerator.MoveNext())
-				{
-					// Every entry is assumed to render in a widget; an entry from SetItemAt or
-					// Restore that does not implement the interface throws here.
-					IRenderInWidget2D renderInWidget2D = (IRenderInWidget2D)enumerator.Current;
-					renderInWidget2D.Render(viewer, this, this._indents[index]);
-					this.IncreaseMark(this._spacing);
-					index++;
-				}
+				// Every entry is assumed to render in a widget; an entry from SetItemAt or
+				// Restore that does not implement the interface throws here.
+				IRenderInWidget2D renderInWidget2D = (IRenderInWidget2D)kid;
+				renderInWidget2D.Render(viewer, this, this._indents[index]);
+				this.IncreaseMark(this._spacing);
+				index++;
 			}
 		}
 
