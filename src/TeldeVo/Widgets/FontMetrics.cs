@@ -23,19 +23,19 @@ namespace TeldeVo.Widgets
 		{
 			this._font = font;
 			FontFamily fontFamily = font.FontFamily;
-			float num = font.Size;
+			float size = font.Size;
             int emHeight = fontFamily.GetEmHeight(font.Style);
             int cellAscent = fontFamily.GetCellAscent(font.Style);
             int cellDescent = fontFamily.GetCellDescent(font.Style);
             int lineSpacing = fontFamily.GetLineSpacing(font.Style);
             // Design units are scaled by size over em height and truncated. Example: em 2048,
             // ascent 1854, size 64 gives 57.
-            this._ascent = (int)((float)cellAscent * (num / (float)emHeight));
-            this._descent = (int)((float)cellDescent * (num / (float)emHeight));
-            this._linespacing = (int)((float)lineSpacing * (num / (float)emHeight));
+            this._ascent = (int)((float)cellAscent * (size / (float)emHeight));
+            this._descent = (int)((float)cellDescent * (size / (float)emHeight));
+            this._linespacing = (int)((float)lineSpacing * (size / (float)emHeight));
             // Leading here is the part of ascent plus descent beyond the font size, not the
             // family's line gap.
-            this._leading = this._ascent + this._descent - (int)num;
+            this._leading = this._ascent + this._descent - (int)size;
 		}
 
 		/// <summary>
