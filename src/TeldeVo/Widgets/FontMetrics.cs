@@ -30,9 +30,9 @@ namespace TeldeVo.Widgets
             int lineSpacing = fontFamily.GetLineSpacing(font.Style);
             // Design units are scaled by size over em height and truncated. Example: em 2048,
             // ascent 1854, size 64 gives 57.
-            this._ascent = (int)((float)cellAscent * (size / (float)emHeight));
-            this._descent = (int)((float)cellDescent * (size / (float)emHeight));
-            this._linespacing = (int)((float)lineSpacing * (size / (float)emHeight));
+            this._ascent = (int)(cellAscent * (size / emHeight));
+            this._descent = (int)(cellDescent * (size / emHeight));
+            this._linespacing = (int)(lineSpacing * (size / emHeight));
             // Leading here is the part of ascent plus descent beyond the font size, not the
             // family's line gap.
             this._leading = this._ascent + this._descent - (int)size;
