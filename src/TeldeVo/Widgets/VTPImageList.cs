@@ -47,11 +47,11 @@ namespace TeldeVo.Widgets
             {
                 return;
             }
-            // These are the raw GL enum values passed as numbers; culling is turned off so quads
-            // draw whatever their winding, and texturing is on only for the thumbnail loop.
-            OpenGlNativeMethods.glDisable(2884);
-            OpenGlNativeMethods.glPolygonMode(1032, 6914);
-            OpenGlNativeMethods.glEnable(3553);
+            // Culling is turned off so quads draw whatever their winding, and texturing is on only
+            // for the thumbnail loop.
+            OpenGlNativeMethods.glDisable(OpenGlNativeMethods.GL_CULL_FACE);
+            OpenGlNativeMethods.glPolygonMode(OpenGlNativeMethods.GL_FRONT_AND_BACK, OpenGlNativeMethods.GL_FILL);
+            OpenGlNativeMethods.glEnable(OpenGlNativeMethods.GL_TEXTURE_2D);
             // White base colour so the texture shows unmodulated.
             OpenGlNativeMethods.glColor3ub(255, 255, 255);
             int num = 0;
@@ -82,12 +82,12 @@ namespace TeldeVo.Widgets
                     current.Vertices[3] = new Vector(this._ItemExtent.X + this._ItemExtent.Width, this._ItemExtent.Y + this._ItemExtent.Height - (float)num * (this._ItemExtent.Height + height) + num2, (float)this.Layer);
                     // Indexes _Textures by the same counter as the quad loop, which relies on the
                     // two lists being parallel.
-                    OpenGlNativeMethods.glBindTexture(3553, this._Textures[num].ID);
+                    OpenGlNativeMethods.glBindTexture(OpenGlNativeMethods.GL_TEXTURE_2D, this._Textures[num].ID);
                     current.RenderTexture(viewer, this._Textures[num].ID);
                     num++;
                 }
             }
-            OpenGlNativeMethods.glDisable(3553);
+            OpenGlNativeMethods.glDisable(OpenGlNativeMethods.GL_TEXTURE_2D);
             // The scroll bar is drawn only while picked, in the right margin, half the left margin
             // wide.
             if (base.Picked)
