@@ -54,37 +54,37 @@ namespace TeldeVo.Widgets
             OpenGlNativeMethods.glEnable(OpenGlNativeMethods.GL_TEXTURE_2D);
             // White base colour so the texture shows unmodulated.
             OpenGlNativeMethods.glColor3ub(255, 255, 255);
-            int num = 0;
+            int index = 0;
             // Each item is a square two thirds of the widget width, centred horizontally, with a
             // gap of a quarter item height below it. Example: width 150 gives items 100 by 100,
             // gap 25, left margin 25.
             this._ItemExtent.Width = (float)this._extent.Width / 1.5f;
             this._ItemExtent.Height = this._ItemExtent.Width;
-            float height = this._ItemExtent.Height / 4f;
+            float gap = this._ItemExtent.Height / 4f;
             this._ItemExtent.X = ((float)this._extent.Width - this._ItemExtent.Width) / 2f;
             // First item sits one gap below the top edge; later items step down by item height
             // plus gap.
-            this._ItemExtent.Y = (float)this._extent.Height - this._ItemExtent.Height - height;
+            this._ItemExtent.Y = (float)this._extent.Height - this._ItemExtent.Height - gap;
             // Converts the scroll bar position (widget pixels) into a content offset by scaling
             // with total content height over widget height. Example: 4 items of 125 each in a 250
             // high widget, scroll 50 gives 50 * 500 / 250 = 100.
-            float num2 = this._scrollingPosition * (float)this._PolygonWithTextures.Count * (this._ItemExtent.Height + height) / (float)this._extent.Height;
+            float offset = this._scrollingPosition * (float)this._PolygonWithTextures.Count * (this._ItemExtent.Height + gap) / (float)this._extent.Height;
             using (List<PolygonWithTexture>.Enumerator enumerator = this._PolygonWithTextures.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
-                    PolygonWithTexture current = enumerator.Current;
+                    PolygonWithTexture polygon = enumerator.Current;
                     // Vertices go top-left, bottom-left, bottom-right, top-right; the scroll
                     // offset is added so items move up as the bar moves down.
-                    current.Vertices[0] = new Vector(this._ItemExtent.X, this._ItemExtent.Y + this._ItemExtent.Height - (float)num * (this._ItemExtent.Height + height) + num2, (float)this.Layer);
-                    current.Vertices[1] = new Vector(this._ItemExtent.X, this._ItemExtent.Y - (float)num * (this._ItemExtent.Height + height) + num2, (float)this.Layer);
-                    current.Vertices[2] = new Vector(this._ItemExtent.X + this._ItemExtent.Width, this._ItemExtent.Y - (float)num * (this._ItemExtent.Height + height) + num2, (float)this.Layer);
-                    current.Vertices[3] = new Vector(this._ItemExtent.X + this._ItemExtent.Width, this._ItemExtent.Y + this._ItemExtent.Height - (float)num * (this._ItemExtent.Height + height) + num2, (float)this.Layer);
+                    polygon.Vertices[0] = new Vector(this._ItemExtent.X, this._ItemExtent.Y + this._ItemExtent.Height - (float)index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
+                    polygon.Vertices[1] = new Vector(this._ItemExtent.X, this._ItemExtent.Y - (float)index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
+                    polygon.Vertices[2] = new Vector(this._ItemExtent.X + this._ItemExtent.Width, this._ItemExtent.Y - (float)index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
+                    polygon.Vertices[3] = new Vector(this._ItemExtent.X + this._ItemExtent.Width, this._ItemExtent.Y + this._ItemExtent.Height - (float)index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
                     // Indexes _Textures by the same counter as the quad loop, which relies on the
                     // two lists being parallel.
-                    OpenGlNativeMethods.glBindTexture(OpenGlNativeMethods.GL_TEXTURE_2D, this._Textures[num].ID);
-                    current.RenderTexture(viewer, this._Textures[num].ID);
-                    num++;
+                    OpenGlNativeMethods.glBindTexture(OpenGlNativeMethods.GL_TEXTURE_2D, this._Textures[index].ID);
+                    polygon.RenderTexture(viewer, this._Textures[index].ID);
+                    index++;
                 }
             }
             OpenGlNativeMethods.glDisable(OpenGlNativeMethods.GL_TEXTURE_2D);
@@ -93,13 +93,13 @@ namespace TeldeVo.Widgets
             if (base.Picked)
             {
                 // Total content height, item height plus gap for each drawn item.
-                float num3 = (float)num * (this._ItemExtent.Height + height);
+                float contentHeight = (float)index * (this._ItemExtent.Height + gap);
                 this._LinkExtent.Width = this._ItemExtent.X / 2f;
                 // Bar length is widget height scaled by visible over total content height. With no
-                // items num3 is zero, so the division yields infinity and the following clamp sets
-                // the bar to the full height.
-                this._LinkExtent.Height = (float)this._extent.Height * (float)this._extent.Height / num3;
-                if (this._LinkExtent.Height > num3)
+                // items contentHeight is zero, so the division yields infinity and the following
+                // clamp sets the bar to the full height.
+                this._LinkExtent.Height = (float)this._extent.Height * (float)this._extent.Height / contentHeight;
+                if (this._LinkExtent.Height > contentHeight)
                 {
                     this._LinkExtent.Height = (float)this._extent.Height;
                 }
@@ -201,49 +201,49 @@ namespace TeldeVo.Widgets
 			if (e.Button == MouseButtons.Left)
 			{
 				float x = (float)this._extent.X;
-				// num is the bottom edge in GL coordinates (origin bottom-left), while _extent.Y
+				// bottom is the bottom edge in GL coordinates (origin bottom-left), while _extent.Y
 				// is measured from the top; mouse Y grows downward, which is why vertical deltas
 				// are negated.
-				float num = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y;
+				float bottom = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y;
 				float width = (float)this._extent.Width;
 				float height = (float)this._extent.Height;
-                float num2 = this._scrollingPosition;
+                float scrolling = this._scrollingPosition;
 
 				switch (this._action)
 				{
 				case Widget2D.actionType.Move:
 					x = (float)((float)this._extent.X + (e.X - start.X));
-					num = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (-(float)e.Y + (float)start.Y);
+					bottom = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (-(float)e.Y + (float)start.Y);
 					// Moves clamp to zero at the left and bottom, but a move past the right or top
 					// edge keeps the previous position instead of clamping.
 					if (x < 0f)
 					{
 						x = 0f;
 					}
-					if (num < 0f)
+					if (bottom < 0f)
 					{
-						num = 0f;
+						bottom = 0f;
 					}
 					if (x + (float)this._extent.Width > (float)viewer.Width)
 					{
 						x = (float)this._extent.X;
 					}
-					if (num + (float)this._extent.Height > (float)viewer.Height)
+					if (bottom + (float)this._extent.Height > (float)viewer.Height)
 					{
-						num = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y;
+						bottom = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y;
 					}
 					break;
 				case Widget2D.actionType.VScroll:
 					// Bar drags by the raw mouse delta; a position that would push the bar past
 					// the bottom is rejected, and it never goes above zero.
-					num2 = this._scrollingPosition + (float)e.Y - (float)start.Y;
-					if (num2 + this._LinkExtent.Height > (float)this._extent.Height)
+					scrolling = this._scrollingPosition + (float)e.Y - (float)start.Y;
+					if (scrolling + this._LinkExtent.Height > (float)this._extent.Height)
 					{
-						num2 = this._scrollingPosition;
+						scrolling = this._scrollingPosition;
 					}
-					if (num2 < 0f)
+					if (scrolling < 0f)
 					{
-						num2 = 0f;
+						scrolling = 0f;
 					}
 					break;
 				// Sides: 1 left, 2 right, 3 top, 4 bottom. A resize that would make the widget
@@ -289,16 +289,16 @@ namespace TeldeVo.Widgets
 						}
 						break;
 					case 4:
-						num = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y - (e.Y - start.Y);
+						bottom = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y - (e.Y - start.Y);
 						height = (float)((float)this._extent.Height + (e.Y - start.Y));
-						if (num < 0f)
+						if (bottom < 0f)
 						{
-							num = 0f;
+							bottom = 0f;
 							height = (float)this._extent.Height;
 						}
 						if (height < (float)(viewer.Height / 10))
 						{
-							num = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y;
+							bottom = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y;
 							height = (float)this._extent.Height;
 						}
 						break;
@@ -313,7 +313,7 @@ namespace TeldeVo.Widgets
 					case 1:
 						x = (float)((float)this._extent.X + (e.X - start.X));
 						width = (float)((float)this._extent.Width - (e.X - start.X));
-						num = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y - (e.Y - start.Y);
+						bottom = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y - (e.Y - start.Y);
 						height = (float)((float)this._extent.Height + (e.Y - start.Y));
 						if (x < 0f)
 						{
@@ -325,14 +325,14 @@ namespace TeldeVo.Widgets
 							x = (float)this._extent.X;
 							width = (float)this._extent.Width;
 						}
-						if (num < 0f)
+						if (bottom < 0f)
 						{
-							num = 0f;
+							bottom = 0f;
 							height = (float)this._extent.Height;
 						}
 						if (height < (float)(viewer.Height / 10))
 						{
-							num = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y;
+							bottom = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y;
 							height = (float)this._extent.Height;
 						}
 						break;
@@ -381,7 +381,7 @@ namespace TeldeVo.Widgets
 						break;
 					case 4:
 						width = (float)((float)this._extent.Width + (e.X - start.X));
-						num = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (-(float)e.Y + (float)start.Y);
+						bottom = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (-(float)e.Y + (float)start.Y);
 						height = (float)((float)this._extent.Height - (-(float)e.Y + (float)start.Y));
 						if (width < (float)(viewer.Width / 10))
 						{
@@ -391,14 +391,14 @@ namespace TeldeVo.Widgets
 						{
 							width = (float)this._extent.Width;
 						}
-						if (num < 0f)
+						if (bottom < 0f)
 						{
-							num = 0f;
+							bottom = 0f;
 							height = (float)this._extent.Height;
 						}
 						if (height < (float)(viewer.Height / 10))
 						{
-							num = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y;
+							bottom = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y;
 							height = (float)this._extent.Height;
 						}
 						break;
@@ -407,14 +407,14 @@ namespace TeldeVo.Widgets
 				}
                 // Any height change resets scrolling to the top, since the old bar position was
                 // computed against the old height.
-                this._scrollingPosition = num2;
+                this._scrollingPosition = scrolling;
                 if (this._extent.Height != height)
                 {
                     this._scrollingPosition = 0f;
                 }
                 this._extent.X = x;
                 // Stored Y is converted back from the GL bottom edge to top-down form.
-                this._extent.Y = viewer.Height - height - num;
+                this._extent.Y = viewer.Height - height - bottom;
                 this._extent.Width = width;
                 this._extent.Height = height;
                 // Position and size are also kept as fractions of the viewer, with Y measured from
@@ -607,8 +607,8 @@ namespace TeldeVo.Widgets
             {
                 while (enumerator.MoveNext())
                 {
-                    Texture current = enumerator.Current;
-                    current.Save(bw);
+                    Texture texture = enumerator.Current;
+                    texture.Save(bw);
                 }
             }
         }
@@ -621,8 +621,8 @@ namespace TeldeVo.Widgets
 		{
 			base.Restore(br);
 			this._scrollingPosition = br.ReadSingle();
-			int num = br.ReadInt32();
-			for (int i = 0; i < num; i++)
+			int count = br.ReadInt32();
+			for (int i = 0; i < count; i++)
 			{
 				Texture texture = new Texture();
 				texture.Restore(br);
