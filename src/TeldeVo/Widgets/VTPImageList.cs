@@ -58,17 +58,17 @@ namespace TeldeVo.Widgets
             // Each item is a square two thirds of the widget width, centred horizontally, with a
             // gap of a quarter item height below it. Example: width 150 gives items 100 by 100,
             // gap 25, left margin 25.
-            this._ItemExtent.Width = (float)this._extent.Width / 1.5f;
+            this._ItemExtent.Width = this._extent.Width / 1.5f;
             this._ItemExtent.Height = this._ItemExtent.Width;
             float gap = this._ItemExtent.Height / 4f;
-            this._ItemExtent.X = ((float)this._extent.Width - this._ItemExtent.Width) / 2f;
+            this._ItemExtent.X = (this._extent.Width - this._ItemExtent.Width) / 2f;
             // First item sits one gap below the top edge; later items step down by item height
             // plus gap.
-            this._ItemExtent.Y = (float)this._extent.Height - this._ItemExtent.Height - gap;
+            this._ItemExtent.Y = this._extent.Height - this._ItemExtent.Height - gap;
             // Converts the scroll bar position (widget pixels) into a content offset by scaling
             // with total content height over widget height. Example: 4 items of 125 each in a 250
             // high widget, scroll 50 gives 50 * 500 / 250 = 100.
-            float offset = this._scrollingPosition * (float)this._PolygonWithTextures.Count * (this._ItemExtent.Height + gap) / (float)this._extent.Height;
+            float offset = this._scrollingPosition * this._PolygonWithTextures.Count * (this._ItemExtent.Height + gap) / this._extent.Height;
             using (List<PolygonWithTexture>.Enumerator enumerator = this._PolygonWithTextures.GetEnumerator())
             {
                 while (enumerator.MoveNext())
@@ -76,10 +76,10 @@ namespace TeldeVo.Widgets
                     PolygonWithTexture polygon = enumerator.Current;
                     // Vertices go top-left, bottom-left, bottom-right, top-right; the scroll
                     // offset is added so items move up as the bar moves down.
-                    polygon.Vertices[0] = new Vector(this._ItemExtent.X, this._ItemExtent.Y + this._ItemExtent.Height - (float)index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
-                    polygon.Vertices[1] = new Vector(this._ItemExtent.X, this._ItemExtent.Y - (float)index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
-                    polygon.Vertices[2] = new Vector(this._ItemExtent.X + this._ItemExtent.Width, this._ItemExtent.Y - (float)index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
-                    polygon.Vertices[3] = new Vector(this._ItemExtent.X + this._ItemExtent.Width, this._ItemExtent.Y + this._ItemExtent.Height - (float)index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
+                    polygon.Vertices[0] = new Vector(this._ItemExtent.X, this._ItemExtent.Y + this._ItemExtent.Height - index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
+                    polygon.Vertices[1] = new Vector(this._ItemExtent.X, this._ItemExtent.Y - index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
+                    polygon.Vertices[2] = new Vector(this._ItemExtent.X + this._ItemExtent.Width, this._ItemExtent.Y - index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
+                    polygon.Vertices[3] = new Vector(this._ItemExtent.X + this._ItemExtent.Width, this._ItemExtent.Y + this._ItemExtent.Height - index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
                     // Indexes _Textures by the same counter as the quad loop, which relies on the
                     // two lists being parallel.
                     OpenGlNativeMethods.glBindTexture(OpenGlNativeMethods.GL_TEXTURE_2D, this._Textures[index].ID);
@@ -93,20 +93,20 @@ namespace TeldeVo.Widgets
             if (base.Picked)
             {
                 // Total content height, item height plus gap for each drawn item.
-                float contentHeight = (float)index * (this._ItemExtent.Height + gap);
+                float contentHeight = index * (this._ItemExtent.Height + gap);
                 this._LinkExtent.Width = this._ItemExtent.X / 2f;
                 // Bar length is widget height scaled by visible over total content height. With no
                 // items contentHeight is zero, so the division yields infinity and the following
                 // clamp sets the bar to the full height.
-                this._LinkExtent.Height = (float)this._extent.Height * (float)this._extent.Height / contentHeight;
+                this._LinkExtent.Height = this._extent.Height * this._extent.Height / contentHeight;
                 if (this._LinkExtent.Height > contentHeight)
                 {
-                    this._LinkExtent.Height = (float)this._extent.Height;
+                    this._LinkExtent.Height = this._extent.Height;
                 }
-                this._LinkExtent.X = (float)this._extent.Width - this._LinkExtent.Width;
+                this._LinkExtent.X = this._extent.Width - this._LinkExtent.Width;
                 // Bar hangs from the top edge and moves down by the scroll position; OnMouseMove
                 // hit-tests against this same rectangle, so the two must change together.
-                this._LinkExtent.Y = (float)this._extent.Height - this._LinkExtent.Height - this._scrollingPosition;
+                this._LinkExtent.Y = this._extent.Height - this._LinkExtent.Height - this._scrollingPosition;
                 Quad quad = new Quad();
                 quad.Vertices[0] = new Vector(this._LinkExtent.X, this._LinkExtent.Y, (float)this.Layer);
                 quad.Vertices[1] = new Vector(this._LinkExtent.X + this._LinkExtent.Width, this._LinkExtent.Y, (float)this.Layer);
@@ -200,20 +200,20 @@ namespace TeldeVo.Widgets
 			}
 			if (e.Button == MouseButtons.Left)
 			{
-				float x = (float)this._extent.X;
+				float x = this._extent.X;
 				// bottom is the bottom edge in GL coordinates (origin bottom-left), while _extent.Y
 				// is measured from the top; mouse Y grows downward, which is why vertical deltas
 				// are negated.
-				float bottom = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y;
-				float width = (float)this._extent.Width;
-				float height = (float)this._extent.Height;
+				float bottom = viewer.Height - this._extent.Height - this._extent.Y;
+				float width = this._extent.Width;
+				float height = this._extent.Height;
                 float scrolling = this._scrollingPosition;
 
 				switch (this._action)
 				{
 				case Widget2D.actionType.Move:
-					x = (float)((float)this._extent.X + (e.X - start.X));
-					bottom = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (-(float)e.Y + (float)start.Y);
+					x = (float)(this._extent.X + (e.X - start.X));
+					bottom = viewer.Height - this._extent.Height - this._extent.Y + (-(float)e.Y + (float)start.Y);
 					// Moves clamp to zero at the left and bottom, but a move past the right or top
 					// edge keeps the previous position instead of clamping.
 					if (x < 0f)
@@ -224,20 +224,20 @@ namespace TeldeVo.Widgets
 					{
 						bottom = 0f;
 					}
-					if (x + (float)this._extent.Width > (float)viewer.Width)
+					if (x + this._extent.Width > viewer.Width)
 					{
-						x = (float)this._extent.X;
+						x = this._extent.X;
 					}
-					if (bottom + (float)this._extent.Height > (float)viewer.Height)
+					if (bottom + this._extent.Height > viewer.Height)
 					{
-						bottom = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y;
+						bottom = viewer.Height - this._extent.Height - this._extent.Y;
 					}
 					break;
 				case Widget2D.actionType.VScroll:
 					// Bar drags by the raw mouse delta; a position that would push the bar past
 					// the bottom is rejected, and it never goes above zero.
-					scrolling = this._scrollingPosition + (float)e.Y - (float)start.Y;
-					if (scrolling + this._LinkExtent.Height > (float)this._extent.Height)
+					scrolling = this._scrollingPosition + e.Y - start.Y;
+					if (scrolling + this._LinkExtent.Height > this._extent.Height)
 					{
 						scrolling = this._scrollingPosition;
 					}
@@ -253,53 +253,53 @@ namespace TeldeVo.Widgets
 					switch (this._side)
 					{
 					case 1:
-						x = (float)((float)this._extent.X + (e.X - start.X));
-						width = (float)((float)this._extent.Width - (e.X - start.X));
+						x = (float)(this._extent.X + (e.X - start.X));
+						width = (float)(this._extent.Width - (e.X - start.X));
 						if (x < 0f)
 						{
 							x = 0f;
-							width = (float)this._extent.Width + (float)this._extent.X;
+							width = this._extent.Width + this._extent.X;
 						}
-						if (width < (float)(viewer.Width / 10))
+						if (width < viewer.Width / 10)
 						{
-							x = (float)this._extent.X;
-							width = (float)this._extent.Width;
+							x = this._extent.X;
+							width = this._extent.Width;
 						}
 						break;
 					case 2:
-						width = (float)((float)this._extent.Width + (e.X - start.X));
-						if (width < (float)(viewer.Width / 10))
+						width = (float)(this._extent.Width + (e.X - start.X));
+						if (width < viewer.Width / 10)
 						{
-							width = (float)this._extent.Width;
+							width = this._extent.Width;
 						}
-						if ((float)this._extent.X + width > (float)viewer.Width)
+						if (this._extent.X + width > viewer.Width)
 						{
-							width = (float)this._extent.Width;
+							width = this._extent.Width;
 						}
 						break;
 					case 3:
-						height = (float)((float)this._extent.Height - (e.Y - start.Y));
-						if (height < (float)(viewer.Height / 10))
+						height = (float)(this._extent.Height - (e.Y - start.Y));
+						if (height < viewer.Height / 10)
 						{
-							height = (float)this._extent.Height;
+							height = this._extent.Height;
 						}
-						if ((float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + height > (float)viewer.Height)
+						if (viewer.Height - this._extent.Height - this._extent.Y + height > viewer.Height)
 						{
-							height = (float)this._extent.Height;
+							height = this._extent.Height;
 						}
 						break;
 					case 4:
-						bottom = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y - (e.Y - start.Y);
-						height = (float)((float)this._extent.Height + (e.Y - start.Y));
+						bottom = viewer.Height - this._extent.Height - this._extent.Y - (e.Y - start.Y);
+						height = (float)(this._extent.Height + (e.Y - start.Y));
 						if (bottom < 0f)
 						{
 							bottom = 0f;
-							height = (float)this._extent.Height;
+							height = this._extent.Height;
 						}
-						if (height < (float)(viewer.Height / 10))
+						if (height < viewer.Height / 10)
 						{
-							bottom = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y;
-							height = (float)this._extent.Height;
+							bottom = viewer.Height - this._extent.Height - this._extent.Y;
+							height = this._extent.Height;
 						}
 						break;
 					}
@@ -311,95 +311,95 @@ namespace TeldeVo.Widgets
 					switch (this._side)
 					{
 					case 1:
-						x = (float)((float)this._extent.X + (e.X - start.X));
-						width = (float)((float)this._extent.Width - (e.X - start.X));
-						bottom = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y - (e.Y - start.Y);
-						height = (float)((float)this._extent.Height + (e.Y - start.Y));
+						x = (float)(this._extent.X + (e.X - start.X));
+						width = (float)(this._extent.Width - (e.X - start.X));
+						bottom = viewer.Height - this._extent.Height - this._extent.Y - (e.Y - start.Y);
+						height = (float)(this._extent.Height + (e.Y - start.Y));
 						if (x < 0f)
 						{
 							x = 0f;
-							width = (float)this._extent.Width + (float)this._extent.X;
+							width = this._extent.Width + this._extent.X;
 						}
-						if (width < (float)(viewer.Width / 10))
+						if (width < viewer.Width / 10)
 						{
-							x = (float)this._extent.X;
-							width = (float)this._extent.Width;
+							x = this._extent.X;
+							width = this._extent.Width;
 						}
 						if (bottom < 0f)
 						{
 							bottom = 0f;
-							height = (float)this._extent.Height;
+							height = this._extent.Height;
 						}
-						if (height < (float)(viewer.Height / 10))
+						if (height < viewer.Height / 10)
 						{
-							bottom = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y;
-							height = (float)this._extent.Height;
+							bottom = viewer.Height - this._extent.Height - this._extent.Y;
+							height = this._extent.Height;
 						}
 						break;
 					case 2:
-						x = (float)((float)this._extent.X + (e.X - start.X));
-						width = (float)((float)this._extent.Width - (e.X - start.X));
-						height = (float)((float)this._extent.Height - (e.Y - start.Y));
+						x = (float)(this._extent.X + (e.X - start.X));
+						width = (float)(this._extent.Width - (e.X - start.X));
+						height = (float)(this._extent.Height - (e.Y - start.Y));
 						if (x < 0f)
 						{
 							x = 0f;
-							width = (float)this._extent.Width + (float)this._extent.X;
+							width = this._extent.Width + this._extent.X;
 						}
-						if (width < (float)(viewer.Width / 10))
+						if (width < viewer.Width / 10)
 						{
-							x = (float)this._extent.X;
-							width = (float)this._extent.Width;
+							x = this._extent.X;
+							width = this._extent.Width;
 						}
-						if (height < (float)(viewer.Height / 10))
+						if (height < viewer.Height / 10)
 						{
-							height = (float)this._extent.Height;
+							height = this._extent.Height;
 						}
-						if ((float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + height > (float)viewer.Height)
+						if (viewer.Height - this._extent.Height - this._extent.Y + height > viewer.Height)
 						{
-							height = (float)this._extent.Height;
+							height = this._extent.Height;
 						}
 						break;
 					case 3:
-						width = (float)((float)this._extent.Width + (e.X - start.X));
-						height = (float)((float)this._extent.Height - (e.Y - start.Y));
-						if (width < (float)(viewer.Width / 10))
+						width = (float)(this._extent.Width + (e.X - start.X));
+						height = (float)(this._extent.Height - (e.Y - start.Y));
+						if (width < viewer.Width / 10)
 						{
-							width = (float)this._extent.Width;
+							width = this._extent.Width;
 						}
-						if ((float)this._extent.X + width > (float)viewer.Width)
+						if (this._extent.X + width > viewer.Width)
 						{
-							width = (float)this._extent.Width;
+							width = this._extent.Width;
 						}
-						if (height < (float)(viewer.Height / 10))
+						if (height < viewer.Height / 10)
 						{
-							height = (float)this._extent.Height;
+							height = this._extent.Height;
 						}
-						if ((float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + height > (float)viewer.Height)
+						if (viewer.Height - this._extent.Height - this._extent.Y + height > viewer.Height)
 						{
-							height = (float)this._extent.Height;
+							height = this._extent.Height;
 						}
 						break;
 					case 4:
-						width = (float)((float)this._extent.Width + (e.X - start.X));
-						bottom = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (-(float)e.Y + (float)start.Y);
-						height = (float)((float)this._extent.Height - (-(float)e.Y + (float)start.Y));
-						if (width < (float)(viewer.Width / 10))
+						width = (float)(this._extent.Width + (e.X - start.X));
+						bottom = viewer.Height - this._extent.Height - this._extent.Y + (-(float)e.Y + (float)start.Y);
+						height = (float)(this._extent.Height - (-(float)e.Y + (float)start.Y));
+						if (width < viewer.Width / 10)
 						{
-							width = (float)this._extent.Width;
+							width = this._extent.Width;
 						}
-						if ((float)this._extent.X + width > (float)viewer.Width)
+						if (this._extent.X + width > viewer.Width)
 						{
-							width = (float)this._extent.Width;
+							width = this._extent.Width;
 						}
 						if (bottom < 0f)
 						{
 							bottom = 0f;
-							height = (float)this._extent.Height;
+							height = this._extent.Height;
 						}
-						if (height < (float)(viewer.Height / 10))
+						if (height < viewer.Height / 10)
 						{
-							bottom = (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y;
-							height = (float)this._extent.Height;
+							bottom = viewer.Height - this._extent.Height - this._extent.Y;
+							height = this._extent.Height;
 						}
 						break;
 					}
@@ -419,10 +419,10 @@ namespace TeldeVo.Widgets
                 this._extent.Height = height;
                 // Position and size are also kept as fractions of the viewer, with Y measured from
                 // the bottom.
-                this._sizeRatio.X = (float)this._extent.X / (float)viewer.Width;
-                this._sizeRatio.Y = (float)(viewer.Height - this._extent.Height - this._extent.Y) / (float)viewer.Height;
-                this._sizeRatio.Width = (float)this._extent.Width / (float)viewer.Width;
-                this._sizeRatio.Height = (float)this._extent.Height / (float)viewer.Height;
+                this._sizeRatio.X = this._extent.X / viewer.Width;
+                this._sizeRatio.Y = (float)(viewer.Height - this._extent.Height - this._extent.Y) / viewer.Height;
+                this._sizeRatio.Width = this._extent.Width / viewer.Width;
+                this._sizeRatio.Height = this._extent.Height / viewer.Height;
                 return;
 			}
 			// Hit-tests run in order and each match overwrites the previous, so later tests win:
@@ -430,13 +430,13 @@ namespace TeldeVo.Widgets
 			// band on each side of an edge.
 			viewer.Cursor = Cursors.Arrow;
 			this._action = Widget2D.actionType.None;
-			if ((float)e.X > (float)this._extent.X - this._marksize)
+			if (e.X > this._extent.X - this._marksize)
 			{
-				if ((float)e.X < (float)this._extent.X + (float)this._extent.Width - this._LinkExtent.Width)
+				if (e.X < this._extent.X + this._extent.Width - this._LinkExtent.Width)
 				{
-					if ((float)(viewer.Height - e.Y) > (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (float)this._marksize)
+					if ((viewer.Height - e.Y) > viewer.Height - this._extent.Height - this._extent.Y + this._marksize)
 					{
-						if ((float)(viewer.Height - e.Y) < (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (float)this._extent.Height - (float)this._marksize)
+						if ((viewer.Height - e.Y) < viewer.Height - this._extent.Height - this._extent.Y + this._extent.Height - this._marksize)
 						{
 							this._action = Widget2D.actionType.Move;
 							viewer.Cursor = Cursors.Hand;
@@ -444,13 +444,13 @@ namespace TeldeVo.Widgets
 					}
 				}
 			}
-			if ((float)e.X > (float)this._extent.X - this._marksize)
+			if (e.X > this._extent.X - this._marksize)
 			{
-				if ((float)e.X < (float)this._extent.X + this._marksize)
+				if (e.X < this._extent.X + this._marksize)
 				{
-					if ((float)(viewer.Height - e.Y) > (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (float)this._marksize)
+					if ((viewer.Height - e.Y) > viewer.Height - this._extent.Height - this._extent.Y + this._marksize)
 					{
-						if ((float)(viewer.Height - e.Y) < (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (float)this._extent.Height - (float)this._marksize)
+						if ((viewer.Height - e.Y) < viewer.Height - this._extent.Height - this._extent.Y + this._extent.Height - this._marksize)
 						{
 							this._action = Widget2D.actionType.SideExtend;
 							viewer.Cursor = Cursors.VSplit;
@@ -459,13 +459,13 @@ namespace TeldeVo.Widgets
 					}
 				}
 			}
-			if ((float)e.X > (float)this._extent.X + (float)this._extent.Width)
+			if (e.X > this._extent.X + this._extent.Width)
 			{
-				if ((float)e.X < (float)this._extent.X + (float)this._extent.Width + (float)this._marksize)
+				if (e.X < this._extent.X + this._extent.Width + this._marksize)
 				{
-					if ((float)(viewer.Height - e.Y) > (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y - (float)this._marksize)
+					if ((viewer.Height - e.Y) > viewer.Height - this._extent.Height - this._extent.Y - this._marksize)
 					{
-						if ((float)(viewer.Height - e.Y) < (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (float)this._extent.Height + (float)this._marksize)
+						if ((viewer.Height - e.Y) < viewer.Height - this._extent.Height - this._extent.Y + this._extent.Height + this._marksize)
 						{
 							this._action = Widget2D.actionType.SideExtend;
 							viewer.Cursor = Cursors.VSplit;
@@ -474,13 +474,13 @@ namespace TeldeVo.Widgets
 					}
 				}
 			}
-			if ((float)e.X > (float)this._extent.X + (float)this._marksize)
+			if (e.X > this._extent.X + this._marksize)
 			{
-				if ((float)e.X < (float)this._extent.X + (float)this._extent.Width - (float)this._marksize)
+				if (e.X < this._extent.X + this._extent.Width - this._marksize)
 				{
-					if ((float)(viewer.Height - e.Y) > (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (float)this._extent.Height - (float)this._marksize)
+					if ((viewer.Height - e.Y) > viewer.Height - this._extent.Height - this._extent.Y + this._extent.Height - this._marksize)
 					{
-						if ((float)(viewer.Height - e.Y) < (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (float)this._extent.Height + (float)this._marksize)
+						if ((viewer.Height - e.Y) < viewer.Height - this._extent.Height - this._extent.Y + this._extent.Height + this._marksize)
 						{
 							this._action = Widget2D.actionType.SideExtend;
 							viewer.Cursor = Cursors.HSplit;
@@ -489,13 +489,13 @@ namespace TeldeVo.Widgets
 					}
 				}
 			}
-			if ((float)e.X > (float)this._extent.X + (float)this._marksize)
+			if (e.X > this._extent.X + this._marksize)
 			{
-				if ((float)e.X < (float)this._extent.X + (float)this._extent.Width - (float)this._marksize)
+				if (e.X < this._extent.X + this._extent.Width - this._marksize)
 				{
-					if ((float)(viewer.Height - e.Y) > (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y - (float)this._marksize)
+					if ((viewer.Height - e.Y) > viewer.Height - this._extent.Height - this._extent.Y - this._marksize)
 					{
-						if ((float)(viewer.Height - e.Y) < (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (float)this._marksize)
+						if ((viewer.Height - e.Y) < viewer.Height - this._extent.Height - this._extent.Y + this._marksize)
 						{
 							this._action = Widget2D.actionType.SideExtend;
 							viewer.Cursor = Cursors.HSplit;
@@ -504,13 +504,13 @@ namespace TeldeVo.Widgets
 					}
 				}
 			}
-			if ((float)e.X > (float)this._extent.X - this._marksize)
+			if (e.X > this._extent.X - this._marksize)
 			{
-				if ((float)e.X < (float)this._extent.X + this._marksize)
+				if (e.X < this._extent.X + this._marksize)
 				{
-					if ((float)(viewer.Height - e.Y) < (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (float)this._marksize)
+					if ((viewer.Height - e.Y) < viewer.Height - this._extent.Height - this._extent.Y + this._marksize)
 					{
-						if ((float)(viewer.Height - e.Y) > (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y - (float)this._marksize)
+						if ((viewer.Height - e.Y) > viewer.Height - this._extent.Height - this._extent.Y - this._marksize)
 						{
 							this._action = Widget2D.actionType.CornerExtend;
 							viewer.Cursor = Cursors.SizeNESW;
@@ -519,13 +519,13 @@ namespace TeldeVo.Widgets
 					}
 				}
 			}
-			if ((float)e.X > (float)this._extent.X - this._marksize)
+			if (e.X > this._extent.X - this._marksize)
 			{
-				if ((float)e.X < (float)this._extent.X + this._marksize)
+				if (e.X < this._extent.X + this._marksize)
 				{
-					if ((float)(viewer.Height - e.Y) > (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (float)this._extent.Height - (float)this._marksize)
+					if ((viewer.Height - e.Y) > viewer.Height - this._extent.Height - this._extent.Y + this._extent.Height - this._marksize)
 					{
-						if ((float)(viewer.Height - e.Y) < (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (float)this._extent.Height + (float)this._marksize)
+						if ((viewer.Height - e.Y) < viewer.Height - this._extent.Height - this._extent.Y + this._extent.Height + this._marksize)
 						{
 							this._action = Widget2D.actionType.CornerExtend;
 							viewer.Cursor = Cursors.SizeNWSE;
@@ -534,13 +534,13 @@ namespace TeldeVo.Widgets
 					}
 				}
 			}
-			if ((float)e.X > (float)this._extent.X + (float)this._extent.Width - (float)this._marksize)
+			if (e.X > this._extent.X + this._extent.Width - this._marksize)
 			{
-				if ((float)e.X < (float)this._extent.X + (float)this._extent.Width + (float)this._marksize)
+				if (e.X < this._extent.X + this._extent.Width + this._marksize)
 				{
-					if ((float)(viewer.Height - e.Y) > (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (float)this._extent.Height - (float)this._marksize)
+					if ((viewer.Height - e.Y) > viewer.Height - this._extent.Height - this._extent.Y + this._extent.Height - this._marksize)
 					{
-						if ((float)(viewer.Height - e.Y) < (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (float)this._extent.Height + (float)this._marksize)
+						if ((viewer.Height - e.Y) < viewer.Height - this._extent.Height - this._extent.Y + this._extent.Height + this._marksize)
 						{
 							this._action = Widget2D.actionType.CornerExtend;
 							viewer.Cursor = Cursors.SizeNESW;
@@ -549,13 +549,13 @@ namespace TeldeVo.Widgets
 					}
 				}
 			}
-			if ((float)e.X > (float)this._extent.X + (float)this._extent.Width - (float)this._marksize)
+			if (e.X > this._extent.X + this._extent.Width - this._marksize)
 			{
-				if ((float)e.X < (float)this._extent.X + (float)this._extent.Width + (float)this._marksize)
+				if (e.X < this._extent.X + this._extent.Width + this._marksize)
 				{
-					if ((float)(viewer.Height - e.Y) > (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y - (float)this._marksize)
+					if ((viewer.Height - e.Y) > viewer.Height - this._extent.Height - this._extent.Y - this._marksize)
 					{
-						if ((float)(viewer.Height - e.Y) < (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (float)this._marksize)
+						if ((viewer.Height - e.Y) < viewer.Height - this._extent.Height - this._extent.Y + this._marksize)
 						{
 							this._action = Widget2D.actionType.CornerExtend;
 							viewer.Cursor = Cursors.SizeNWSE;
@@ -566,13 +566,13 @@ namespace TeldeVo.Widgets
 			}
 			// Uses _LinkExtent from the last Draw, so the bar can only be grabbed after it has
 			// been drawn once while picked.
-			if ((float)e.X > (float)this._extent.X + (float)this._extent.Width - this._LinkExtent.Width)
+			if (e.X > this._extent.X + this._extent.Width - this._LinkExtent.Width)
 			{
-				if ((float)e.X < (float)this._extent.X + (float)this._extent.Width)
+				if (e.X < this._extent.X + this._extent.Width)
 				{
-					if ((float)(viewer.Height - e.Y) > (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (float)this._extent.Height - this._LinkExtent.Height - this._scrollingPosition)
+					if ((viewer.Height - e.Y) > viewer.Height - this._extent.Height - this._extent.Y + this._extent.Height - this._LinkExtent.Height - this._scrollingPosition)
 					{
-						if ((float)(viewer.Height - e.Y) < (float)viewer.Height - (float)this._extent.Height - (float)this._extent.Y + (float)this._extent.Height - this._scrollingPosition)
+						if ((viewer.Height - e.Y) < viewer.Height - this._extent.Height - this._extent.Y + this._extent.Height - this._scrollingPosition)
 						{
 							this._action = Widget2D.actionType.VScroll;
 							viewer.Cursor = Cursors.SizeNS;
