@@ -113,8 +113,7 @@ namespace TeldeVo.Widgets
                 quad.Vertices[2] = new Vector(this._LinkExtent.X + this._LinkExtent.Width, this._LinkExtent.Y + this._LinkExtent.Height, (float)this.Layer);
                 quad.Vertices[3] = new Vector(this._LinkExtent.X, this._LinkExtent.Y + this._LinkExtent.Height, (float)this.Layer);
                 quad.Color = Color.Gray;
-                Color color = Color.Gray;
-                OpenGlNativeMethods.glColor3ub(color.R, Color.Gray.G, Color.Gray.B);
+                OpenGlNativeMethods.glColor3ub(Color.Gray.R, Color.Gray.G, Color.Gray.B);
                 quad.Draw(viewer);
             }
         }
