@@ -69,23 +69,19 @@ namespace TeldeVo.Widgets
             // with total content height over widget height. Example: 4 items of 125 each in a 250
             // high widget, scroll 50 gives 50 * 500 / 250 = 100.
             float offset = this._scrollingPosition * this._PolygonWithTextures.Count * (this._ItemExtent.Height + gap) / this._extent.Height;
-            using (List<PolygonWithTexture>.Enumerator enumerator = this._PolygonWithTextures.GetEnumerator())
+            foreach (PolygonWithTexture polygon in this._PolygonWithTextures)
             {
-                while (enumerator.MoveNext())
-                {
-                    PolygonWithTexture polygon = enumerator.Current;
-                    // Vertices go top-left, bottom-left, bottom-right, top-right; the scroll
-                    // offset is added so items move up as the bar moves down.
-                    polygon.Vertices[0] = new Vector(this._ItemExtent.X, this._ItemExtent.Y + this._ItemExtent.Height - index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
-                    polygon.Vertices[1] = new Vector(this._ItemExtent.X, this._ItemExtent.Y - index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
-                    polygon.Vertices[2] = new Vector(this._ItemExtent.X + this._ItemExtent.Width, this._ItemExtent.Y - index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
-                    polygon.Vertices[3] = new Vector(this._ItemExtent.X + this._ItemExtent.Width, this._ItemExtent.Y + this._ItemExtent.Height - index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
-                    // Indexes _Textures by the same counter as the quad loop, which relies on the
-                    // two lists being parallel.
-                    OpenGlNativeMethods.glBindTexture(OpenGlNativeMethods.GL_TEXTURE_2D, this._Textures[index].ID);
-                    polygon.RenderTexture(viewer, this._Textures[index].ID);
-                    index++;
-                }
+                // Vertices go top-left, bottom-left, bottom-right, top-right; the scroll
+                // offset is added so items move up as the bar moves down.
+                polygon.Vertices[0] = new Vector(this._ItemExtent.X, this._ItemExtent.Y + this._ItemExtent.Height - index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
+                polygon.Vertices[1] = new Vector(this._ItemExtent.X, this._ItemExtent.Y - index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
+                polygon.Vertices[2] = new Vector(this._ItemExtent.X + this._ItemExtent.Width, this._ItemExtent.Y - index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
+                polygon.Vertices[3] = new Vector(this._ItemExtent.X + this._ItemExtent.Width, this._ItemExtent.Y + this._ItemExtent.Height - index * (this._ItemExtent.Height + gap) + offset, (float)this.Layer);
+                // Indexes _Textures by the same counter as the quad loop, which relies on the
+                // two lists being parallel.
+                OpenGlNativeMethods.glBindTexture(OpenGlNativeMethods.GL_TEXTURE_2D, this._Textures[index].ID);
+                polygon.RenderTexture(viewer, this._Textures[index].ID);
+                index++;
             }
             OpenGlNativeMethods.glDisable(OpenGlNativeMethods.GL_TEXTURE_2D);
             // The scroll bar is drawn only while picked, in the right margin, half the left margin
@@ -602,13 +598,9 @@ namespace TeldeVo.Widgets
             base.Save(bw);
             bw.Write(this._scrollingPosition);
             bw.Write(this._Textures.Count);
-            using (List<Texture>.Enumerator enumerator = this._Textures.GetEnumerator())
+            foreach (Texture texture in this._Textures)
             {
-                while (enumerator.MoveNext())
-                {
-                    Texture texture = enumerator.Current;
-                    texture.Save(bw);
-                }
+                texture.Save(bw);
             }
         }
 
