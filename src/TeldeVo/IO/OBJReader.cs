@@ -39,7 +39,7 @@ namespace TeldeVo.IO
             texList = new List<Texture>();
             // Holds the ObjMaterial entries filled by LoadMaterialLibrary. Group lookups then
             // search it by name.
-            ArrayList arrayList = new ArrayList();
+            ArrayList matArray = new ArrayList();
             // These are running totals of vertices and texture coordinates in the meshes already
             // closed. OBJ indices count across the whole file, so face indices must be shifted by
             // these to become local to the current mesh.
@@ -48,7 +48,7 @@ namespace TeldeVo.IO
 
             // Set once a material has been applied to the current mesh. Later usemtl lines for the
             // same mesh are then ignored, and the flag is reset whenever a new mesh starts.
-            bool flag = false;
+            bool materialApplied = false;
 
             if (File.Exists(fileName))
             {
@@ -77,7 +77,7 @@ namespace TeldeVo.IO
                         string mtlName = line.Trim(new char[] { '.', '\\', '/' });
 
                         String dir = Path.GetDirectoryName(fileName);
-                        LoadMaterialLibrary(dir + @"\" + mtlName, texList, arrayList);
+                        LoadMaterialLibrary(dir + @"\" + mtlName, texList, matArray);
                         bMaterial = true;
                     }
                     else
@@ -143,16 +143,16 @@ namespace TeldeVo.IO
                                     // Only the first matching material takes effect per mesh. If
                                     // several materials share a name, each match is applied and
                                     // the last one wins.
-                                    if (words.Length > 1 && flag == false)
+                                    if (words.Length > 1 && materialApplied == false)
                                     {
                                         String name = words[1];
 
-                                        foreach (ObjMaterial objMat in arrayList)
+                                        foreach (ObjMaterial objMat in matArray)
                                         {
                                             if (objMat.name == name)
                                             {
                                                 AddMaterial(poly_mesh, objMat);
-                                                flag = true;
+                                                materialApplied = true;
                                             }
                                         }
                                     }
@@ -167,7 +167,7 @@ namespace TeldeVo.IO
                                     {
                                         result.Add(new PolyfaceMeshWithTexture());
                                         poly_mesh = (PolyfaceMeshWithTexture)result[result.Count - 1];
-                                        flag = false;
+                                        materialApplied = false;
 
                                         numVertex += ((PolyfaceMeshWithTexture)result[result.Count - 2]).VertexCount;
                                         numTexCoord += ((PolyfaceMeshWithTexture)result[result.Count - 2]).TexCoordCount;
@@ -197,7 +197,7 @@ namespace TeldeVo.IO
                                 {
                                     result.Add(new PolyfaceMeshWithTexture());
                                     poly_mesh = (PolyfaceMeshWithTexture)result[result.Count - 1];
-                                    flag = false;
+                                    materialApplied = false;
 
                                     numVertex += ((PolyfaceMeshWithTexture)result[result.Count - 2]).VertexCount;
                                     numTexCoord += ((PolyfaceMeshWithTexture)result[result.Count - 2]).TexCoordCount;
