@@ -298,8 +298,7 @@ namespace TeldeVo.IO
         /// </summary>
         private static void AddPolyface(PolyfaceMeshWithTexture poly, string line, int numVertex, int numTexCoord)
         {
-            String buff = line;
-            string[] words = buff.Split(new char[1] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] words = line.Split(new char[1] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
             int va = 0, vb;
             int ta = -1;
@@ -422,8 +421,7 @@ namespace TeldeVo.IO
         /// </summary>
         private static void GetIndex(string str, ref int n1, ref int n2, ref int n3)
         {
-            string s = str;
-            string[] words = s.Split(new char[1] { '/' });
+            string[] words = str.Split(new char[1] { '/' });
             switch (words.Length)
             {
                 case 1:
@@ -630,8 +628,7 @@ namespace TeldeVo.IO
         /// </summary>
         private static void SetArray(string line, ref float[] arrayReal)
         {
-            string s = line;
-            string[] words = s.Split(new char[1] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] words = line.Split(new char[1] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             arrayReal[0] = float.Parse(words[1], CultureInfo.InvariantCulture);
             arrayReal[1] = float.Parse(words[2], CultureInfo.InvariantCulture);
             arrayReal[2] = float.Parse(words[3], CultureInfo.InvariantCulture);
@@ -642,8 +639,7 @@ namespace TeldeVo.IO
         /// </summary>
         private static void AddVertex(PolyfaceMeshWithTexture poly, string line)
         {
-            String buff = line;
-            string[] words = buff.Split(new char[1] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] words = line.Split(new char[1] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             float x, y, z;
 
             x = float.Parse(words[1], CultureInfo.InvariantCulture);
@@ -658,8 +654,7 @@ namespace TeldeVo.IO
         /// </summary>
         private static void AddVertTexCoord(PolyfaceMeshWithTexture poly, string line)
         {
-            String buff = line;
-            string[] words = buff.Split(new char[1] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] words = line.Split(new char[1] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             float x, y;
 
             x = float.Parse(words[1], CultureInfo.InvariantCulture);
