@@ -568,9 +568,9 @@ namespace TeldeVo.Entities
             base.Copy(source);
             PolyfaceMesh mesh = (PolyfaceMesh)source;
             // copy counts
-            _nVertex = (int)mesh.VertexCount;
+            _nVertex = mesh.VertexCount;
             // The counts are taken from the source before the index array is sized to match.
-            _faceCount = (int)mesh.FaceCount;
+            _faceCount = mesh.FaceCount;
 
             // copy vertex and face indices
             _vIndices = new int[mesh.FaceCount, 4];           
