@@ -273,9 +273,9 @@ namespace TeldeVo.Entities
                 Vector v0 = _vertices[_vIndices[i, 0]];
                 Vector v1 = _vertices[_vIndices[i, 1]];
                 Vector v2 = _vertices[_vIndices[i, 2]];
-                Vector vector = MathConstants.TriangleNormal(v0, v1, v2);
-                vector.Unit();
-                _faceNormals[i] = vector;
+                Vector normal = MathConstants.TriangleNormal(v0, v1, v2);
+                normal.Unit();
+                _faceNormals[i] = normal;
             }
         }
 
