@@ -919,7 +919,7 @@ namespace TeldeVo.Entities
                 GL_RGB, GL_UNSIGNED_BYTE, dataPick);            
             // Only RGB is read back, so alpha is set to 0. The index is decoded from the three
             // colour channels alone.
-            Color newcolor = Color.FromArgb(0, (int)dataPick[0], (int)dataPick[1], (int)dataPick[2]);
+            Color newcolor = Color.FromArgb(0, dataPick[0], dataPick[1], dataPick[2]);
             RGBA nameReaded = new RGBA(newcolor);
             int nameIndex = nameReaded.ToIndex();
             
