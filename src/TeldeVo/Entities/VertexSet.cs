@@ -600,10 +600,10 @@ namespace TeldeVo.Entities
             else
             {
                 if (Picked)
-                    OpenGlNativeMethods.glColorPointer(4, GL_UNSIGNED_BYTE, 0, (System.Array)m_pindices);
+                    OpenGlNativeMethods.glColorPointer(4, GL_UNSIGNED_BYTE, 0, m_pindices);
                 else
-                    OpenGlNativeMethods.glColorPointer(4, GL_UNSIGNED_BYTE, 0, (System.Array)_colors);
-                OpenGlNativeMethods.glVertexPointer(3, GL_FLOAT, 0, (System.Array)_vertices);
+                    OpenGlNativeMethods.glColorPointer(4, GL_UNSIGNED_BYTE, 0, _colors);
+                OpenGlNativeMethods.glVertexPointer(3, GL_FLOAT, 0, _vertices);
             }
 
             DrawPoints(viewer);        
@@ -642,7 +642,7 @@ namespace TeldeVo.Entities
             if (ViewerControl.UsingVBO())
                 OpenGlNativeMethods.glBindBuffer(GL_ARRAY_BUFFER, 0);
 
-            OpenGlNativeMethods.glVertexPointer(3, GL_FLOAT, 0, (System.Array)_vertices);
+            OpenGlNativeMethods.glVertexPointer(3, GL_FLOAT, 0, _vertices);
 
             DrawPoints(viewer);
 
@@ -677,9 +677,9 @@ namespace TeldeVo.Entities
 			//VBO here VBO is not used for pickcolor array to avoid layering by multiple partial name values.
 			if (ViewerControl.UsingVBO())
                 OpenGlNativeMethods.glBindBuffer(GL_ARRAY_BUFFER, 0);
-            OpenGlNativeMethods.glColorPointer(4, GL_UNSIGNED_BYTE, 0, (System.Array)pcols);
+            OpenGlNativeMethods.glColorPointer(4, GL_UNSIGNED_BYTE, 0, pcols);
 
-			OpenGlNativeMethods.glVertexPointer(3, GL_FLOAT, 0, (System.Array)_vertices);
+			OpenGlNativeMethods.glVertexPointer(3, GL_FLOAT, 0, _vertices);
 
             DrawPoints(viewer);
 
@@ -718,9 +718,9 @@ namespace TeldeVo.Entities
 
 			if (ViewerControl.UsingVBO())
                 OpenGlNativeMethods.glBindBuffer(GL_ARRAY_BUFFER, 0);
-            OpenGlNativeMethods.glColorPointer(4, GL_UNSIGNED_BYTE, 0, (System.Array)pcols);
+            OpenGlNativeMethods.glColorPointer(4, GL_UNSIGNED_BYTE, 0, pcols);
 
-			OpenGlNativeMethods.glVertexPointer(3, GL_FLOAT, 0, (System.Array)_vertices);
+			OpenGlNativeMethods.glVertexPointer(3, GL_FLOAT, 0, _vertices);
             DrawPoints(viewer);
 
 			OpenGlNativeMethods.glDisableClientState(GL_VERTEX_ARRAY);
@@ -742,7 +742,7 @@ namespace TeldeVo.Entities
                 OpenGlNativeMethods.glVertexPointer(3, GL_FLOAT, 0, (float[])null);
             }
             else
-                OpenGlNativeMethods.glVertexPointer(3, GL_FLOAT, 0, (System.Array)_vertices);
+                OpenGlNativeMethods.glVertexPointer(3, GL_FLOAT, 0, _vertices);
 
             DrawPoints(viewer);
 
