@@ -401,12 +401,12 @@ namespace TeldeVo.Entities
 
 		/// <summary>Set color to all vertices.</summary>
 		/// <param name="color">Color.</param>
-		/// <param name="num">Number of new colors.</param>
-		protected void SetColor(Color color, int num)
+		/// <param name="count">Number of new colors.</param>
+		protected void SetColor(Color color, int count)
 		{
 			RGBA c = new RGBA(color);
-			// Only the last num vertices are coloured; earlier colours are left unchanged.
-			int startInd = _nVertex - num;
+			// Only the last count vertices are coloured; earlier colours are left unchanged.
+			int startInd = _nVertex - count;
 			for (int i = startInd; i < _nVertex; i++)
 			{
 				_colors[i] = c;
