@@ -927,9 +927,9 @@ namespace TeldeVo.Entities
             // this check. Then no vertex is returned.
             if (nameIndex>=0 && nameIndex < _nObject)
             {
-                Vector pickandhide = PickVertexByIndex(vc, location, nameIndex, widget);
-                if (pickandhide.IsValid())
-                    return pickandhide;
+                Vector pickedVertex = PickVertexByIndex(vc, location, nameIndex, widget);
+                if (pickedVertex.IsValid())
+                    return pickedVertex;
             } 
 			return Vector.NotValid;
 		}
