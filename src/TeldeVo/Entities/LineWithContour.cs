@@ -102,7 +102,7 @@ namespace TeldeVo.Entities
                     return;
                 }
 
-                OpenGlNativeMethods.glBegin(1); // GL_LINES
+                OpenGlNativeMethods.glBegin(OpenGlNativeMethods.GL_LINES);
 
                 // The texture coordinate must be set before each glVertex call, because a vertex
                 // takes the current texture coordinate.
