@@ -132,7 +132,7 @@ namespace TeldeVo.Entities
         /// </summary>
         public float GetContourValueAt(Vector pos)
         {
-            float a, b;
+            float a;
             Vector v = pos - _vertices[0];
 
             a = v.Mag();
@@ -141,9 +141,7 @@ namespace TeldeVo.Entities
                 return _values[0];
             }
 
-            b = _values[0] + (_values[1] - _values[0]) * (a / (_vertices[1] - _vertices[0]).Mag());
-
-            return b;
+            return _values[0] + (_values[1] - _values[0]) * (a / (_vertices[1] - _vertices[0]).Mag());
         }
 
         public float[] GetTex1Coord()
