@@ -97,7 +97,7 @@ namespace TeldeVo.Entities
 			if (ViewerControl.UsingVBO())
 				OpenGlNativeMethods.glBindBuffer(GL_ARRAY_BUFFER, 0);
 			OpenGlNativeMethods.glEnableClientState(GL_VERTEX_ARRAY);
-			OpenGlNativeMethods.glVertexPointer(3, GL_FLOAT, 0, (System.Array)_vertices);
+			OpenGlNativeMethods.glVertexPointer(3, GL_FLOAT, 0, _vertices);
 			DrawPoints(viewer);
 			OpenGlNativeMethods.glDisableClientState(GL_VERTEX_ARRAY);
 		}
