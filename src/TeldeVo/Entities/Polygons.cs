@@ -192,14 +192,14 @@ namespace TeldeVo.Entities
 				OpenGlNativeMethods.glEnableClientState(GL_COLOR_ARRAY);
 				// A picked entity draws in the uniform highlight colours built by Update.
 				if (Picked && m_pindices != null)
-					OpenGlNativeMethods.glColorPointer(4, GL_UNSIGNED_BYTE, 0, (System.Array)m_pindices);
+					OpenGlNativeMethods.glColorPointer(4, GL_UNSIGNED_BYTE, 0, m_pindices);
 				else
-					OpenGlNativeMethods.glColorPointer(4, GL_UNSIGNED_BYTE, 0, (System.Array)_colors);
+					OpenGlNativeMethods.glColorPointer(4, GL_UNSIGNED_BYTE, 0, _colors);
 			}
 			OpenGlNativeMethods.glEnableClientState(GL_NORMAL_ARRAY);
-			OpenGlNativeMethods.glNormalPointer(GL_FLOAT, 0, (System.Array)_normals);
+			OpenGlNativeMethods.glNormalPointer(GL_FLOAT, 0, _normals);
 			OpenGlNativeMethods.glEnableClientState(GL_VERTEX_ARRAY);
-			OpenGlNativeMethods.glVertexPointer(3, GL_FLOAT, 0, (System.Array)_vertices);
+			OpenGlNativeMethods.glVertexPointer(3, GL_FLOAT, 0, _vertices);
 
 			DrawPoints(viewer);
 
