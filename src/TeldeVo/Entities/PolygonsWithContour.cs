@@ -961,7 +961,7 @@ namespace TeldeVo.Entities
             foreach (Vector[] segment in segments)
                 center = center + segment[0] + segment[1];
             // The centre is the mean of all segment end points; each segment adds two.
-            center = center / (float)(2 * segments.Count);
+            center = center / (2 * segments.Count);
 
             //Pick one end point of each segment according to its orientation
             List<Vector> points = new List<Vector>();
