@@ -129,13 +129,11 @@ namespace TeldeVo.Entities
             // +inf), with max below min.
             Vector2F minMax = new Vector2F( float.NegativeInfinity,
                                             float.PositiveInfinity);
-            float val;
             foreach (float value in _values) {
-                val = value;
-                if (minMax.X < val)
-                    minMax.X = val;
-                if (minMax.Y > val)
-                    minMax.Y = val;
+                if (minMax.X < value)
+                    minMax.X = value;
+                if (minMax.Y > value)
+                    minMax.Y = value;
 
             }
             return minMax;
@@ -345,10 +343,9 @@ namespace TeldeVo.Entities
 
             Vector normal = GetPlaneNormal(localPick);
 
-            int iVertex1, iVertex2;
+            int iVertex1;
             Vector v1, v2;
             float val1, val2;
-            float valm;
 
             // The cross product (&) dotted (|) with the plane normal gives twice a signed
             // sub-triangle area.
@@ -375,9 +372,7 @@ namespace TeldeVo.Entities
                         // Barycentric weights: each vertex is weighted by the area opposite it.
                         // For example, when a = 0, pos lies on the center-v1 edge and the centroid
                         // value drops out.
-                        valm = (val * b + val1 * c + val2 * a) / (a + b + c);
-
-                        return valm;
+                        return (val * b + val1 * c + val2 * a) / (a + b + c);
                     }
                 }
             }
@@ -890,7 +885,7 @@ namespace TeldeVo.Entities
                     }
                     // Closes the solid from the polygons added since the last mark, which include
                     // the cap.
-                    int ichange = swc.MarkSolid();
+                    swc.MarkSolid();
                 }                
             }
             if (swc.SolidCount > 0)
