@@ -473,7 +473,7 @@ namespace TeldeVo.Entities
             {
                 int size = GetObjectSize(i);
                 color = this.GetPolygonColor(i).ToColor ();
-                TeldeVo.Geometry.Vector[] vertices;
+                Vector[] vertices;
                 // 3DFACE holds at most four corners, so larger polygons are split into a fan of
                 // triangles from vertex 0.
                 if (size == 3 || size == 4)
