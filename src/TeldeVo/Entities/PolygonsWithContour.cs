@@ -523,14 +523,14 @@ namespace TeldeVo.Entities
             {
                 Vector[] vs = this.GetVertices(i);
                 Vector[] vn = this.GetVertexNormals(i);
-                float[] vec = this.GetContourValues (i);
+                float[] val = this.GetContourValues (i);
 
                 Vector[] vIn, vnIn;
-                float[] vecIn;
-                if (PlaneClipper.OnPlaneFrontSide(vs, vn, vec, origin, normal, 
-                    out vIn, out vnIn, out vecIn))
+                float[] valIn;
+                if (PlaneClipper.OnPlaneFrontSide(vs, vn, val, origin, normal, 
+                    out vIn, out vnIn, out valIn))
                 {
-                    pwc.AddPolygon(vIn, vnIn, vecIn, this.GetObjectColor (i));
+                    pwc.AddPolygon(vIn, vnIn, valIn, this.GetObjectColor (i));
                 }
             }
 
@@ -547,25 +547,25 @@ namespace TeldeVo.Entities
         {
             // Cutting polygons by the plane gives line segments, so the result is a line entity
             // that keeps the ramp.
-            LinesWithContour pwc = new LinesWithContour();
+            LinesWithContour lwc = new LinesWithContour();
 
             for (int i = 0; i < _nObject; i++)
             {
                 Vector[] vs = this.GetVertices(i);
-                float[] vec = this.GetContourValues(i);
+                float[] val = this.GetContourValues(i);
 
                 Vector[] vIn;
-                float[] vecIn;
-                if (PlaneClipper.OnPlane(vs, vec, origin, normal, out vIn, out vecIn))
+                float[] valIn;
+                if (PlaneClipper.OnPlane(vs, val, origin, normal, out vIn, out valIn))
                 {
-                    pwc.AddLine(vIn, vecIn, this.GetObjectColor(i));
+                    lwc.AddLine(vIn, valIn, this.GetObjectColor(i));
                 }
             }
 
-            if (pwc.LineCount > 0)
+            if (lwc.LineCount > 0)
             {
-                pwc.SetColorRampID (_colorRamp);
-                return pwc;
+                lwc.SetColorRampID (_colorRamp);
+                return lwc;
             }
             return null;
         }
