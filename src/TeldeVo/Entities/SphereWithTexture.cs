@@ -96,18 +96,18 @@ namespace TeldeVo.Entities
         {
             base.Copy(source);
             // Copying from anything that is not a SphereWithTexture throws InvalidCastException.
-            SphereWithTexture polyTex = (SphereWithTexture)source;
-            _showTexture = polyTex.ShowTexture;
-            _textureID = polyTex.GetTextureID();
+            SphereWithTexture sphere = (SphereWithTexture)source;
+            _showTexture = sphere.ShowTexture;
+            _textureID = sphere.GetTextureID();
         }
         /// <summary>
         /// See Entity.Clone
         /// </summary>
         public override VTPObject Clone()
         {
-            SphereWithTexture polyfaceTex = new SphereWithTexture();
-            polyfaceTex.Copy(this);
-            return polyfaceTex;
+            SphereWithTexture sphere = new SphereWithTexture();
+            sphere.Copy(this);
+            return sphere;
         }
         /// <summary>
         /// See Entity.Save
