@@ -284,7 +284,7 @@ namespace TeldeVo.Entities
         #region Plane intersection
         public override Entity OnPlaneFrontSide(Vector origin, Vector normal)
         {
-            LineWithContour onPlaneFrontSide = new LineWithContour();
+            LineWithContour onPlaneFrontSide;
 
             // These are signed distances of each endpoint from the plane along the normal.
             // Positive means the front side.
@@ -341,7 +341,7 @@ namespace TeldeVo.Entities
 
         public override Entity OnPlane(Vector origin, Vector normal)
         {
-            Vector intersect = new Vector();
+            Vector intersect;
             float dist0 = (_vertices[0] - origin) | normal;
             float dist1 = (_vertices[1] - origin) | normal;
 
