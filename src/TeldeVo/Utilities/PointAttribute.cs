@@ -33,7 +33,7 @@ namespace TeldeVo.Utilities
 			{
 				return false;
 			}
-			OpenGlNativeMethods.glPointSize( (float)_size );
+			OpenGlNativeMethods.glPointSize( _size );
 			return true;
 		}
 
