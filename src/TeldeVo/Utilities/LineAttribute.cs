@@ -134,7 +134,7 @@ namespace TeldeVo.Utilities
 			}
 			float layer = (float)widget2D.Layer;
 			OpenGlNativeMethods.glBegin( GL_LINES );
-			OpenGlNativeMethods.glVertex3f( (float)( unit * indent ), y, layer );
+			OpenGlNativeMethods.glVertex3f( unit * indent, y, layer );
 			OpenGlNativeMethods.glVertex3f( widget2D.GetSize().Width - unit, y, layer );
 			OpenGlNativeMethods.glEnd();
 			EndRendering( viewer );
