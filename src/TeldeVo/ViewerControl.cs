@@ -619,7 +619,7 @@ namespace TeldeVo
 			GluNative.GluUnProject( centreX, centreY, wz, modelView, projection, viewport, out cx, out cy, out cz );
 			OpenGlNativeMethods.glRasterPos3d( cx, cy, cz );
 			OpenGlNativeMethods.glBitmap( 0, 0, 0.0f, 0.0f, (float)( wx - centreX ), (float)( wy - centreY ), null );
-			OpenGlNativeMethods.glBitmap( width, height, 0.0f, (float)( height - ascent ), 0.0f, 0.0f, bits );
+			OpenGlNativeMethods.glBitmap( width, height, 0.0f, height - ascent, 0.0f, 0.0f, bits );
 			OpenGlNativeMethods.glPixelStorei( OpenGlNativeMethods.GL_UNPACK_ALIGNMENT, alignment[0] );
 			OpenGlNativeMethods.glPopAttrib();
 		}
