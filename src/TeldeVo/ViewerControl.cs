@@ -172,7 +172,7 @@ namespace TeldeVo
 			// Lighting stays off until an attribute or widget enables it; the head light and the
 			// colour material let glColor set the lit colour then.
 			OpenGlNativeMethods.glEnable( OpenGlNativeMethods.GL_LIGHT0 );
-			OpenGlNativeMethods.glLightModeli( OpenGlNativeMethods.GL_LIGHT_MODEL_TWO_SIDE, 1 );
+			OpenGlNativeMethods.glLightModeli( OpenGlNativeMethods.GL_LIGHT_MODEL_TWO_SIDE, OpenGlNativeMethods.GL_TRUE );
 			OpenGlNativeMethods.glColorMaterial( OpenGlNativeMethods.GL_FRONT_AND_BACK, OpenGlNativeMethods.GL_AMBIENT_AND_DIFFUSE );
 			OpenGlNativeMethods.glEnable( OpenGlNativeMethods.GL_COLOR_MATERIAL );
 		}
