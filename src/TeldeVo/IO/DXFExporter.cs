@@ -260,7 +260,7 @@ namespace TeldeVo.IO
             int iCountLoop = 0;
             // Any finite distance is smaller than this, so index 0 always replaces it on the first
             // pass and the result always lies in 0..255.
-            double minimalDotProductSum = double.MaxValue;
+            double minimalDistance = double.MaxValue;
 
             Init();
             // All 256 entries are scanned, including the unassigned index 0. Alpha is ignored on
@@ -274,14 +274,14 @@ namespace TeldeVo.IO
                 // This is the Euclidean distance in RGB space. Example: (250, 5, 5) against index
                 // 1 (255, 0, 0) gives sqrt(25 + 25 + 25) ≈ 8.66. The largest possible sum is 3 *
                 // 255² = 195075, well inside int range before the cast.
-                double vectorialDotProduct = System.Math.Sqrt((double)((deltaRed * deltaRed) 
+                double distance = System.Math.Sqrt((double)((deltaRed * deltaRed) 
                     + (deltaGreen * deltaGreen) + (deltaBlue * deltaBlue)));
 
                 // Strict less-than keeps the first of equal distances, so ties go to the lowest
                 // index. Pure red (255, 0, 0) therefore matches 1, not the identical entry at 10.
-                if (vectorialDotProduct < minimalDotProductSum)
+                if (distance < minimalDistance)
                 {
-                    minimalDotProductSum = vectorialDotProduct;
+                    minimalDistance = distance;
                     bestMatch = iCountLoop;
                 }
 
