@@ -273,9 +273,9 @@ namespace TeldeVo.IO
 
                 // This is the Euclidean distance in RGB space. Example: (250, 5, 5) against index
                 // 1 (255, 0, 0) gives sqrt(25 + 25 + 25) ≈ 8.66. The largest possible sum is 3 *
-                // 255² = 195075, well inside int range before the cast.
-                double distance = System.Math.Sqrt((double)((deltaRed * deltaRed) 
-                    + (deltaGreen * deltaGreen) + (deltaBlue * deltaBlue)));
+                // 255² = 195075, well inside int range before the conversion to double.
+                double distance = System.Math.Sqrt((deltaRed * deltaRed) 
+                    + (deltaGreen * deltaGreen) + (deltaBlue * deltaBlue));
 
                 // Strict less-than keeps the first of equal distances, so ties go to the lowest
                 // index. Pure red (255, 0, 0) therefore matches 1, not the identical entry at 10.
