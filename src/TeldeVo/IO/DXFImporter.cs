@@ -211,24 +211,24 @@ namespace TeldeVo.IO
 
         protected static int BestMatch(Color originalColor)
         {
-            int num = 0;
-            int num2 = 0;
-            double num3 = double.MaxValue;
+            int bestMatch = 0;
+            int index = 0;
+            double minimalDistance = double.MaxValue;
             LoadStandardColors();
             foreach (Color color in standardColors)
             {
-                int num4 = originalColor.R - color.R;
-                int num5 = originalColor.G - color.G;
-                int num6 = originalColor.B - color.B;
-                double num7 = Math.Sqrt((double) (((num4 * num4) + (num5 * num5)) + (num6 * num6)));
-                if (num7 < num3)
+                int deltaRed = originalColor.R - color.R;
+                int deltaGreen = originalColor.G - color.G;
+                int deltaBlue = originalColor.B - color.B;
+                double distance = Math.Sqrt((double) (((deltaRed * deltaRed) + (deltaGreen * deltaGreen)) + (deltaBlue * deltaBlue)));
+                if (distance < minimalDistance)
                 {
-                    num3 = num7;
-                    num = num2;
+                    minimalDistance = distance;
+                    bestMatch = index;
                 }
-                num2++;
+                index++;
             }
-            return num;
+            return bestMatch;
         }
 
         protected static Entity ReadPOINT(TextReader tr)
