@@ -220,7 +220,7 @@ namespace TeldeVo.IO
                 int deltaRed = originalColor.R - color.R;
                 int deltaGreen = originalColor.G - color.G;
                 int deltaBlue = originalColor.B - color.B;
-                double distance = Math.Sqrt((double) (((deltaRed * deltaRed) + (deltaGreen * deltaGreen)) + (deltaBlue * deltaBlue)));
+                double distance = Math.Sqrt(((deltaRed * deltaRed) + (deltaGreen * deltaGreen)) + (deltaBlue * deltaBlue));
                 if (distance < minimalDistance)
                 {
                     minimalDistance = distance;
