@@ -57,9 +57,8 @@ namespace TeldeVo.IO
                             dictionary.Add("INSERT", 7);
                             dictionary.Add("TEXT", 8);
                             dictionary.Add("VIEWPORT", 9);
-                            var dictionaryOfStringAndInt = dictionary;
                             int num;
-                            if (!dictionaryOfStringAndInt.TryGetValue(key, out num))
+                            if (!dictionary.TryGetValue(key, out num))
                             {
                                 continue;
                             }
@@ -295,9 +294,8 @@ namespace TeldeVo.IO
                 dictionary.Add("11", 4);
                 dictionary.Add("21", 5);
                 dictionary.Add("31", 6);
-                var dictionaryOfStringAndInt = dictionary;
                 int num2;
-                if (!dictionaryOfStringAndInt.TryGetValue(key, out num2))
+                if (!dictionary.TryGetValue(key, out num2))
                 {
                     if (key != "0")
                     {
@@ -363,9 +361,8 @@ namespace TeldeVo.IO
                 dictionary.Add("11", 4);
                 dictionary.Add("21", 5);
                 dictionary.Add("31", 6);
-                var dictionaryOfStringAndInt = dictionary;
                 int num2;
-                if (!dictionaryOfStringAndInt.TryGetValue(key, out num2))
+                if (!dictionary.TryGetValue(key, out num2))
                 {
                     if (key != "0")
                     {
@@ -438,9 +435,8 @@ namespace TeldeVo.IO
                 dictionary.Add("38", 3);
                 dictionary.Add("10", 4);
                 dictionary.Add("20", 5);
-                var dictionaryOfStringAndInt = dictionary;
                 int num4;
-                if (!dictionaryOfStringAndInt.TryGetValue(key, out num4))
+                if (!dictionary.TryGetValue(key, out num4))
                 {
                     if (key != "0")
                     {
@@ -523,9 +519,8 @@ namespace TeldeVo.IO
                 dictionary.Add("38", 3);
                 dictionary.Add("10", 4);
                 dictionary.Add("20", 5);
-                var dictionaryOfStringAndInt = dictionary;
                 int num6;
-                if (!dictionaryOfStringAndInt.TryGetValue(key, out num6))
+                if (!dictionary.TryGetValue(key, out num6))
                 {
                     if (key != "0")
                     {
@@ -674,9 +669,8 @@ namespace TeldeVo.IO
                 dictionary.Add("210", 7);
                 dictionary.Add("220", 8);
                 dictionary.Add("230", 9);
-                var dictionaryOfStringAndInt = dictionary;
                 int num2;
-                if (!dictionaryOfStringAndInt.TryGetValue(key, out num2))
+                if (!dictionary.TryGetValue(key, out num2))
                 {
                     if (key != "0")
                     {
@@ -756,9 +750,8 @@ namespace TeldeVo.IO
                 dictionary.Add("210", 5);
                 dictionary.Add("220", 6);
                 dictionary.Add("230", 7);
-                var dictionaryOfStringAndInt = dictionary;
                 int num2;
-                if (!dictionaryOfStringAndInt.TryGetValue(key, out num2))
+                if (!dictionary.TryGetValue(key, out num2))
                 {
                     if (key != "0")
                     {
@@ -840,9 +833,8 @@ namespace TeldeVo.IO
                 dictionary.Add("13", 10);
                 dictionary.Add("23", 11);
                 dictionary.Add("33", 12);
-                var dictionaryOfStringAndInt = dictionary;
                 int num2;
-                if (!dictionaryOfStringAndInt.TryGetValue(key, out num2))
+                if (!dictionary.TryGetValue(key, out num2))
                 {
                     if (key != "0")
                     {
@@ -954,9 +946,8 @@ namespace TeldeVo.IO
                     dictionary.Add("11", 5);
                     dictionary.Add("21", 6);
                     dictionary.Add("31", 7);
-                    var dictionaryOfStringAndInt = dictionary;
                     int num2;
-                    if (dictionaryOfStringAndInt.TryGetValue(key, out num2))
+                    if (dictionary.TryGetValue(key, out num2))
                     {
                         switch (num2)
                         {
@@ -1042,9 +1033,8 @@ namespace TeldeVo.IO
                     dictionary.Add("38", 4);
                     dictionary.Add("10", 5);
                     dictionary.Add("20", 6);
-                    var dictionaryOfStringAndInt = dictionary;
                     int num4;
-                    if (dictionaryOfStringAndInt.TryGetValue(key, out num4))
+                    if (dictionary.TryGetValue(key, out num4))
                     {
                         switch (num4)
                         {
@@ -1121,9 +1111,8 @@ namespace TeldeVo.IO
                     dictionary.Add("210", 8);
                     dictionary.Add("220", 9);
                     dictionary.Add("230", 10);
-                    var dictionaryOfStringAndInt = dictionary;
                     int num2;
-                    if (dictionaryOfStringAndInt.TryGetValue(key, out num2))
+                    if (dictionary.TryGetValue(key, out num2))
                     {
                         switch (num2)
                         {
@@ -1207,9 +1196,8 @@ namespace TeldeVo.IO
                     dictionary.Add("220", 6);
                     dictionary.Add("230", 7);
                     dictionary.Add("8", 8);
-                    var dictionaryOfStringAndInt = dictionary;
                     int num2;
-                    if (dictionaryOfStringAndInt.TryGetValue(key, out num2))
+                    if (dictionary.TryGetValue(key, out num2))
                     {
                         switch (num2)
                         {
@@ -1303,9 +1291,8 @@ namespace TeldeVo.IO
                     dictionary.Add("13", 11);
                     dictionary.Add("23", 12);
                     dictionary.Add("33", 13);
-                    var dictionaryOfStringAndInt = dictionary;
                     int num2;
-                    if (dictionaryOfStringAndInt.TryGetValue(key, out num2))
+                    if (dictionary.TryGetValue(key, out num2))
                     {
                         switch (num2)
                         {
@@ -1686,9 +1673,8 @@ namespace TeldeVo.IO
                         dictionary.Add("72", 6);
                         dictionary.Add("73", 7);
                         dictionary.Add("74", 8);
-                        var dictionaryOfStringAndInt = dictionary;
                         int num4;
-                        if (dictionaryOfStringAndInt.TryGetValue(key, out num4))
+                        if (dictionary.TryGetValue(key, out num4))
                         {
                             switch (num4)
                             {
@@ -1843,9 +1829,8 @@ namespace TeldeVo.IO
                         dictionary.Add("72", 6);
                         dictionary.Add("73", 7);
                         dictionary.Add("74", 8);
-                        var dictionaryOfStringAndInt = dictionary;
                         int num3;
-                        if (!dictionaryOfStringAndInt.TryGetValue(key, out num3))
+                        if (!dictionary.TryGetValue(key, out num3))
                         {
                             if (key != "0")
                             {
