@@ -617,8 +617,7 @@ namespace TeldeVo.IO
                     if (str2 == "30")
                     {
                         z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
-                        Vector item = new Vector(y, x, z);
-                        list.Add(item);
+                        list.Add(new Vector(y, x, z));
                     }
                     continue;
                 }
@@ -1064,8 +1063,7 @@ namespace TeldeVo.IO
 
                             case 6:
                                 z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
-                                Vector vertex = new Vector(x, z, y);
-                                list.Add(vertex);
+                                list.Add(new Vector(x, z, y));
                                 break;
                         }
                     }
@@ -1420,12 +1418,11 @@ namespace TeldeVo.IO
                             continue;
                     }
                 }
-                string str4 = tr.ReadLine();
+                tr.ReadLine();
             }
 
             Color color2 = GetStandardColor(color);
-            int num7 = num2;
-            switch (num7)
+            switch (num2)
             {
                 case 0:
                 case 2:
@@ -1641,7 +1638,6 @@ namespace TeldeVo.IO
             do
             {
                 int num3;
-                int[] item;
                 if (tr.Peek() == -1)
                 {
                     break;
@@ -1741,15 +1737,11 @@ namespace TeldeVo.IO
                         }
                         if (o == 0)
                         {
-                            List<int[]> list2 = list3;
-                            item = new int[3] { index, m, n };
-                            list2.Add(item);
+                            list3.Add(new int[3] { index, m, n });
                         }
                         else
                         {
-                            List<int[]> list5 = list3;
-                            item = new int[] { index, m, n, o };
-                            list5.Add(item);
+                            list3.Add(new int[] { index, m, n, o });
                         }
                     }
                 }
@@ -1797,7 +1789,6 @@ namespace TeldeVo.IO
             do
             {
                 int num2;
-                int[] item;
                 if (tr.Peek() == -1)
                 {
                     break;
@@ -1895,15 +1886,11 @@ namespace TeldeVo.IO
                         }
                         if (o == 0)
                         {
-                            List<int[]> list = list2;
-                            item = new int[] { index, m, n };
-                            list.Add(item);
+                            list2.Add(new int[] { index, m, n });
                         }
                         else
                         {
-                            List<int[]> list4 = list2;
-                            item = new int[] { index, m, n, o };
-                            list4.Add(item);
+                            list2.Add(new int[] { index, m, n, o });
                         }
                     }
                 }
