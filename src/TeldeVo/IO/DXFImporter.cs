@@ -242,7 +242,7 @@ namespace TeldeVo.IO
                 str = tr.ReadLine().Trim();
                 if (str != null)
                 {
-                    if (!(str == "62"))
+                    if (str != "62")
                     {
                         if (str == "10")
                         {
@@ -602,7 +602,7 @@ namespace TeldeVo.IO
                 {
                     continue;
                 }
-                if (!(str2 == "62"))
+                if (str2 != "62")
                 {
                     if (str2 == "10")
                     {
@@ -1946,7 +1946,7 @@ namespace TeldeVo.IO
                 string key;
                 if ((key = str.Trim()) != null)
                 {
-                    if (!(key == "VERTEX"))
+                    if (key != "VERTEX")
                     {
                         if (key == "SEQEND")
                         {
@@ -1975,7 +1975,7 @@ namespace TeldeVo.IO
                 string str2;
                 if ((str2 = str.Trim()) != null)
                 {
-                    if (!(str2 == "10"))
+                    if (str2 != "10")
                     {
                         if (str2 == "20")
                         {
