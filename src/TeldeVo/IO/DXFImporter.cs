@@ -232,7 +232,7 @@ namespace TeldeVo.IO
 
         protected static Entity ReadPOINT(TextReader tr)
         {
-            int num = 7;
+            int color = 7;
             float x = 0f;
             float y = 0f;
             float z = 0f;
@@ -264,17 +264,17 @@ namespace TeldeVo.IO
                         }
                         continue;
                     }
-                    num = Convert.ToInt32(tr.ReadLine().Trim());
+                    color = Convert.ToInt32(tr.ReadLine().Trim());
                 }
             }
             while (str != "0");
 
-            return new TeldeVo.Entities.PointEntity(x, y, z, GetStandardColor(num));
+            return new TeldeVo.Entities.PointEntity(x, y, z, GetStandardColor(color));
         }
 
         protected static Line ReadLINE(TextReader tr)
         {
-            int num = 7;
+            int color = 7;
             Vector vector = new Vector();
             Vector vector2 = new Vector();
             string str;
@@ -306,7 +306,7 @@ namespace TeldeVo.IO
                 switch (num2)
                 {
                     case 0:
-                        num = Convert.ToInt32(tr.ReadLine());
+                        color = Convert.ToInt32(tr.ReadLine());
                         break;
 
                     case 1:
@@ -336,7 +336,7 @@ namespace TeldeVo.IO
             }
             while (str != "0");
 
-            return new TeldeVo.Entities.Line(vector, vector2) { Color = GetStandardColor(num) };
+            return new TeldeVo.Entities.Line(vector, vector2) { Color = GetStandardColor(color) };
         }
 
         protected static void ReadLINE(TextReader tr, TeldeVo.Entities.Lines lines)
@@ -410,7 +410,7 @@ namespace TeldeVo.IO
 
         protected static Polyline ReadLWPolyline(TextReader tr)
         {
-            int num = 7;
+            int color = 7;
             int num2 = 0;
             int num3 = 0;
             float y = 0f;
@@ -447,7 +447,7 @@ namespace TeldeVo.IO
                 switch (num4)
                 {
                     case 0:
-                        num = Convert.ToInt32(tr.ReadLine());
+                        color = Convert.ToInt32(tr.ReadLine());
                         break;
 
                     case 1:
@@ -487,7 +487,7 @@ namespace TeldeVo.IO
                 {
                     polyline.Closed = true;
                 }
-                polyline.Color = GetStandardColor(num);
+                polyline.Color = GetStandardColor(color);
                 return polyline;
             }
             return null;
@@ -578,7 +578,7 @@ namespace TeldeVo.IO
         {
             Polyline polyline = new Polyline();
             polyline.Closed = closed;
-            int num = 7;
+            int color = 7;
             string str;
             do
             {
@@ -621,11 +621,11 @@ namespace TeldeVo.IO
                     }
                     continue;
                 }
-                num = Convert.ToInt32(tr.ReadLine());
+                color = Convert.ToInt32(tr.ReadLine());
             }
             while (str != "SEQEND");
 
-            polyline.Color = GetStandardColor(num);
+            polyline.Color = GetStandardColor(color);
             if (list.Count > 0)
             {
                 polyline.Vertices = new Vector[list.Count];
@@ -642,7 +642,7 @@ namespace TeldeVo.IO
 
         protected static Arc ReadArc(TextReader tr)
         {
-            int num = 7;
+            int color = 7;
             Vector center = new Vector();
             float radius = 0f;
             float startAngle = 0f;
@@ -680,7 +680,7 @@ namespace TeldeVo.IO
                 switch (num2)
                 {
                     case 0:
-                        num = Convert.ToInt32(tr.ReadLine());
+                        color = Convert.ToInt32(tr.ReadLine());
                         break;
 
                     case 1:
@@ -722,12 +722,12 @@ namespace TeldeVo.IO
             }
             while (str != "0");
 
-            return new Arc(center, radius, startAngle, endAngle, vector2, GetStandardColor(num));
+            return new Arc(center, radius, startAngle, endAngle, vector2, GetStandardColor(color));
         }
 
         protected static Circle ReadCIRCLE(TextReader tr)
         {
-            int num = 7;
+            int color = 7;
             Vector center = new Vector();
             float radius = 0f;
             Vector normal = new Vector();
@@ -761,7 +761,7 @@ namespace TeldeVo.IO
                 switch (num2)
                 {
                     case 0:
-                        num = Convert.ToInt32(tr.ReadLine());
+                        color = Convert.ToInt32(tr.ReadLine());
                         break;
 
                     case 1:
@@ -795,12 +795,12 @@ namespace TeldeVo.IO
             }
             while (str != "0");
 
-            return new Circle(center, radius, normal, GetStandardColor(num));
+            return new Circle(center, radius, normal, GetStandardColor(color));
         }
 
         protected static Polygon Read3DFACE(TextReader tr)
         {
-            int num = 7;
+            int color = 7;
             Vector vector = new Vector();
             Vector vector2 = new Vector();
             Vector vector3 = new Vector();
@@ -844,7 +844,7 @@ namespace TeldeVo.IO
                 switch (num2)
                 {
                     case 0:
-                        num = Convert.ToInt32(tr.ReadLine());
+                        color = Convert.ToInt32(tr.ReadLine());
                         break;
 
                     case 1:
@@ -908,11 +908,11 @@ namespace TeldeVo.IO
                 triangle.Vertex1 = vector;
                 triangle.Vertex2 = vector2;
                 triangle.Vertex3 = vector3;
-                triangle.Color = GetStandardColor(num);
+                triangle.Color = GetStandardColor(color);
                 triangle.Update(null);
                 return triangle;
             }
-            Quad quad = new Quad(vector, vector2, vector3, vector4, GetStandardColor(num));
+            Quad quad = new Quad(vector, vector2, vector3, vector4, GetStandardColor(color));
             quad.Update(null);
             return quad;
         }
@@ -1441,7 +1441,7 @@ namespace TeldeVo.IO
         {
             List<Polygon> list = new List<Polygon>();
             List<float[]> points = new List<float[]>();
-            int num = 7;
+            int color = 7;
             for (int i = 0; (i < m) && (tr.Peek() != -1); i++)
             {
                 for (int j = 0; (j < n) && (tr.Peek() != -1); j++)
@@ -1463,7 +1463,7 @@ namespace TeldeVo.IO
                         }
                         if (key == "62")
                         {
-                            num = Convert.ToInt32(tr.ReadLine());
+                            color = Convert.ToInt32(tr.ReadLine());
                         }
                         else if (key == "10")
                         {
@@ -1492,12 +1492,12 @@ namespace TeldeVo.IO
                     triangle.Vertex1 = MeshVertex(points, n, k, n2);
                     triangle.Vertex2 = MeshVertex(points, n, k, n2 + 1);
                     triangle.Vertex3 = MeshVertex(points, n, k + 1, n2);
-                    triangle.Color = GetStandardColor(num);
+                    triangle.Color = GetStandardColor(color);
                     TeldeVo.Entities.Triangle item = new TeldeVo.Entities.Triangle();
                     item.Vertex1 = MeshVertex(points, n, k + 1, n2);
                     item.Vertex2 = MeshVertex(points, n, k, n2 + 1);
                     item.Vertex3 = MeshVertex(points, n, k + 1, n2 + 1);
-                    item.Color = GetStandardColor(num);
+                    item.Color = GetStandardColor(color);
                     list.Add(triangle);
                     list.Add(item);
                 }
@@ -1507,12 +1507,12 @@ namespace TeldeVo.IO
                     triangle3.Vertex1 = MeshVertex(points, n, k, n - 1);
                     triangle3.Vertex2 = MeshVertex(points, n, k, 0);
                     triangle3.Vertex3 = MeshVertex(points, n, k + 1, n - 1);
-                    triangle3.Color = GetStandardColor(num);
+                    triangle3.Color = GetStandardColor(color);
                     TeldeVo.Entities.Triangle triangle4 = new TeldeVo.Entities.Triangle();
                     triangle4.Vertex1 = MeshVertex(points, n, k + 1, n - 1);
                     triangle4.Vertex2 = MeshVertex(points, n, k, 0);
                     triangle4.Vertex3 = MeshVertex(points, n, k + 1, 0);
-                    triangle4.Color = GetStandardColor(num);
+                    triangle4.Color = GetStandardColor(color);
                     list.Add(triangle3);
                     list.Add(triangle4);
                 }
@@ -1999,7 +1999,7 @@ namespace TeldeVo.IO
 
         protected static string ReadPOINT(TextReader tr, List<Entity> entityList)
         {
-            int num = 7;
+            int color = 7;
             float x = 0f;
             float y = 0f;
             float z = 0f;
@@ -2010,7 +2010,7 @@ namespace TeldeVo.IO
                 str2 = tr.ReadLine();
                 if (str2.Trim() == "0")
                 {
-                    entityList.Add(new TeldeVo.Entities.PointEntity(new Vector(x, y, z), GetStandardColor(num)));
+                    entityList.Add(new TeldeVo.Entities.PointEntity(new Vector(x, y, z), GetStandardColor(color)));
                     entityList[entityList.Count - 1].Name = str;
                     return str2;
                 }
@@ -2023,7 +2023,7 @@ namespace TeldeVo.IO
                     }
                     else if (key == "62")
                     {
-                        num = Convert.ToInt32(tr.ReadLine().Trim());
+                        color = Convert.ToInt32(tr.ReadLine().Trim());
                     }
                     else if (key == "10")
                     {
