@@ -57,12 +57,12 @@ namespace TeldeVo.IO
                             dictionary.Add("INSERT", 7);
                             dictionary.Add("TEXT", 8);
                             dictionary.Add("VIEWPORT", 9);
-                            int num;
-                            if (!dictionary.TryGetValue(key, out num))
+                            int caseIndex;
+                            if (!dictionary.TryGetValue(key, out caseIndex))
                             {
                                 continue;
                             }
-                            switch (num)
+                            switch (caseIndex)
                             {
                                 case 0:
                                     str = ReadPOINT(textReader, entityList);
@@ -294,8 +294,8 @@ namespace TeldeVo.IO
                 dictionary.Add("11", 4);
                 dictionary.Add("21", 5);
                 dictionary.Add("31", 6);
-                int num2;
-                if (!dictionary.TryGetValue(key, out num2))
+                int caseIndex;
+                if (!dictionary.TryGetValue(key, out caseIndex))
                 {
                     if (key != "0")
                     {
@@ -303,7 +303,7 @@ namespace TeldeVo.IO
                     }
                     continue;
                 }
-                switch (num2)
+                switch (caseIndex)
                 {
                     case 0:
                         color = Convert.ToInt32(tr.ReadLine());
@@ -361,8 +361,8 @@ namespace TeldeVo.IO
                 dictionary.Add("11", 4);
                 dictionary.Add("21", 5);
                 dictionary.Add("31", 6);
-                int num2;
-                if (!dictionary.TryGetValue(key, out num2))
+                int caseIndex;
+                if (!dictionary.TryGetValue(key, out caseIndex))
                 {
                     if (key != "0")
                     {
@@ -370,7 +370,7 @@ namespace TeldeVo.IO
                     }
                     continue;
                 }
-                switch (num2)
+                switch (caseIndex)
                 {
                     case 0:
                         color = Convert.ToInt32(tr.ReadLine());
@@ -435,8 +435,8 @@ namespace TeldeVo.IO
                 dictionary.Add("38", 3);
                 dictionary.Add("10", 4);
                 dictionary.Add("20", 5);
-                int num4;
-                if (!dictionary.TryGetValue(key, out num4))
+                int caseIndex;
+                if (!dictionary.TryGetValue(key, out caseIndex))
                 {
                     if (key != "0")
                     {
@@ -444,7 +444,7 @@ namespace TeldeVo.IO
                     }
                     continue;
                 }
-                switch (num4)
+                switch (caseIndex)
                 {
                     case 0:
                         color = Convert.ToInt32(tr.ReadLine());
@@ -519,8 +519,8 @@ namespace TeldeVo.IO
                 dictionary.Add("38", 3);
                 dictionary.Add("10", 4);
                 dictionary.Add("20", 5);
-                int num6;
-                if (!dictionary.TryGetValue(key, out num6))
+                int caseIndex;
+                if (!dictionary.TryGetValue(key, out caseIndex))
                 {
                     if (key != "0")
                     {
@@ -528,7 +528,7 @@ namespace TeldeVo.IO
                     }
                     continue;
                 }
-                switch (num6)
+                switch (caseIndex)
                 {
                     case 0:
                         color = Convert.ToInt32(tr.ReadLine());
@@ -668,8 +668,8 @@ namespace TeldeVo.IO
                 dictionary.Add("210", 7);
                 dictionary.Add("220", 8);
                 dictionary.Add("230", 9);
-                int num2;
-                if (!dictionary.TryGetValue(key, out num2))
+                int caseIndex;
+                if (!dictionary.TryGetValue(key, out caseIndex))
                 {
                     if (key != "0")
                     {
@@ -677,7 +677,7 @@ namespace TeldeVo.IO
                     }
                     continue;
                 }
-                switch (num2)
+                switch (caseIndex)
                 {
                     case 0:
                         color = Convert.ToInt32(tr.ReadLine());
@@ -749,8 +749,8 @@ namespace TeldeVo.IO
                 dictionary.Add("210", 5);
                 dictionary.Add("220", 6);
                 dictionary.Add("230", 7);
-                int num2;
-                if (!dictionary.TryGetValue(key, out num2))
+                int caseIndex;
+                if (!dictionary.TryGetValue(key, out caseIndex))
                 {
                     if (key != "0")
                     {
@@ -758,7 +758,7 @@ namespace TeldeVo.IO
                     }
                     continue;
                 }
-                switch (num2)
+                switch (caseIndex)
                 {
                     case 0:
                         color = Convert.ToInt32(tr.ReadLine());
@@ -832,8 +832,8 @@ namespace TeldeVo.IO
                 dictionary.Add("13", 10);
                 dictionary.Add("23", 11);
                 dictionary.Add("33", 12);
-                int num2;
-                if (!dictionary.TryGetValue(key, out num2))
+                int caseIndex;
+                if (!dictionary.TryGetValue(key, out caseIndex))
                 {
                     if (key != "0")
                     {
@@ -841,7 +841,7 @@ namespace TeldeVo.IO
                     }
                     continue;
                 }
-                switch (num2)
+                switch (caseIndex)
                 {
                     case 0:
                         color = Convert.ToInt32(tr.ReadLine());
@@ -945,10 +945,10 @@ namespace TeldeVo.IO
                     dictionary.Add("11", 5);
                     dictionary.Add("21", 6);
                     dictionary.Add("31", 7);
-                    int num2;
-                    if (dictionary.TryGetValue(key, out num2))
+                    int caseIndex;
+                    if (dictionary.TryGetValue(key, out caseIndex))
                     {
-                        switch (num2)
+                        switch (caseIndex)
                         {
                             case 0:
                                 str = tr.ReadLine().Trim();
@@ -1032,10 +1032,10 @@ namespace TeldeVo.IO
                     dictionary.Add("38", 4);
                     dictionary.Add("10", 5);
                     dictionary.Add("20", 6);
-                    int num4;
-                    if (dictionary.TryGetValue(key, out num4))
+                    int caseIndex;
+                    if (dictionary.TryGetValue(key, out caseIndex))
                     {
-                        switch (num4)
+                        switch (caseIndex)
                         {
                             case 0:
                                 str = tr.ReadLine().Trim();
@@ -1109,10 +1109,10 @@ namespace TeldeVo.IO
                     dictionary.Add("210", 8);
                     dictionary.Add("220", 9);
                     dictionary.Add("230", 10);
-                    int num2;
-                    if (dictionary.TryGetValue(key, out num2))
+                    int caseIndex;
+                    if (dictionary.TryGetValue(key, out caseIndex))
                     {
-                        switch (num2)
+                        switch (caseIndex)
                         {
                             case 0:
                                 str = tr.ReadLine().Trim();
@@ -1194,10 +1194,10 @@ namespace TeldeVo.IO
                     dictionary.Add("220", 6);
                     dictionary.Add("230", 7);
                     dictionary.Add("8", 8);
-                    int num2;
-                    if (dictionary.TryGetValue(key, out num2))
+                    int caseIndex;
+                    if (dictionary.TryGetValue(key, out caseIndex))
                     {
-                        switch (num2)
+                        switch (caseIndex)
                         {
                             case 0:
                                 color = Convert.ToInt32(tr.ReadLine());
@@ -1289,10 +1289,10 @@ namespace TeldeVo.IO
                     dictionary.Add("13", 11);
                     dictionary.Add("23", 12);
                     dictionary.Add("33", 13);
-                    int num2;
-                    if (dictionary.TryGetValue(key, out num2))
+                    int caseIndex;
+                    if (dictionary.TryGetValue(key, out caseIndex))
                     {
-                        switch (num2)
+                        switch (caseIndex)
                         {
                             case 0:
                                 str = tr.ReadLine().Trim();
@@ -1669,10 +1669,10 @@ namespace TeldeVo.IO
                         dictionary.Add("72", 6);
                         dictionary.Add("73", 7);
                         dictionary.Add("74", 8);
-                        int num4;
-                        if (dictionary.TryGetValue(key, out num4))
+                        int caseIndex;
+                        if (dictionary.TryGetValue(key, out caseIndex))
                         {
-                            switch (num4)
+                            switch (caseIndex)
                             {
                                 case 0:
                                     color = Convert.ToInt32(tr.ReadLine());
@@ -1820,8 +1820,8 @@ namespace TeldeVo.IO
                         dictionary.Add("72", 6);
                         dictionary.Add("73", 7);
                         dictionary.Add("74", 8);
-                        int num3;
-                        if (!dictionary.TryGetValue(key, out num3))
+                        int caseIndex;
+                        if (!dictionary.TryGetValue(key, out caseIndex))
                         {
                             if (key != "0")
                             {
@@ -1829,7 +1829,7 @@ namespace TeldeVo.IO
                             }
                             continue;
                         }
-                        switch (num3)
+                        switch (caseIndex)
                         {
                             case 0:
                             {
