@@ -20,7 +20,7 @@ namespace TeldeVo.IO
             ViewerControl.EnsureInitialized();
             List<Entity> entityList = new List<Entity>();
             TextReader textReader = new StreamReader(filename);
-            string str;
+            string line;
             bool imageFlag = false;
             do
             {
@@ -28,21 +28,21 @@ namespace TeldeVo.IO
                 {
                     break;
                 }
-                str = textReader.ReadLine();
-                if (str.Trim() == "SECTION")
+                line = textReader.ReadLine();
+                if (line.Trim() == "SECTION")
                 {
-                    str = textReader.ReadLine();
+                    line = textReader.ReadLine();
                     do
                     {
                         if (textReader.Peek() == -1)
                         {
                             break;
                         }
-                        if (str.Trim() == "0")
+                        if (line.Trim() == "0")
                         {
-                            str = textReader.ReadLine();
+                            line = textReader.ReadLine();
                             string key;
-                            if ((key = str.Trim()) == null)
+                            if ((key = line.Trim()) == null)
                             {
                                 continue;
                             }
@@ -65,31 +65,31 @@ namespace TeldeVo.IO
                             switch (caseIndex)
                             {
                                 case 0:
-                                    str = ReadPOINT(textReader, entityList);
+                                    line = ReadPOINT(textReader, entityList);
                                     continue;
 
                                 case 1:
-                                    str = ReadLINE(textReader, entityList);
+                                    line = ReadLINE(textReader, entityList);
                                     continue;
 
                                 case 2:
-                                    str = ReadARC(textReader, entityList);
+                                    line = ReadARC(textReader, entityList);
                                     continue;
 
                                 case 3:
-                                    str = ReadCIRCLE(textReader, entityList);
+                                    line = ReadCIRCLE(textReader, entityList);
                                     continue;
 
                                 case 4:
-                                    str = ReadLWPOLYLINE(textReader, entityList);
+                                    line = ReadLWPOLYLINE(textReader, entityList);
                                     continue;
 
                                 case 5:
-                                    str = Read3DFACE(textReader, entityList);
+                                    line = Read3DFACE(textReader, entityList);
                                     continue;
 
                                 case 6:
-                                    str = ReadPOLYLINE(textReader, entityList);
+                                    line = ReadPOLYLINE(textReader, entityList);
                                     continue;
 
                                 case 9:
@@ -98,7 +98,7 @@ namespace TeldeVo.IO
                             }
                             continue;
                         }
-                        str = textReader.ReadLine();
+                        line = textReader.ReadLine();
                     }
                     while (!imageFlag);
                 }
@@ -236,29 +236,29 @@ namespace TeldeVo.IO
             float x = 0f;
             float y = 0f;
             float z = 0f;
-            string str;
+            string line;
             do
             {
-                str = tr.ReadLine().Trim();
-                if (str != null)
+                line = tr.ReadLine().Trim();
+                if (line != null)
                 {
-                    if (str != "62")
+                    if (line != "62")
                     {
-                        if (str == "10")
+                        if (line == "10")
                         {
                             x = (float) Convert.ToDouble(tr.ReadLine().Trim(), CultureInfo.InvariantCulture);
                             continue;
                         }
-                        if (str == "20")
+                        if (line == "20")
                         {
                             y = (float) Convert.ToDouble(tr.ReadLine().Trim(), CultureInfo.InvariantCulture);
                             continue;
                         }
-                        if (str == "30")
+                        if (line == "30")
                         {
                             z = (float) Convert.ToDouble(tr.ReadLine().Trim(), CultureInfo.InvariantCulture);
                         }
-                        else if (str != "0")
+                        else if (line != "0")
                         {
                             tr.ReadLine();
                         }
@@ -267,7 +267,7 @@ namespace TeldeVo.IO
                     color = Convert.ToInt32(tr.ReadLine().Trim());
                 }
             }
-            while (str != "0");
+            while (line != "0");
 
             return new TeldeVo.Entities.PointEntity(x, y, z, GetStandardColor(color));
         }
@@ -277,12 +277,12 @@ namespace TeldeVo.IO
             int color = 7;
             Vector vector = new Vector();
             Vector vector2 = new Vector();
-            string str;
+            string line;
             do
             {
-                str = tr.ReadLine();
+                line = tr.ReadLine();
                 string key;
-                if ((key = str) == null)
+                if ((key = line) == null)
                 {
                     continue;
                 }
@@ -334,7 +334,7 @@ namespace TeldeVo.IO
                         break;
                 }
             }
-            while (str != "0");
+            while (line != "0");
 
             return new TeldeVo.Entities.Line(vector, vector2) { Color = GetStandardColor(color) };
         }
@@ -344,12 +344,12 @@ namespace TeldeVo.IO
             Vector vector = new Vector();
             Vector vector2 = new Vector();
             int color = 7;
-            string str;
+            string line;
             do
             {
-                str = tr.ReadLine();
+                line = tr.ReadLine();
                 string key;
-                if ((key = str) == null)
+                if ((key = line) == null)
                 {
                     continue;
                 }
@@ -401,7 +401,7 @@ namespace TeldeVo.IO
                         break;
                 }
             }
-            while (str != "0");
+            while (line != "0");
 
             lines.AddVertex(vector);
             lines.AddVertex(vector2);
@@ -419,12 +419,12 @@ namespace TeldeVo.IO
             List<Vector> list = new List<Vector>();
             Polyline polyline = new Polyline();
 
-            string str;
+            string line;
             do
             {
-                str = tr.ReadLine().Trim();
+                line = tr.ReadLine().Trim();
                 string key;
-                if ((key = str) == null)
+                if ((key = line) == null)
                 {
                     continue;
                 }
@@ -472,7 +472,7 @@ namespace TeldeVo.IO
                         break;
                 }
             }
-            while (str != "0");
+            while (line != "0");
 
             if (num2 > 0)
             {
@@ -503,12 +503,12 @@ namespace TeldeVo.IO
             float z = 0f;
             int num5 = 0;
             Vector vector = new Vector();
-            string str;
+            string line;
             do
             {
-                str = tr.ReadLine().Trim();
+                line = tr.ReadLine().Trim();
                 string key;
-                if ((key = str) == null)
+                if ((key = line) == null)
                 {
                     continue;
                 }
@@ -562,7 +562,7 @@ namespace TeldeVo.IO
                         break;
                 }
             }
-            while (str != "0");
+            while (line != "0");
 
             if (num2 > 0)
             {
@@ -579,16 +579,16 @@ namespace TeldeVo.IO
             Polyline polyline = new Polyline();
             polyline.Closed = closed;
             int color = 7;
-            string str;
+            string line;
             do
             {
                 if (tr.Peek() == -1)
                 {
                     return null;
                 }
-                str = tr.ReadLine();
+                line = tr.ReadLine();
             }
-            while (str != "VERTEX");
+            while (line != "VERTEX");
 
             List<Vector> list = new List<Vector>();
             float y = 0f;
@@ -596,25 +596,25 @@ namespace TeldeVo.IO
             float z = 0f;
             do
             {
-                str = tr.ReadLine();
-                string str2;
-                if ((str2 = str.Trim()) == null)
+                line = tr.ReadLine();
+                string key;
+                if ((key = line.Trim()) == null)
                 {
                     continue;
                 }
-                if (str2 != "62")
+                if (key != "62")
                 {
-                    if (str2 == "10")
+                    if (key == "10")
                     {
                         y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         continue;
                     }
-                    if (str2 == "20")
+                    if (key == "20")
                     {
                         x = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         continue;
                     }
-                    if (str2 == "30")
+                    if (key == "30")
                     {
                         z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         list.Add(new Vector(y, x, z));
@@ -623,7 +623,7 @@ namespace TeldeVo.IO
                 }
                 color = Convert.ToInt32(tr.ReadLine());
             }
-            while (str != "SEQEND");
+            while (line != "SEQEND");
 
             polyline.Color = GetStandardColor(color);
             if (list.Count > 0)
@@ -648,12 +648,12 @@ namespace TeldeVo.IO
             float startAngle = 0f;
             float endAngle = 0f;
             Vector vector2 = new Vector();
-            string str;
+            string line;
             do
             {
-                str = tr.ReadLine();
+                line = tr.ReadLine();
                 string key;
-                if ((key = str) == null)
+                if ((key = line) == null)
                 {
                     continue;
                 }
@@ -720,7 +720,7 @@ namespace TeldeVo.IO
                         break;
                 }
             }
-            while (str != "0");
+            while (line != "0");
 
             return new Arc(center, radius, startAngle, endAngle, vector2, GetStandardColor(color));
         }
@@ -731,12 +731,12 @@ namespace TeldeVo.IO
             Vector center = new Vector();
             float radius = 0f;
             Vector normal = new Vector();
-            string str;
+            string line;
             do
             {
-                str = tr.ReadLine();
+                line = tr.ReadLine();
                 string key;
-                if ((key = str) == null)
+                if ((key = line) == null)
                 {
                     continue;
                 }
@@ -793,7 +793,7 @@ namespace TeldeVo.IO
                         break;
                 }
             }
-            while (str != "0");
+            while (line != "0");
 
             return new Circle(center, radius, normal, GetStandardColor(color));
         }
@@ -805,16 +805,16 @@ namespace TeldeVo.IO
             Vector vector2 = new Vector();
             Vector vector3 = new Vector();
             Vector vector4 = new Vector();
-            string str;
+            string line;
             do
             {
                 if (tr.Peek() == -1)
                 {
                     break;
                 }
-                str = tr.ReadLine().Trim();
+                line = tr.ReadLine().Trim();
                 string key;
-                if ((key = str) == null)
+                if ((key = line) == null)
                 {
                     continue;
                 }
@@ -896,7 +896,7 @@ namespace TeldeVo.IO
                         break;
                 }
             }
-            while (str != "0");
+            while (line != "0");
 
             if ((vector == vector2) && (vector == vector3))
             {
@@ -922,19 +922,19 @@ namespace TeldeVo.IO
             Vector vector = new Vector();
             Vector vector2 = new Vector();
             int color = 7;
-            string str = "0";
-            string str2;
+            string layerName = "0";
+            string line;
             while (true)
             {
-                str2 = tr.ReadLine();
-                if (str2.Trim() == "0")
+                line = tr.ReadLine();
+                if (line.Trim() == "0")
                 {
                     entityList.Add(new TeldeVo.Entities.Line(vector, vector2, GetStandardColor(color)));
-                    entityList[entityList.Count - 1].Name = str;
-                    return str2;
+                    entityList[entityList.Count - 1].Name = layerName;
+                    return line;
                 }
                 string key;
-                if ((key = str2.Trim()) != null)
+                if ((key = line.Trim()) != null)
                 {
                     Dictionary<string, int> dictionary = new Dictionary<string, int>(8);
                     dictionary.Add("8", 0);
@@ -951,7 +951,7 @@ namespace TeldeVo.IO
                         switch (caseIndex)
                         {
                             case 0:
-                                str = tr.ReadLine().Trim();
+                                layerName = tr.ReadLine().Trim();
                                 continue;
 
                             case 1:
@@ -984,7 +984,7 @@ namespace TeldeVo.IO
                         }
                     }
                 }
-                str2 = tr.ReadLine();
+                line = tr.ReadLine();
             }
         }
 
@@ -997,13 +997,13 @@ namespace TeldeVo.IO
             float x = 0f;
             float z = 0f;
             List<Vector> list = new List<Vector>();
-            string str = "0";
-            string str2;
+            string layerName = "0";
+            string line;
             while (true)
             {
-                str2 = tr.ReadLine().Trim();
+                line = tr.ReadLine().Trim();
                 TeldeVo.Entities.Polyline item;
-                if (str2.Trim() == "0")
+                if (line.Trim() == "0")
                 {
                     item = new TeldeVo.Entities.Polyline(list.ToArray(), GetStandardColor(color));
                     if (num2 > 0)
@@ -1017,12 +1017,12 @@ namespace TeldeVo.IO
                             item.Closed = false;
                         }
                         entityList.Add(item);
-                        entityList[entityList.Count - 1].Name = str;
+                        entityList[entityList.Count - 1].Name = layerName;
                     }
-                    return str2;
+                    return line;
                 }
                 string key;
-                if ((key = str2) != null)
+                if ((key = line) != null)
                 {
                     Dictionary<string, int> dictionary = new Dictionary<string, int>(7);
                     dictionary.Add("8", 0);
@@ -1038,7 +1038,7 @@ namespace TeldeVo.IO
                         switch (caseIndex)
                         {
                             case 0:
-                                str = tr.ReadLine().Trim();
+                                layerName = tr.ReadLine().Trim();
                                 break;
 
                             case 1:
@@ -1083,19 +1083,19 @@ namespace TeldeVo.IO
             float startAngle = 0f;
             float endAngle = 0f;
             Vector normal = new Vector(0f, 0f, 1f);
-            string str = "0";
-            string str2;
+            string layerName = "0";
+            string line;
             while (true)
             {
-                str2 = tr.ReadLine();
-                if (str2.Trim() == "0")
+                line = tr.ReadLine();
+                if (line.Trim() == "0")
                 {
                     entityList.Add(new Arc(center, radius, startAngle, endAngle, normal, GetStandardColor(color)));
-                    entityList[entityList.Count - 1].Name = str;
-                    return str2;
+                    entityList[entityList.Count - 1].Name = layerName;
+                    return line;
                 }
                 string key;
-                if ((key = str2.Trim()) != null)
+                if ((key = line.Trim()) != null)
                 {
                     Dictionary<string, int> dictionary = new Dictionary<string, int>(11);
                     dictionary.Add("8", 0);
@@ -1115,7 +1115,7 @@ namespace TeldeVo.IO
                         switch (caseIndex)
                         {
                             case 0:
-                                str = tr.ReadLine().Trim();
+                                layerName = tr.ReadLine().Trim();
                                 continue;
 
                             case 1:
@@ -1160,7 +1160,7 @@ namespace TeldeVo.IO
                         }
                     }
                 }
-                str2 = tr.ReadLine();
+                line = tr.ReadLine();
             }
         }
 
@@ -1170,19 +1170,19 @@ namespace TeldeVo.IO
             Vector center = new Vector();
             float radius = 0f;
             Vector normal = new Vector(0f, 0f, 1f);
-            string str = "0";
-            string str2;
+            string layerName = "0";
+            string line;
             while (true)
             {
-                str2 = tr.ReadLine();
-                if (str2.Trim() == "0")
+                line = tr.ReadLine();
+                if (line.Trim() == "0")
                 {
                     entityList.Add(new Circle(center, radius, normal, GetStandardColor(color)));
-                    entityList[entityList.Count - 1].Name = str;
-                    return str2;
+                    entityList[entityList.Count - 1].Name = layerName;
+                    return line;
                 }
                 string key;
-                if ((key = str2.Trim()) != null)
+                if ((key = line.Trim()) != null)
                 {
                     Dictionary<string, int> dictionary = new Dictionary<string, int>(8);
                     dictionary.Add("62", 0);
@@ -1232,12 +1232,12 @@ namespace TeldeVo.IO
                                 continue;
 
                             case 8:
-                                str = tr.ReadLine().Trim();
+                                layerName = tr.ReadLine().Trim();
                                 continue;
                         }
                     }
                 }
-                str2 = tr.ReadLine();
+                line = tr.ReadLine();
             }
         }
 
@@ -1248,31 +1248,31 @@ namespace TeldeVo.IO
             Vector vector2 = new Vector();
             Vector vector3 = new Vector();
             Vector vector4 = new Vector();
-            string str = "0";
-            string str2;
+            string layerName = "0";
+            string line;
             while (true)
             {
-                str2 = tr.ReadLine();
-                if (str2.Trim() == "0")
+                line = tr.ReadLine();
+                if (line.Trim() == "0")
                 {
                     if ((vector == vector2) && (vector2 == vector3))
                     {
-                        return str2;
+                        return line;
                     }
                     if (vector3 == vector4)
                     {
                         entityList.Add(new TeldeVo.Entities.Triangle(vector, vector2, vector3, GetStandardColor(color)));
-                        entityList[entityList.Count - 1].Name = str;
+                        entityList[entityList.Count - 1].Name = layerName;
                     }
                     else
                     {
                         entityList.Add(new Quad(vector, vector2, vector3, vector4, GetStandardColor(color)));
-                        entityList[entityList.Count - 1].Name = str;
+                        entityList[entityList.Count - 1].Name = layerName;
                     }
-                    return str2;
+                    return line;
                 }
                 string key;
-                if ((key = str2.Trim()) != null)
+                if ((key = line.Trim()) != null)
                 {
                     Dictionary<string, int> dictionary = new Dictionary<string, int>(14);
                     dictionary.Add("8", 0);
@@ -1295,7 +1295,7 @@ namespace TeldeVo.IO
                         switch (caseIndex)
                         {
                             case 0:
-                                str = tr.ReadLine().Trim();
+                                layerName = tr.ReadLine().Trim();
                                 continue;
 
                             case 1:
@@ -1352,36 +1352,36 @@ namespace TeldeVo.IO
                         }
                     }
                 }
-                str2 = tr.ReadLine();
+                line = tr.ReadLine();
             }
         }
 
         protected static string ReadPOLYLINE(TextReader tr, List<Entity> entityList)
         {
             int color = 7;
-            string str = "0";
+            string layerName = "0";
             int num2 = 0;
             bool closed = false;
             bool imageFlag = true;
             int num4 = 0;
             int num5 = 0;
-            string str3;
+            string line;
             int num6;
             string key;
 
             while (true)
             {
-                str3 = tr.ReadLine();
-                if (str3.Trim() == "0")
+                line = tr.ReadLine();
+                if (line.Trim() == "0")
                 {
                     break;
                 }
-                if ((key = str3.Trim()) != null)
+                if ((key = line.Trim()) != null)
                 {
                     switch (key)
                     {
                         case "8":
-                            str = tr.ReadLine().Trim();
+                            layerName = tr.ReadLine().Trim();
                             continue;
 
                         case "70":
@@ -1426,13 +1426,13 @@ namespace TeldeVo.IO
             {
                 case 0:
                 case 2:
-                    return Read3DPOLYLINE(tr, closed, color2, str, entityList);
+                    return Read3DPOLYLINE(tr, closed, color2, layerName, entityList);
 
                 case 1:
-                    return ReadPolyMesh(tr, num4, closed, num5, imageFlag, color2, str, entityList);
+                    return ReadPolyMesh(tr, num4, closed, num5, imageFlag, color2, layerName, entityList);
 
                 case 3:
-                    return ReadPolyfaceMesh(tr, color2, str, entityList);
+                    return ReadPolyfaceMesh(tr, color2, layerName, entityList);
             }
             return tr.ReadLine();
         }
@@ -1450,14 +1450,14 @@ namespace TeldeVo.IO
                     int num4 = 0;
                     do
                     {
-                        string str;
+                        string line;
                         if (tr.Peek() == -1)
                         {
                             break;
                         }
-                        str = tr.ReadLine();
+                        line = tr.ReadLine();
                         string key;
-                        if ((key = str) == null)
+                        if ((key = line) == null)
                         {
                             continue;
                         }
@@ -1542,14 +1542,14 @@ namespace TeldeVo.IO
                     int num3 = 0;
                     do
                     {
-                        string str;
+                        string line;
                         if (tr.Peek() == -1)
                         {
                             break;
                         }
-                        str = tr.ReadLine();
+                        line = tr.ReadLine();
                         string key;
-                        if ((key = str.Trim()) == null)
+                        if ((key = line.Trim()) == null)
                         {
                             continue;
                         }
@@ -1634,7 +1634,7 @@ namespace TeldeVo.IO
             int n = 0;
             int o = 0;
             int flags = 0;
-            string str;
+            string line;
             do
             {
                 int num3;
@@ -1642,8 +1642,8 @@ namespace TeldeVo.IO
                 {
                     break;
                 }
-                str = tr.ReadLine();
-                if (str == "VERTEX")
+                line = tr.ReadLine();
+                if (line == "VERTEX")
                 {
                     num3 = 0;
                     index = 0;
@@ -1653,9 +1653,9 @@ namespace TeldeVo.IO
                     flags = 0;
                     do
                     {
-                        str = tr.ReadLine();
+                        line = tr.ReadLine();
                         string key;
-                        if ((key = str) == null)
+                        if ((key = line) == null)
                         {
                             continue;
                         }
@@ -1714,16 +1714,16 @@ namespace TeldeVo.IO
                                     break;
                             }
                         }
-                        else if (str != "0")
+                        else if (line != "0")
                         {
                             tr.ReadLine();
                         }
-                        if (str == "EOF")
+                        if (line == "EOF")
                         {
                             break;
                         }
                     }
-                    while (str != "0");
+                    while (line != "0");
 
                     if ((flags & 0xc0) == 0xc0)
                     {
@@ -1746,7 +1746,7 @@ namespace TeldeVo.IO
                     }
                 }
             }
-            while (str != "SEQEND");
+            while (line != "SEQEND");
 
             foreach (int[] numArray2 in list3)
             {
@@ -1785,7 +1785,7 @@ namespace TeldeVo.IO
             int n = 0;
             int o = 0;
             int flags = 0;
-            string str;
+            string line;
             do
             {
                 int num2;
@@ -1793,8 +1793,8 @@ namespace TeldeVo.IO
                 {
                     break;
                 }
-                str = tr.ReadLine();
-                if (str.Trim() == "VERTEX")
+                line = tr.ReadLine();
+                if (line.Trim() == "VERTEX")
                 {
                     num2 = 0;
                     index = 0;
@@ -1804,9 +1804,9 @@ namespace TeldeVo.IO
                     flags = 0;
                     do
                     {
-                        str = tr.ReadLine();
+                        line = tr.ReadLine();
                         string key;
-                        if ((key = str.Trim()) == null)
+                        if ((key = line.Trim()) == null)
                         {
                             continue;
                         }
@@ -1872,7 +1872,7 @@ namespace TeldeVo.IO
                                 break;
                         }
                     }
-                    while (str.Trim() != "0");
+                    while (line.Trim() != "0");
 
                     if ((flags & 0xc0) == 0xc0)
                     {
@@ -1895,7 +1895,7 @@ namespace TeldeVo.IO
                     }
                 }
             }
-            while (str.Trim() != "SEQEND");
+            while (line.Trim() != "SEQEND");
 
             foreach (int[] numArray2 in list2)
             {
@@ -1939,12 +1939,12 @@ namespace TeldeVo.IO
         protected static string Read3DPOLYLINE(TextReader tr, bool closed, Color color, string layer, List<Entity> entityList)
         {
             List<Vector> vertices = new List<Vector>();
-            string str;
+            string line;
             while (true)
             {
-                str = tr.ReadLine();
+                line = tr.ReadLine();
                 string key;
-                if ((key = str.Trim()) != null)
+                if ((key = line.Trim()) != null)
                 {
                     if (key != "VERTEX")
                     {
@@ -1971,18 +1971,18 @@ namespace TeldeVo.IO
             Vector vector = new Vector();
             do
             {
-                string str = tr.ReadLine();
-                string str2;
-                if ((str2 = str.Trim()) != null)
+                string line = tr.ReadLine();
+                string key;
+                if ((key = line.Trim()) != null)
                 {
-                    if (str2 != "10")
+                    if (key != "10")
                     {
-                        if (str2 == "20")
+                        if (key == "20")
                         {
                             vector.Y = Convert.ToSingle(tr.ReadLine().Trim(), CultureInfo.InvariantCulture);
                             continue;
                         }
-                        if (str2 == "30")
+                        if (key == "30")
                         {
                             break;
                         }
@@ -2003,23 +2003,23 @@ namespace TeldeVo.IO
             float x = 0f;
             float y = 0f;
             float z = 0f;
-            string str = "0";
-            string str2;
+            string layerName = "0";
+            string line;
             while (true)
             {
-                str2 = tr.ReadLine();
-                if (str2.Trim() == "0")
+                line = tr.ReadLine();
+                if (line.Trim() == "0")
                 {
                     entityList.Add(new TeldeVo.Entities.PointEntity(new Vector(x, y, z), GetStandardColor(color)));
-                    entityList[entityList.Count - 1].Name = str;
-                    return str2;
+                    entityList[entityList.Count - 1].Name = layerName;
+                    return line;
                 }
                 string key;
-                if ((key = str2.Trim()) != null)
+                if ((key = line.Trim()) != null)
                 {
                     if (key == "8")
                     {
-                        str = tr.ReadLine().Trim();
+                        layerName = tr.ReadLine().Trim();
                     }
                     else if (key == "62")
                     {
