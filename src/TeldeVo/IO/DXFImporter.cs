@@ -984,7 +984,7 @@ namespace TeldeVo.IO
                         }
                     }
                 }
-                line = tr.ReadLine();
+                tr.ReadLine();
             }
         }
 
@@ -1160,7 +1160,7 @@ namespace TeldeVo.IO
                         }
                     }
                 }
-                line = tr.ReadLine();
+                tr.ReadLine();
             }
         }
 
@@ -1237,7 +1237,7 @@ namespace TeldeVo.IO
                         }
                     }
                 }
-                line = tr.ReadLine();
+                tr.ReadLine();
             }
         }
 
@@ -1352,7 +1352,7 @@ namespace TeldeVo.IO
                         }
                     }
                 }
-                line = tr.ReadLine();
+                tr.ReadLine();
             }
         }
 
