@@ -275,8 +275,8 @@ namespace TeldeVo.IO
         protected static Line ReadLINE(TextReader tr)
         {
             int color = 7;
-            Vector vector = new Vector();
-            Vector vector2 = new Vector();
+            Vector p1 = new Vector();
+            Vector p2 = new Vector();
             string line;
             do
             {
@@ -310,39 +310,39 @@ namespace TeldeVo.IO
                         break;
 
                     case 1:
-                        vector.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p1.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 2:
-                        vector.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p1.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 3:
-                        vector.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p1.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 4:
-                        vector2.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p2.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 5:
-                        vector2.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p2.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 6:
-                        vector2.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p2.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
                 }
             }
             while (line != "0");
 
-            return new TeldeVo.Entities.Line(vector, vector2) { Color = GetStandardColor(color) };
+            return new TeldeVo.Entities.Line(p1, p2) { Color = GetStandardColor(color) };
         }
 
         protected static void ReadLINE(TextReader tr, TeldeVo.Entities.Lines lines)
         {
-            Vector vector = new Vector();
-            Vector vector2 = new Vector();
+            Vector p1 = new Vector();
+            Vector p2 = new Vector();
             int color = 7;
             string line;
             do
@@ -377,34 +377,34 @@ namespace TeldeVo.IO
                         break;
 
                     case 1:
-                        vector.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p1.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 2:
-                        vector.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p1.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 3:
-                        vector.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p1.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 4:
-                        vector2.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p2.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 5:
-                        vector2.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p2.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 6:
-                        vector2.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p2.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
                 }
             }
             while (line != "0");
 
-            lines.AddVertex(vector);
-            lines.AddVertex(vector2);
+            lines.AddVertex(p1);
+            lines.AddVertex(p2);
             lines.MarkLine(GetStandardColor(color));
         }
 
@@ -478,9 +478,9 @@ namespace TeldeVo.IO
             {
                 polyline.Vertices = new Vector[num2];
                 int index = 0;
-                foreach (Vector vector2 in list)
+                foreach (Vector vertex in list)
                 {
-                    polyline.Vertices[index] = vector2;
+                    polyline.Vertices[index] = vertex;
                     index++;
                 }
                 if ((num3 & 1) == 1)
@@ -502,7 +502,7 @@ namespace TeldeVo.IO
             float x = 0f;
             float z = 0f;
             int num5 = 0;
-            Vector vector = new Vector();
+            Vector firstVertex = new Vector();
             string line;
             do
             {
@@ -556,7 +556,7 @@ namespace TeldeVo.IO
                         lines.AddVertex(vertex);
                         if (num5 == 0)
                         {
-                            vector = vertex;
+                            firstVertex = vertex;
                         }
                         num5++;
                         break;
@@ -568,7 +568,7 @@ namespace TeldeVo.IO
             {
                 if ((num3 & 1) == 1)
                 {
-                    lines.AddVertex(vector);
+                    lines.AddVertex(firstVertex);
                 }
                 lines.MarkLine(GetStandardColor(color));
             }
@@ -630,9 +630,9 @@ namespace TeldeVo.IO
             {
                 polyline.Vertices = new Vector[list.Count];
                 int index = 0;
-                foreach (Vector vector2 in list)
+                foreach (Vector vertex in list)
                 {
-                    polyline.Vertices[index] = vector2;
+                    polyline.Vertices[index] = vertex;
                     index++;
                 }
                 return polyline;
@@ -647,7 +647,7 @@ namespace TeldeVo.IO
             float radius = 0f;
             float startAngle = 0f;
             float endAngle = 0f;
-            Vector vector2 = new Vector();
+            Vector normal = new Vector();
             string line;
             do
             {
@@ -708,21 +708,21 @@ namespace TeldeVo.IO
                         break;
 
                     case 7:
-                        vector2.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        normal.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 8:
-                        vector2.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        normal.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 9:
-                        vector2.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        normal.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
                 }
             }
             while (line != "0");
 
-            return new Arc(center, radius, startAngle, endAngle, vector2, GetStandardColor(color));
+            return new Arc(center, radius, startAngle, endAngle, normal, GetStandardColor(color));
         }
 
         protected static Circle ReadCIRCLE(TextReader tr)
@@ -801,10 +801,10 @@ namespace TeldeVo.IO
         protected static Polygon Read3DFACE(TextReader tr)
         {
             int color = 7;
-            Vector vector = new Vector();
-            Vector vector2 = new Vector();
-            Vector vector3 = new Vector();
-            Vector vector4 = new Vector();
+            Vector p1 = new Vector();
+            Vector p2 = new Vector();
+            Vector p3 = new Vector();
+            Vector p4 = new Vector();
             string line;
             do
             {
@@ -848,79 +848,79 @@ namespace TeldeVo.IO
                         break;
 
                     case 1:
-                        vector.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p1.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 2:
-                        vector.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p1.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 3:
-                        vector.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p1.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 4:
-                        vector2.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p2.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 5:
-                        vector2.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p2.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 6:
-                        vector2.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p2.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 7:
-                        vector3.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p3.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 8:
-                        vector3.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p3.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 9:
-                        vector3.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p3.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 10:
-                        vector4.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p4.X = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 11:
-                        vector4.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p4.Y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 12:
-                        vector4.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        p4.Z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
                 }
             }
             while (line != "0");
 
-            if ((vector == vector2) && (vector == vector3))
+            if ((p1 == p2) && (p1 == p3))
             {
                 return null;
             }
-            if (vector3 == vector4)
+            if (p3 == p4)
             {
                 TeldeVo.Entities.Triangle triangle = new TeldeVo.Entities.Triangle();
-                triangle.Vertex1 = vector;
-                triangle.Vertex2 = vector2;
-                triangle.Vertex3 = vector3;
+                triangle.Vertex1 = p1;
+                triangle.Vertex2 = p2;
+                triangle.Vertex3 = p3;
                 triangle.Color = GetStandardColor(color);
                 triangle.Update(null);
                 return triangle;
             }
-            Quad quad = new Quad(vector, vector2, vector3, vector4, GetStandardColor(color));
+            Quad quad = new Quad(p1, p2, p3, p4, GetStandardColor(color));
             quad.Update(null);
             return quad;
         }
 
         protected static string ReadLINE(TextReader tr, List<Entity> entityList)
         {
-            Vector vector = new Vector();
-            Vector vector2 = new Vector();
+            Vector p1 = new Vector();
+            Vector p2 = new Vector();
             int color = 7;
             string layerName = "0";
             string line;
@@ -929,7 +929,7 @@ namespace TeldeVo.IO
                 line = tr.ReadLine();
                 if (line.Trim() == "0")
                 {
-                    entityList.Add(new TeldeVo.Entities.Line(vector, vector2, GetStandardColor(color)));
+                    entityList.Add(new TeldeVo.Entities.Line(p1, p2, GetStandardColor(color)));
                     entityList[entityList.Count - 1].Name = layerName;
                     return line;
                 }
@@ -959,27 +959,27 @@ namespace TeldeVo.IO
                                 continue;
 
                             case 2:
-                                vector.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                p1.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 3:
-                                vector.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                p1.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 4:
-                                vector.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                p1.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 5:
-                                vector2.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                p2.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 6:
-                                vector2.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                p2.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 7:
-                                vector2.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                p2.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
                         }
                     }
@@ -1244,10 +1244,10 @@ namespace TeldeVo.IO
         protected static string Read3DFACE(TextReader tr, List<Entity> entityList)
         {
             int color = 7;
-            Vector vector = new Vector();
-            Vector vector2 = new Vector();
-            Vector vector3 = new Vector();
-            Vector vector4 = new Vector();
+            Vector p1 = new Vector();
+            Vector p2 = new Vector();
+            Vector p3 = new Vector();
+            Vector p4 = new Vector();
             string layerName = "0";
             string line;
             while (true)
@@ -1255,18 +1255,18 @@ namespace TeldeVo.IO
                 line = tr.ReadLine();
                 if (line.Trim() == "0")
                 {
-                    if ((vector == vector2) && (vector2 == vector3))
+                    if ((p1 == p2) && (p2 == p3))
                     {
                         return line;
                     }
-                    if (vector3 == vector4)
+                    if (p3 == p4)
                     {
-                        entityList.Add(new TeldeVo.Entities.Triangle(vector, vector2, vector3, GetStandardColor(color)));
+                        entityList.Add(new TeldeVo.Entities.Triangle(p1, p2, p3, GetStandardColor(color)));
                         entityList[entityList.Count - 1].Name = layerName;
                     }
                     else
                     {
-                        entityList.Add(new Quad(vector, vector2, vector3, vector4, GetStandardColor(color)));
+                        entityList.Add(new Quad(p1, p2, p3, p4, GetStandardColor(color)));
                         entityList[entityList.Count - 1].Name = layerName;
                     }
                     return line;
@@ -1303,51 +1303,51 @@ namespace TeldeVo.IO
                                 continue;
 
                             case 2:
-                                vector.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                p1.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 3:
-                                vector.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                p1.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 4:
-                                vector.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                p1.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 5:
-                                vector2.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                p2.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 6:
-                                vector2.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                p2.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 7:
-                                vector2.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                p2.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 8:
-                                vector3.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                p3.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 9:
-                                vector3.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                p3.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 10:
-                                vector3.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                p3.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 11:
-                                vector4.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                p4.X = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 12:
-                                vector4.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                p4.Y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
 
                             case 13:
-                                vector4.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                p4.Z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 continue;
                         }
                     }
