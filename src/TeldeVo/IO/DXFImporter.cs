@@ -411,12 +411,12 @@ namespace TeldeVo.IO
         protected static Polyline ReadLWPolyline(TextReader tr)
         {
             int color = 7;
-            int num2 = 0;
-            int num3 = 0;
-            float y = 0f;
+            int vertexCount = 0;
+            int flags = 0;
+            float elevation = 0f;
             float x = 0f;
-            float z = 0f;
-            List<Vector> list = new List<Vector>();
+            float y = 0f;
+            List<Vector> vertices = new List<Vector>();
             Polyline polyline = new Polyline();
 
             string line;
@@ -451,15 +451,15 @@ namespace TeldeVo.IO
                         break;
 
                     case 1:
-                        num2 = Convert.ToInt32(tr.ReadLine());
+                        vertexCount = Convert.ToInt32(tr.ReadLine());
                         break;
 
                     case 2:
-                        num3 = Convert.ToInt32(tr.ReadLine());
+                        flags = Convert.ToInt32(tr.ReadLine());
                         break;
 
                     case 3:
-                        y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        elevation = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 4:
@@ -467,23 +467,23 @@ namespace TeldeVo.IO
                         break;
 
                     case 5:
-                        z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
-                        list.Add(new Vector(x, z, y));
+                        y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        vertices.Add(new Vector(x, y, elevation));
                         break;
                 }
             }
             while (line != "0");
 
-            if (num2 > 0)
+            if (vertexCount > 0)
             {
-                polyline.Vertices = new Vector[num2];
+                polyline.Vertices = new Vector[vertexCount];
                 int index = 0;
-                foreach (Vector vertex in list)
+                foreach (Vector vertex in vertices)
                 {
                     polyline.Vertices[index] = vertex;
                     index++;
                 }
-                if ((num3 & 1) == 1)
+                if ((flags & 1) == 1)
                 {
                     polyline.Closed = true;
                 }
@@ -496,12 +496,12 @@ namespace TeldeVo.IO
         protected static void ReadLWPolyline(TextReader tr, TeldeVo.Entities.Lines lines)
         {
             int color = 7;
-            int num2 = 0;
-            int num3 = 0;
-            float y = 0f;
+            int vertexCount = 0;
+            int flags = 0;
+            float elevation = 0f;
             float x = 0f;
-            float z = 0f;
-            int num5 = 0;
+            float y = 0f;
+            int verticesRead = 0;
             Vector firstVertex = new Vector();
             string line;
             do
@@ -535,15 +535,15 @@ namespace TeldeVo.IO
                         break;
 
                     case 1:
-                        num2 = Convert.ToInt32(tr.ReadLine());
+                        vertexCount = Convert.ToInt32(tr.ReadLine());
                         break;
 
                     case 2:
-                        num3 = Convert.ToInt32(tr.ReadLine());
+                        flags = Convert.ToInt32(tr.ReadLine());
                         break;
 
                     case 3:
-                        y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        elevation = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                         break;
 
                     case 4:
@@ -551,22 +551,22 @@ namespace TeldeVo.IO
                         break;
 
                     case 5:
-                        z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
-                        Vector vertex = new Vector(x, z, y);
+                        y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        Vector vertex = new Vector(x, y, elevation);
                         lines.AddVertex(vertex);
-                        if (num5 == 0)
+                        if (verticesRead == 0)
                         {
                             firstVertex = vertex;
                         }
-                        num5++;
+                        verticesRead++;
                         break;
                 }
             }
             while (line != "0");
 
-            if (num2 > 0)
+            if (vertexCount > 0)
             {
-                if ((num3 & 1) == 1)
+                if ((flags & 1) == 1)
                 {
                     lines.AddVertex(firstVertex);
                 }
@@ -590,9 +590,9 @@ namespace TeldeVo.IO
             }
             while (line != "VERTEX");
 
-            List<Vector> list = new List<Vector>();
-            float y = 0f;
+            List<Vector> vertices = new List<Vector>();
             float x = 0f;
+            float y = 0f;
             float z = 0f;
             do
             {
@@ -606,18 +606,18 @@ namespace TeldeVo.IO
                 {
                     if (key == "10")
                     {
-                        y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        x = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         continue;
                     }
                     if (key == "20")
                     {
-                        x = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
+                        y = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
                         continue;
                     }
                     if (key == "30")
                     {
                         z = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
-                        list.Add(new Vector(y, x, z));
+                        vertices.Add(new Vector(x, y, z));
                     }
                     continue;
                 }
@@ -626,11 +626,11 @@ namespace TeldeVo.IO
             while (line != "SEQEND");
 
             polyline.Color = GetStandardColor(color);
-            if (list.Count > 0)
+            if (vertices.Count > 0)
             {
-                polyline.Vertices = new Vector[list.Count];
+                polyline.Vertices = new Vector[vertices.Count];
                 int index = 0;
-                foreach (Vector vertex in list)
+                foreach (Vector vertex in vertices)
                 {
                     polyline.Vertices[index] = vertex;
                     index++;
@@ -991,12 +991,12 @@ namespace TeldeVo.IO
         protected static string ReadLWPOLYLINE(TextReader tr, List<Entity> entityList)
         {
             int color = 7;
-            int num2 = 0;
-            int num3 = 0;
-            float y = 0f;
+            int vertexCount = 0;
+            int flags = 0;
+            float elevation = 0f;
             float x = 0f;
-            float z = 0f;
-            List<Vector> list = new List<Vector>();
+            float y = 0f;
+            List<Vector> vertices = new List<Vector>();
             string layerName = "0";
             string line;
             while (true)
@@ -1005,10 +1005,10 @@ namespace TeldeVo.IO
                 TeldeVo.Entities.Polyline item;
                 if (line.Trim() == "0")
                 {
-                    item = new TeldeVo.Entities.Polyline(list.ToArray(), GetStandardColor(color));
-                    if (num2 > 0)
+                    item = new TeldeVo.Entities.Polyline(vertices.ToArray(), GetStandardColor(color));
+                    if (vertexCount > 0)
                     {
-                        if ((num3 & 1) == 1)
+                        if ((flags & 1) == 1)
                         {
                             item.Closed = true;
                         }
@@ -1046,15 +1046,15 @@ namespace TeldeVo.IO
                                 break;
 
                             case 2:
-                                num2 = Convert.ToInt32(tr.ReadLine());
+                                vertexCount = Convert.ToInt32(tr.ReadLine());
                                 break;
 
                             case 3:
-                                num3 = Convert.ToInt32(tr.ReadLine());
+                                flags = Convert.ToInt32(tr.ReadLine());
                                 break;
 
                             case 4:
-                                y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                elevation = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
                                 break;
 
                             case 5:
@@ -1062,8 +1062,8 @@ namespace TeldeVo.IO
                                 break;
 
                             case 6:
-                                z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
-                                list.Add(new Vector(x, z, y));
+                                y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
+                                vertices.Add(new Vector(x, y, elevation));
                                 break;
                         }
                     }
