@@ -21,7 +21,7 @@ namespace TeldeVo.IO
             List<Entity> entityList = new List<Entity>();
             TextReader textReader = new StreamReader(filename);
             string line;
-            bool imageFlag = false;
+            bool done = false;
             do
             {
                 if (textReader.Peek() == -1)
@@ -93,17 +93,17 @@ namespace TeldeVo.IO
                                     continue;
 
                                 case 9:
-                                    imageFlag = true;
+                                    done = true;
                                     continue;
                             }
                             continue;
                         }
                         line = textReader.ReadLine();
                     }
-                    while (!imageFlag);
+                    while (!done);
                 }
             }
-            while (!imageFlag);
+            while (!done);
 
             textReader.Close();
             return entityList;
@@ -1360,13 +1360,13 @@ namespace TeldeVo.IO
         {
             int color = 7;
             string layerName = "0";
-            int num2 = 0;
+            int kind = 0;
             bool closed = false;
-            bool imageFlag = true;
-            int num4 = 0;
-            int num5 = 0;
+            bool nClosed = true;
+            int m = 0;
+            int n = 0;
             string line;
-            int num6;
+            int flags;
             string key;
 
             while (true)
@@ -1385,22 +1385,22 @@ namespace TeldeVo.IO
                             continue;
 
                         case "70":
-                            num6 = Convert.ToInt32(tr.ReadLine());
+                            flags = Convert.ToInt32(tr.ReadLine());
                             // Flag bits: 1 closed (in M for a mesh), 8 3D polyline, 16 polygon mesh, 32 closed in N, 64 polyface mesh.
-                            closed = (num6 & 1) == 1;
-                            switch (num6 & 0x58)
+                            closed = (flags & 1) == 1;
+                            switch (flags & 0x58)
                             {
                                 case 8:
-                                    num2 = 2;
+                                    kind = 2;
                                     break;
 
                                 case 0x10:
-                                    num2 = 1;
-                                    imageFlag = (num6 & 0x20) == 0x20;
+                                    kind = 1;
+                                    nClosed = (flags & 0x20) == 0x20;
                                     break;
 
                                 case 0x40:
-                                    num2 = 3;
+                                    kind = 3;
                                     break;
                             }
                             continue;
@@ -1410,29 +1410,29 @@ namespace TeldeVo.IO
                             continue;
 
                         case "71":
-                            num4 = Convert.ToInt32(tr.ReadLine());
+                            m = Convert.ToInt32(tr.ReadLine());
                             continue;
 
                         case "72":
-                            num5 = Convert.ToInt32(tr.ReadLine());
+                            n = Convert.ToInt32(tr.ReadLine());
                             continue;
                     }
                 }
                 tr.ReadLine();
             }
 
-            Color color2 = GetStandardColor(color);
-            switch (num2)
+            Color entityColor = GetStandardColor(color);
+            switch (kind)
             {
                 case 0:
                 case 2:
-                    return Read3DPOLYLINE(tr, closed, color2, layerName, entityList);
+                    return Read3DPOLYLINE(tr, closed, entityColor, layerName, entityList);
 
                 case 1:
-                    return ReadPolyMesh(tr, num4, closed, num5, imageFlag, color2, layerName, entityList);
+                    return ReadPolyMesh(tr, m, closed, n, nClosed, entityColor, layerName, entityList);
 
                 case 3:
-                    return ReadPolyfaceMesh(tr, color2, layerName, entityList);
+                    return ReadPolyfaceMesh(tr, entityColor, layerName, entityList);
             }
             return tr.ReadLine();
         }
