@@ -1002,21 +1002,21 @@ namespace TeldeVo.IO
             while (true)
             {
                 line = tr.ReadLine().Trim();
-                TeldeVo.Entities.Polyline item;
+                TeldeVo.Entities.Polyline polyline;
                 if (line.Trim() == "0")
                 {
-                    item = new TeldeVo.Entities.Polyline(vertices.ToArray(), GetStandardColor(color));
+                    polyline = new TeldeVo.Entities.Polyline(vertices.ToArray(), GetStandardColor(color));
                     if (vertexCount > 0)
                     {
                         if ((flags & 1) == 1)
                         {
-                            item.Closed = true;
+                            polyline.Closed = true;
                         }
                         else
                         {
-                            item.Closed = false;
+                            polyline.Closed = false;
                         }
-                        entityList.Add(item);
+                        entityList.Add(polyline);
                         entityList[entityList.Count - 1].Name = layerName;
                     }
                     return line;
@@ -1439,7 +1439,7 @@ namespace TeldeVo.IO
 
         protected static List<Polygon> ReadPolyMesh(TextReader tr, int m, bool mClosed, int n, bool nClosed)
         {
-            List<Polygon> list = new List<Polygon>();
+            List<Polygon> polys = new List<Polygon>();
             List<float[]> points = new List<float[]>();
             int color = 7;
             for (int i = 0; (i < m) && (tr.Peek() != -1); i++)
@@ -1447,7 +1447,7 @@ namespace TeldeVo.IO
                 for (int j = 0; (j < n) && (tr.Peek() != -1); j++)
                 {
                     float[] point = new float[3];
-                    int num4 = 0;
+                    int pointRead = 0;
                     do
                     {
                         string line;
@@ -1476,10 +1476,10 @@ namespace TeldeVo.IO
                         else if (key == "30")
                         {
                             point[2] = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
-                            num4 = 1;
+                            pointRead = 1;
                         }
                     }
-                    while (num4 == 0);
+                    while (pointRead == 0);
                     points.Add(point);
                 }
             }
@@ -1493,13 +1493,13 @@ namespace TeldeVo.IO
                     triangle.Vertex2 = MeshVertex(points, n, k, n2 + 1);
                     triangle.Vertex3 = MeshVertex(points, n, k + 1, n2);
                     triangle.Color = GetStandardColor(color);
-                    TeldeVo.Entities.Triangle item = new TeldeVo.Entities.Triangle();
-                    item.Vertex1 = MeshVertex(points, n, k + 1, n2);
-                    item.Vertex2 = MeshVertex(points, n, k, n2 + 1);
-                    item.Vertex3 = MeshVertex(points, n, k + 1, n2 + 1);
-                    item.Color = GetStandardColor(color);
-                    list.Add(triangle);
-                    list.Add(item);
+                    TeldeVo.Entities.Triangle triangle2 = new TeldeVo.Entities.Triangle();
+                    triangle2.Vertex1 = MeshVertex(points, n, k + 1, n2);
+                    triangle2.Vertex2 = MeshVertex(points, n, k, n2 + 1);
+                    triangle2.Vertex3 = MeshVertex(points, n, k + 1, n2 + 1);
+                    triangle2.Color = GetStandardColor(color);
+                    polys.Add(triangle);
+                    polys.Add(triangle2);
                 }
                 if (nClosed)
                 {
@@ -1513,11 +1513,11 @@ namespace TeldeVo.IO
                     triangle4.Vertex2 = MeshVertex(points, n, k, 0);
                     triangle4.Vertex3 = MeshVertex(points, n, k + 1, 0);
                     triangle4.Color = GetStandardColor(color);
-                    list.Add(triangle3);
-                    list.Add(triangle4);
+                    polys.Add(triangle3);
+                    polys.Add(triangle4);
                 }
             }
-            return list;
+            return polys;
         }
 
         private static Vector MeshVertex(List<float[]> points, int n, int i, int j)
@@ -1539,7 +1539,7 @@ namespace TeldeVo.IO
                 for (int j = 0; (j < n) && (tr.Peek() != -1); j++)
                 {
                     float[] point = new float[3];
-                    int num3 = 0;
+                    int pointRead = 0;
                     do
                     {
                         string line;
@@ -1568,14 +1568,14 @@ namespace TeldeVo.IO
                         else if (key == "30")
                         {
                             point[2] = (float) Convert.ToDouble(tr.ReadLine(), CultureInfo.InvariantCulture);
-                            num3 = 1;
+                            pointRead = 1;
                         }
                         else if (key != "VERTEX") // ReadPOLYLINE stops at the first vertex's 0, so its VERTEX line comes first
                         {
                             tr.ReadLine();
                         }
                     }
-                    while (num3 == 0);
+                    while (pointRead == 0);
                     points.Add(point);
                 }
             }
@@ -1589,14 +1589,14 @@ namespace TeldeVo.IO
                     triangle.Vertex2 = MeshVertex(points, n, k, n2 + 1);
                     triangle.Vertex3 = MeshVertex(points, n, k + 1, n2);
                     triangle.Color = color;
-                    TeldeVo.Entities.Triangle item = new TeldeVo.Entities.Triangle();
-                    item.Vertex1 = MeshVertex(points, n, k + 1, n2);
-                    item.Vertex2 = MeshVertex(points, n, k, n2 + 1);
-                    item.Vertex3 = MeshVertex(points, n, k + 1, n2 + 1);
-                    item.Color = color;
+                    TeldeVo.Entities.Triangle triangle2 = new TeldeVo.Entities.Triangle();
+                    triangle2.Vertex1 = MeshVertex(points, n, k + 1, n2);
+                    triangle2.Vertex2 = MeshVertex(points, n, k, n2 + 1);
+                    triangle2.Vertex3 = MeshVertex(points, n, k + 1, n2 + 1);
+                    triangle2.Color = color;
                     entityList.Add(triangle);
                     entityList[entityList.Count - 1].Name = layer;
-                    entityList.Add(item);
+                    entityList.Add(triangle2);
                     entityList[entityList.Count - 1].Name = layer;
                 }
                 if (nClosed)
@@ -1623,8 +1623,8 @@ namespace TeldeVo.IO
         protected static List<Polygon> ReadPolyfaceMesh(TextReader tr)
         {
             List<Polygon> polys = new List<Polygon>();
-            List<Vector> axisVectors = new List<Vector>();
-            List<int[]> list3 = new List<int[]>();
+            List<Vector> vertices = new List<Vector>();
+            List<int[]> faces = new List<int[]>();
             int color = 7;
             float x = 0f;
             float y = 0f;
@@ -1637,7 +1637,7 @@ namespace TeldeVo.IO
             string line;
             do
             {
-                int num3;
+                int axesRead;
                 if (tr.Peek() == -1)
                 {
                     break;
@@ -1645,7 +1645,7 @@ namespace TeldeVo.IO
                 line = tr.ReadLine();
                 if (line == "VERTEX")
                 {
-                    num3 = 0;
+                    axesRead = 0;
                     index = 0;
                     m = 0;
                     n = 0;
@@ -1680,17 +1680,17 @@ namespace TeldeVo.IO
 
                                 case 1:
                                     x = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
-                                    num3 |= 1;
+                                    axesRead |= 1;
                                     break;
 
                                 case 2:
                                     y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
-                                    num3 |= 2;
+                                    axesRead |= 2;
                                     break;
 
                                 case 3:
                                     z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
-                                    num3 |= 4;
+                                    axesRead |= 4;
                                     break;
 
                                 case 4:
@@ -1727,7 +1727,7 @@ namespace TeldeVo.IO
 
                     if ((flags & 0xc0) == 0xc0)
                     {
-                        axisVectors.Add(new Vector(x, y, z));
+                        vertices.Add(new Vector(x, y, z));
                     }
                     else
                     {
@@ -1737,35 +1737,35 @@ namespace TeldeVo.IO
                         }
                         if (o == 0)
                         {
-                            list3.Add(new int[3] { index, m, n });
+                            faces.Add(new int[3] { index, m, n });
                         }
                         else
                         {
-                            list3.Add(new int[] { index, m, n, o });
+                            faces.Add(new int[] { index, m, n, o });
                         }
                     }
                 }
             }
             while (line != "SEQEND");
 
-            foreach (int[] numArray2 in list3)
+            foreach (int[] face in faces)
             {
-                if (numArray2.Length == 3)
+                if (face.Length == 3)
                 {
                     TeldeVo.Entities.Triangle triangle = new TeldeVo.Entities.Triangle();
-                    triangle.Vertex1 = axisVectors[Math.Abs(numArray2[0]) - 1];
-                    triangle.Vertex2 = axisVectors[Math.Abs(numArray2[1]) - 1];
-                    triangle.Vertex3 = axisVectors[Math.Abs(numArray2[2]) - 1];
+                    triangle.Vertex1 = vertices[Math.Abs(face[0]) - 1];
+                    triangle.Vertex2 = vertices[Math.Abs(face[1]) - 1];
+                    triangle.Vertex3 = vertices[Math.Abs(face[2]) - 1];
                     triangle.Color = GetStandardColor(color);
                     polys.Add(triangle);
                 }
                 else
                 {
                     Quad quad = new Quad();
-                    quad.Vertex1 = axisVectors[Math.Abs(numArray2[0]) - 1];
-                    quad.Vertex2 = axisVectors[Math.Abs(numArray2[1]) - 1];
-                    quad.Vertex3 = axisVectors[Math.Abs(numArray2[2]) - 1];
-                    quad.Vertex4 = axisVectors[Math.Abs(numArray2[3]) - 1];
+                    quad.Vertex1 = vertices[Math.Abs(face[0]) - 1];
+                    quad.Vertex2 = vertices[Math.Abs(face[1]) - 1];
+                    quad.Vertex3 = vertices[Math.Abs(face[2]) - 1];
+                    quad.Vertex4 = vertices[Math.Abs(face[3]) - 1];
                     quad.Color = GetStandardColor(color);
                     polys.Add(quad);
                 }
@@ -1775,8 +1775,8 @@ namespace TeldeVo.IO
 
         protected static string ReadPolyfaceMesh(TextReader tr, Color color, string layer, List<Entity> entityList)
         {
-            List<Vector> axisVectors = new List<Vector>();
-            List<int[]> list2 = new List<int[]>();
+            List<Vector> vertices = new List<Vector>();
+            List<int[]> faces = new List<int[]>();
             float x = 0f;
             float y = 0f;
             float z = 0f;
@@ -1788,7 +1788,7 @@ namespace TeldeVo.IO
             string line;
             do
             {
-                int num2;
+                int axesRead;
                 if (tr.Peek() == -1)
                 {
                     break;
@@ -1796,7 +1796,7 @@ namespace TeldeVo.IO
                 line = tr.ReadLine();
                 if (line.Trim() == "VERTEX")
                 {
-                    num2 = 0;
+                    axesRead = 0;
                     index = 0;
                     m = 0;
                     n = 0;
@@ -1838,17 +1838,17 @@ namespace TeldeVo.IO
                             }
                             case 1:
                                 x = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
-                                num2 |= 1;
+                                axesRead |= 1;
                                 break;
 
                             case 2:
                                 y = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
-                                num2 |= 2;
+                                axesRead |= 2;
                                 break;
 
                             case 3:
                                 z = Convert.ToSingle(tr.ReadLine(), CultureInfo.InvariantCulture);
-                                num2 |= 4;
+                                axesRead |= 4;
                                 break;
 
                             case 4:
@@ -1876,7 +1876,7 @@ namespace TeldeVo.IO
 
                     if ((flags & 0xc0) == 0xc0)
                     {
-                        axisVectors.Add(new Vector(x, y, z));
+                        vertices.Add(new Vector(x, y, z));
                     }
                     else
                     {
@@ -1886,37 +1886,37 @@ namespace TeldeVo.IO
                         }
                         if (o == 0)
                         {
-                            list2.Add(new int[] { index, m, n });
+                            faces.Add(new int[] { index, m, n });
                         }
                         else
                         {
-                            list2.Add(new int[] { index, m, n, o });
+                            faces.Add(new int[] { index, m, n, o });
                         }
                     }
                 }
             }
             while (line.Trim() != "SEQEND");
 
-            foreach (int[] numArray2 in list2)
+            foreach (int[] face in faces)
             {
-                if (numArray2[0] < 0)
+                if (face[0] < 0)
                 {
-                    numArray2[0] = -numArray2[0];
+                    face[0] = -face[0];
                 }
-                if (numArray2[1] < 0)
+                if (face[1] < 0)
                 {
-                    numArray2[1] = -numArray2[1];
+                    face[1] = -face[1];
                 }
-                if (numArray2[2] < 0)
+                if (face[2] < 0)
                 {
-                    numArray2[2] = -numArray2[2];
+                    face[2] = -face[2];
                 }
-                if (numArray2.Length == 3)
+                if (face.Length == 3)
                 {
                     TeldeVo.Entities.Triangle triangle = new TeldeVo.Entities.Triangle();
-                    triangle.Vertex1 = axisVectors[numArray2[0] - 1];
-                    triangle.Vertex2 = axisVectors[numArray2[1] - 1];
-                    triangle.Vertex3 = axisVectors[numArray2[2] - 1];
+                    triangle.Vertex1 = vertices[face[0] - 1];
+                    triangle.Vertex2 = vertices[face[1] - 1];
+                    triangle.Vertex3 = vertices[face[2] - 1];
                     triangle.Color = color;
                     entityList.Add(triangle);
                     entityList[entityList.Count - 1].Name = layer;
@@ -1924,10 +1924,10 @@ namespace TeldeVo.IO
                 else
                 {
                     Quad quad = new Quad();
-                    quad.Vertex1 = axisVectors[numArray2[0] - 1];
-                    quad.Vertex2 = axisVectors[numArray2[1] - 1];
-                    quad.Vertex3 = axisVectors[numArray2[2] - 1];
-                    quad.Vertex4 = axisVectors[Math.Abs(numArray2[3]) - 1];
+                    quad.Vertex1 = vertices[face[0] - 1];
+                    quad.Vertex2 = vertices[face[1] - 1];
+                    quad.Vertex3 = vertices[face[2] - 1];
+                    quad.Vertex4 = vertices[Math.Abs(face[3]) - 1];
                     quad.Color = color;
                     entityList.Add(quad);
                     entityList[entityList.Count - 1].Name = layer;
@@ -1959,9 +1959,9 @@ namespace TeldeVo.IO
                     }
                 }
             }
-            TeldeVo.Entities.Polyline item = new TeldeVo.Entities.Polyline(vertices.ToArray(), color);
-            item.Closed = closed;
-            entityList.Add(item);
+            TeldeVo.Entities.Polyline polyline = new TeldeVo.Entities.Polyline(vertices.ToArray(), color);
+            polyline.Closed = closed;
+            entityList.Add(polyline);
             entityList[entityList.Count - 1].Name = layer;
             return tr.ReadLine();
         }
