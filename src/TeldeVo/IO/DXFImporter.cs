@@ -14,7 +14,6 @@ namespace TeldeVo.IO
         private static Color[] standardColors = new Color[256];
         private static bool standardColorsLoaded = false;
 
-        // Methods
         public static List<Entity> Read(string filename)
         {
             ViewerControl.EnsureInitialized();
