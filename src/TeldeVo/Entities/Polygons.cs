@@ -191,8 +191,8 @@ namespace TeldeVo.Entities
 			{
 				OpenGlNativeMethods.glEnableClientState(GL_COLOR_ARRAY);
 				// A picked entity draws in the uniform highlight colours built by Update.
-				if (Picked && m_pindices != null)
-					OpenGlNativeMethods.glColorPointer(4, GL_UNSIGNED_BYTE, 0, m_pindices);
+				if (Picked && _pickedColors != null)
+					OpenGlNativeMethods.glColorPointer(4, GL_UNSIGNED_BYTE, 0, _pickedColors);
 				else
 					OpenGlNativeMethods.glColorPointer(4, GL_UNSIGNED_BYTE, 0, _colors);
 			}

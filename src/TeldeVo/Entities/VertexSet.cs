@@ -51,7 +51,7 @@ namespace TeldeVo.Entities
         protected float[] _values;
         protected Vector[] _normals;
 
-        protected RGBA[] m_pindices = null;
+        protected RGBA[] _pickedColors = null;
 
         /// <summary>The per-vertex colors used when rendering the 1D texture.</summary>
         protected RGBA[] _text1Colors;
@@ -507,9 +507,9 @@ namespace TeldeVo.Entities
             // Every vertex gets the same viewer.PickedColor, so a picked entity draws in one flat
             // highlight colour. The array is rebuilt on every Update so that it always has the
             // same length as _colors.
-            m_pindices = new RGBA[_colors.Length];
+            _pickedColors = new RGBA[_colors.Length];
             for (int i = 0; i < _colors.Length; i++)
-                m_pindices[i].Color = viewer.PickedColor;
+                _pickedColors[i].Color = viewer.PickedColor;
 
             if (ViewerControl.UsingVBO())
             {
@@ -523,7 +523,7 @@ namespace TeldeVo.Entities
                 // Each RGBA is sent as 4 bytes, which matches sizeof(int). The picked-highlight
                 // colours get their own buffer, so RenderPoints can switch between this one and
                 // _vboColor without uploading again.
-                OpenGlNativeMethods.glBufferData(GL_ARRAY_BUFFER, _colors.Length * sizeof(int), m_pindices, GL_STATIC_DRAW);
+                OpenGlNativeMethods.glBufferData(GL_ARRAY_BUFFER, _colors.Length * sizeof(int), _pickedColors, GL_STATIC_DRAW);
 
 				OpenGlNativeMethods.glBindBuffer(GL_ARRAY_BUFFER, _vboColor);
 				OpenGlNativeMethods.glBufferData(GL_ARRAY_BUFFER, _colors.Length * sizeof(int), _colors, GL_STATIC_DRAW);
@@ -600,7 +600,7 @@ namespace TeldeVo.Entities
             else
             {
                 if (Picked)
-                    OpenGlNativeMethods.glColorPointer(4, GL_UNSIGNED_BYTE, 0, m_pindices);
+                    OpenGlNativeMethods.glColorPointer(4, GL_UNSIGNED_BYTE, 0, _pickedColors);
                 else
                     OpenGlNativeMethods.glColorPointer(4, GL_UNSIGNED_BYTE, 0, _colors);
                 OpenGlNativeMethods.glVertexPointer(3, GL_FLOAT, 0, _vertices);
