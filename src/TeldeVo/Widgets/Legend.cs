@@ -177,11 +177,11 @@ namespace TeldeVo.Widgets
 		private void doLineSeparator(ViewerControl viewer, int style)
 		{
 			this.IncreaseMark(style / 2);
-			Vector vector = new Vector(this.GetIndent(), this.GetMark(), 0f);
-			Vector vector2 = new Vector((float)(this._extent.Width - this.GetIndent()), this.GetMark(), 0f);
+			Vector start = new Vector(this.GetIndent(), this.GetMark(), 0f);
+			Vector end = new Vector((float)(this._extent.Width - this.GetIndent()), this.GetMark(), 0f);
 			OpenGlNativeMethods.glBegin(OpenGlNativeMethods.GL_LINES);
-			OpenGlNativeMethods.glVertex3f(vector.X, vector.Y, (float)this.Layer);
-			OpenGlNativeMethods.glVertex3f(vector2.X, vector2.Y, (float)this.Layer);
+			OpenGlNativeMethods.glVertex3f(start.X, start.Y, (float)this.Layer);
+			OpenGlNativeMethods.glVertex3f(end.X, end.Y, (float)this.Layer);
 			OpenGlNativeMethods.glEnd();
 			this.IncreaseMark(style / 2);
 		}
